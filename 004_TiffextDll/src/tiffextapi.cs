@@ -317,7 +317,23 @@ namespace TiffextDll
             ellipse = 4,   // 椭圆：扩展
             triangle = 5,// 三角形：扩展
             polygon = 6,  // 多边形：扩展
+            // 005 读写分析对象时使用的名称
+            IR_OBJ_SPOT = spot, IRTYPEOBJ_SPOT = spot,
+            IR_OBJ_LINE = line, IRTYPEOBJ_VEC = line,
+            IR_OBJ_RECT = square, IRTYPEOBJ_RECT = square,
+            IR_OBJ_ELLIPSE = ellipse, IRTYPEOBJ_ELLIPSE = ellipse,
+            IR_OBJ_TRIANGLE = triangle,
+            IR_OBJ_PLOYGON = polygon, IRTYPEOBJ_HOT_AREA = polygon,
         };
+
+        // 测温单位（tiffIRFRAMEINFO.temperatureunit）
+        public enum TIFF_IMAGE_TEMPERATURE_UNIT
+        {
+            UNIT_TYPE_UNKNOWN = 0,
+            UNIT_TYPE_CELSIUS = 1,
+            UNIT_TYPE_FAHRENHEIT = 2,
+            UNIT_TYPE_KELVIN = 3,
+        }
 
         // 测温点
         [StructLayout(LayoutKind.Sequential)]
@@ -439,11 +455,32 @@ namespace TiffextDll
             public string name;
             public UInt16 bytes;
             /// <summary>
-            /// A ByValArray with SizeConst 0 marshals no elements, so the spot list is never passed
-            /// inline; the point count has to come from bytes.
+            /// The x, y values follow the header inline, at most IR_OBJ_SPOTS.Max of them; the
+            /// point count comes from bytes.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 0)]
-            public Int16[] spots;   // 这里参考的TAG_SPOT值
+            public IR_OBJ_SPOTS spots;   // 这里参考的TAG_SPOT值
+        };
+
+        /// <summary>
+        /// Fixed-size inline spot list of IR_OBJ_POLYGON. It is set from an Int16[] and indexed
+        /// like one; the values are always marshalled as Max Int16, zero after the given ones.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct IR_OBJ_SPOTS
+        {
+            public const int Max = 512;
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = Max)]
+            private Int16[] values;
+
+            public Int16 this[int i] { get { return values[i]; } }
+
+            public static implicit operator IR_OBJ_SPOTS(Int16[] spots)
+            {
+                IR_OBJ_SPOTS s;
+                s.values = new Int16[Max];
+                Array.Copy(spots, s.values, Math.Min(spots.Length, Max));
+                return s;
+            }
         };
 
         // 测温对象

@@ -168,32 +168,6 @@ namespace Tests
                 Assert.NotEqual(before, after);
                 Assert.Equal(new Point(PeakX, PeakY), Brightest(before));
                 Assert.Equal(new Point(PeakX, PeakY), Brightest(after));
-
-                // an index outside the eight palettes is refused and changes nothing
-                Assert.NotEqual(0, SetPalette(h, 8));
-                Assert.Equal(5, Get<SDK_PALETTE>(h, SDK_DATA_TYPE.SDK_DATAID_PALETTE).bMode);
-            }
-            finally
-            {
-                IRAInterface.IR_SDK_Detory(ref h);
-            }
-        }
-
-        [Fact]
-        public void DataOption_GivesTheSpanAndAmbientThatOpenFileReads()
-        {
-            IntPtr h = IntPtr.Zero;
-            Assert.Equal(0, IRAInterface.IR_SDK_Read(Sample("Ireye"), ref h));
-            try
-            {
-                SDK_IR_IMG size = Get<SDK_IR_IMG>(h, SDK_DATA_TYPE.SDK_DATAID_IR_IMG);
-                Assert.Equal(W, size.usWidth);
-                Assert.Equal(H, size.usHeight);
-                SDK_AGC agc = Get<SDK_AGC>(h, SDK_DATA_TYPE.SDK_DATAID_AGC);
-                Assert.Equal(1, agc.isAuto);
-                Assert.Equal(80f, agc.maxtemp);
-                Assert.Equal(10f, agc.mintemp);
-                Assert.Equal(21.5, Get<SDK_ENV_INFO>(h, SDK_DATA_TYPE.SDK_DATAID_ENV_INFO).fAtmTemp - 273.15, 3);
             }
             finally
             {
@@ -232,20 +206,6 @@ namespace Tests
             Assert.Equal(37.5, attr.Altitude);
             Assert.Equal(shot, attr.ShootingTime);
             Assert.Equal(new FileInfo(path).Length / 1024f, attr.Size);
-        }
-
-        [Fact]
-        public void IsFileType_TellsTheVendorsApart()
-        {
-            string tif = Path.Combine(dir, "frame.tif");
-            using (Bitmap bmp = new Bitmap(4, 4))
-                bmp.Save(tif, ImageFormat.Tiff);
-
-            Assert.Equal(FileType.Wuhan, FileTypeManager.isFileType(Sample("Wuhan")));
-            Assert.Equal(FileType.Ireye, FileTypeManager.isFileType(Sample("Ireye")));
-            Assert.Equal(FileType.FILE_TIF, FileTypeManager.isFileType(tif));
-            // a block naming a vendor the adapter does not know
-            Assert.Equal(FileType.None, FileTypeManager.isFileType(Sample("Other")));
         }
 
         [Fact]

@@ -175,20 +175,20 @@ namespace ValvaVik
             {
                 // Each provider gets its own cache folder so that tiles from different providers
                 // are never mixed. The path is relative to the current directory at load time.
-                this.mapControl.CacheLocation = Environment.CurrentDirectory + @"\ValvaVik\AMap\";
+                this.mapControl.CacheLocation = System.IO.Path.Combine(Environment.CurrentDirectory, "ValvaVik", "AMap");
                 this.mapControl.MapProvider = GMapProviders.AMap;
                 this.mapControl.Position = beijing;
 
             }
             else if ("GMap".Equals(this.atalsType))
             {
-                this.mapControl.CacheLocation = Environment.CurrentDirectory + @"\ValvaVik\GMap\";
+                this.mapControl.CacheLocation = System.IO.Path.Combine(Environment.CurrentDirectory, "ValvaVik", "GMap");
                 this.mapControl.MapProvider = GMapProviders.GoogleChinaMap;
                 this.mapControl.Position = beijing;
             }
             else
             {
-                this.mapControl.CacheLocation = Environment.CurrentDirectory + @"\ValvaVik\BMap\";
+                this.mapControl.CacheLocation = System.IO.Path.Combine(Environment.CurrentDirectory, "ValvaVik", "BMap");
                 this.mapControl.MapProvider = GMapProviders.BMap;
                 this.mapControl.Position = beijing;
             }
@@ -370,7 +370,8 @@ namespace ValvaVik
                 // visibility change.
                 item.Checked = true;
                 item.CheckState = CheckState.Checked;
-                item.CheckOnClick = true;
+                // The entry has a submenu, and Mono's CheckOnClick skips such items: toggle on Click.
+                item.Click += (s, e) => item.Checked = !item.Checked;
                 item.CheckedChanged += new System.EventHandler(this.MapLayer_CheckedChanged);
                 //添加子类
                 ToolStripButton separateNew = new ToolStripButton();

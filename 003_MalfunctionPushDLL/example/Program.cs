@@ -1,11 +1,14 @@
 // Example of 003: pushes two alarms with their images to the alarm platform and prints the results.
 //   mono PushExample.exe <alarm URL> <image URL> [image files...]
 // Without image files it draws two small JPEG images itself.
+//   mono PushExample.exe --form1 [alarm URL] [image URL] [EXIF test JPEG] [EXIF JPEG] [image]
+// shows the library's test window Form1 with these settings.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Windows.Forms;
 using MalfunctionPushDLL;
 
 class Program
@@ -24,8 +27,16 @@ class Program
         }
     }
 
+    [STAThread]
     static int Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "--form1")
+        {
+            string[] a = new string[6];
+            Array.Copy(args, a, Math.Min(args.Length, 6));
+            Application.Run(new Form1 { PatrolAlarmURL = a[1], PatrolAlarmImgURL = a[2], ExifTestFile = a[3], ExifFile = a[4], ImageFile = a[5] });
+            return 0;
+        }
         if (args.Length < 2)
         {
             Console.WriteLine("usage: PushExample <alarm URL> <image URL> [image files...]");

@@ -7,8 +7,6 @@ using System.IO;
 using Img2Exif.Lib;
 using System.Drawing.Imaging;
 using Exif;
-using ExifWorks;
-using Exif.Components;
 
 namespace MalfunctionPushDLL
 {
@@ -43,16 +41,16 @@ namespace MalfunctionPushDLL
 
         private void button2_Click(object sender, EventArgs e)
         {
-            ImgEXIFTool.WriteEXIF(@"D:\test.JPG",10000,"12345678922222");
+            ImgEXIFTool.WriteEXIF(ExifTestFile ?? @"D:\test.JPG",10000,"12345678922222");
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
-            RALLEFENPushClient pushClient = new RALLEFENPushClient("http://203.0.113.12:8102/opsplatform/app/setPatrolAlarm.act", "http://203.0.113.12:8102/opsplatform/app/setPatrolAlarmImg.act", 3);
-            Exif.Exif exif = new Exif.Exif(@"D:\输出图片\2018-08-28-165212.out2.jpg");
+            RALLEFENPushClient pushClient = new RALLEFENPushClient(PatrolAlarmURL ?? "http://203.0.113.12:8102/opsplatform/app/setPatrolAlarm.act", PatrolAlarmImgURL ?? "http://203.0.113.12:8102/opsplatform/app/setPatrolAlarmImg.act", 3);
+            Exif.Exif exif = new Exif.Exif(ExifFile ?? @"D:\输出图片\2018-08-28-165212.out2.jpg");
             Console.WriteLine("信息：" + exif.ToString());
 
-            Image image = Image.FromFile(@"C:\输出\红外\DJI_0017_R.JPG");
+            Image image = Image.FromFile(ImageFile ?? @"C:\输出\红外\DJI_0017_R.JPG");
             byte[] imgBytes = ImageToBytes(image);
             foreach (PropertyItem pi in image.PropertyItems)
             {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Extend;
 using System.Runtime.InteropServices;
 
 
@@ -1016,25 +1015,25 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// A clockwise quarter turn maps (x, y) to (H - y, x), where H is the shown height before
-        /// rotation. With H = 240, (10, 20) becomes (220, 10).
+        /// A clockwise quarter turn maps pixel (x, y) to (H - 1 - y, x), where H is the shown height
+        /// before rotation, as the bitmap's own turn does. With H = 240, (10, 20) becomes (219, 10).
         /// </summary>
         private Point RotatePoint(Point p)
         {
-            Point pNew = new Point() { X = imgShowHeight - p.Y, Y = p.X };
+            Point pNew = new Point() { X = imgShowHeight - 1 - p.Y, Y = p.X };
             return pNew;
         }
 
        
         private Point FlipYPoint(Point p)
         {//因为s.size变化了，相应的位置也要改动
-            Point pNew = new Point() { X = p.X, Y = imgShowHeight - p.Y};
+            Point pNew = new Point() { X = p.X, Y = imgShowHeight - 1 - p.Y};
             return pNew;
         }
 
         private Point FlipXPoint(Point p)
         {//因为s.size变化了，相应的位置也要改动
-            Point pNew = new Point() { X = imgShowWidth - p.X, Y = p.Y};
+            Point pNew = new Point() { X = imgShowWidth - 1 - p.X, Y = p.Y};
             return pNew;
         }
 

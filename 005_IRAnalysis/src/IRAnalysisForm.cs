@@ -12,7 +12,6 @@ using System.Configuration;
 using AnalysisSDKAdapter;
 using System.Resources;
 using System.Threading;
-using IRAnalysis.CMethod;
 
 namespace IRAnalysis
 {
@@ -338,8 +337,8 @@ namespace IRAnalysis
             {
                 FileType fileType = FileTypeManager.isFileType(fn);
                 _mFileType = fileType;
-                // File types not listed here open nothing. In that case isIRDataLoaded stays false
-                // and the IR-only controls are hidden below.
+                // Other files go to OpenFile, which shows them as plain pictures when the IR reader
+                // refuses them. isIRDataLoaded then stays false and the IR-only controls are hidden.
                 switch (fileType)
                 {
                     case FileType.Yoseen:
@@ -352,6 +351,7 @@ namespace IRAnalysis
                         OpenFile();
                         break;
                     default:
+                        OpenFile();
                         break;
                 }
 

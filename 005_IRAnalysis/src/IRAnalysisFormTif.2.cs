@@ -2,8 +2,6 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using IRAnalysis.NetSDK;
-using ThermalImager.Structs;
 using Application = System.Windows.Forms.Application;
 
 namespace IRAnalysis

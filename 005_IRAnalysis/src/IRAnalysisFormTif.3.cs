@@ -522,17 +522,13 @@ namespace IRAnalysis
                                     endPiximgPoint = realToPicPoint(endPoint);
                                     int width = Math.Abs(endPiximgPoint.X - startPiximgPoint.X) + 1;
                                     int height = Math.Abs(endPiximgPoint.Y - startPiximgPoint.Y) + 1;
-                                    if (width < 2)
-                                    {
-                                        continue;
-                                    }
-                                    if (height < 2)
+                                    if (width < 2 && height < 2)
                                     {
                                         continue;
                                     }
 
                                     objtemp = new float[width + height];
-                                    getLineTemp(startPiximgPoint, endPiximgPoint, ref objtemp, ref maxTemp, ref maxPoint, ref minTemp, ref minPoint, ref avgTemp);
+                                    getLineTemp(startPiximgPoint, endPiximgPoint, out objtemp, out maxTemp, out maxPoint, out minTemp, out minPoint, out avgTemp);
 
                                     if (!isOriUnit)
                                     {
@@ -609,7 +605,7 @@ namespace IRAnalysis
 
                                     objtemp = new float[width * height];
 
-                                    getRectTemp(startPiximgPoint, width, height, ref objtemp, ref maxTemp, ref maxPoint, ref minTemp, ref minPoint, ref avgTemp);
+                                    getRectTemp(startPiximgPoint, width, height, out objtemp, out maxTemp, out maxPoint, out minTemp, out minPoint, out avgTemp);
 
                                     if (!isOriUnit)
                                     {
@@ -690,7 +686,7 @@ namespace IRAnalysis
 
                                     objtemp = new float[width * height];
 
-                                    getEllipseTemp(startPiximgPoint, width, height, ref objtemp, ref maxTemp, ref maxPoint, ref minTemp, ref minPoint, ref avgTemp);
+                                    getEllipseTemp(startPiximgPoint, width, height, out objtemp, out maxTemp, out maxPoint, out minTemp, out minPoint, out avgTemp);
 
                                     if (!isOriUnit)
                                     {
@@ -769,7 +765,7 @@ namespace IRAnalysis
                                         Point p = new Point((int) (pt6.spots[i * 2]), (int)(pt6.spots[i * 2 + 1]));
                                         points[i] = realToPicPoint(p);
                                     }
-                                    getPolygonTemp(points, ref objtemp, ref maxTemp, ref maxPoint, ref minTemp, ref minPoint, ref avgTemp);
+                                    getPolygonTemp(points, out objtemp, out maxTemp, out maxPoint, out minTemp, out minPoint, out avgTemp);
 
                                     if (!isOriUnit)
                                     {

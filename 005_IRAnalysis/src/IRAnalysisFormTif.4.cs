@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using AnalysisSDKAdapter;
 using ValvaVik;
-using IRAnalysis.Resources;
 using Label = System.Windows.Forms.Label;
 
 #endregion

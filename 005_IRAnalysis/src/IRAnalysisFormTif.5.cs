@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using AnalysisSDKAdapter;
-using Spot;
 using TiffextDll;
 
 namespace IRAnalysis
@@ -18,19 +17,6 @@ namespace IRAnalysis
         private void buttonCloseForm_Click(object sender, EventArgs e)
         {
             DialogResult result;
-            //先翻转、旋转回去
-            if (m_RotFlip.Rotate != 0)
-            {
-                // RotateShapes runs (4 - Rotate/90) times so the total turn comes to a full
-                // circle. For example, Rotate = 90 gives 3 calls and Rotate = 270 gives 1. The
-                // shapes are back in unrotated image coordinates before they are counted or saved.
-                for (int i = 0; i < (4 - m_RotFlip.Rotate / 90); i++)
-                {
-                    //旋转
-                    RotateShapes();
-                }
-            }
-
             List<ShapeSet> spots = mshapeSets.spotList;
             List<ShapeSet> lines = mshapeSets.lineList;
             List<ShapeSet> rects = mshapeSets.rectList;
@@ -77,6 +63,18 @@ namespace IRAnalysis
             if (m_RotFlip.FlipY)
             {
                 FlipYShapes();
+            }
+            //先翻转、旋转回去
+            if (m_RotFlip.Rotate != 0)
+            {
+                // RotateShapes runs (4 - Rotate/90) times so the total turn comes to a full
+                // circle. For example, Rotate = 90 gives 3 calls and Rotate = 270 gives 1. The
+                // flips above were made on the turned picture, so they are undone first.
+                for (int i = 0; i < (4 - m_RotFlip.Rotate / 90); i++)
+                {
+                    //旋转
+                    RotateShapes();
+                }
             }
             // The order here is a contract with writeirTifObjs. Its switch treats index 0 as
             // spots, 1 as lines, 2 as rectangles, 3 as ellipses and 4 as polygons.

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
-using Analysissdkadapter;
-using Analysissdk;
 using TiffextDll;
 using ValvaVik;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
-using ThermalPipeline;
 using AnalysisSDKAdapter;
 using System.Configuration;
 using System.Resources;

@@ -8,7 +8,6 @@ using System.Data;
 using System.Resources;
 
 using AnalysisSDKAdapter;
-using AnalysisSDKAdapter.Pallete;
 using TiffextDll;
 
 namespace IRAnalysis

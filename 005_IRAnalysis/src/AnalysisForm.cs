@@ -1,0 +1,164 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace IRAnalysis
+{
+    /// <summary>
+    /// Base of the borderless analysis windows (and of the main window's BaseForm): dragging the
+    /// window by its own panels and resizing it from its right and bottom edges, the way the
+    /// windows ask for it: ReleaseCapture, then SendMessage(Handle, WM_SYSCOMMAND, SC_MOVE/SC_SIZE + edge, 0).
+    /// On Windows these go to user32. Under Mono, where user32 is not there, the same request
+    /// moves or resizes the window in managed code until the left button is released.
+    /// </summary>
+    public class AnalysisForm : Form
+    {
+        public const int WM_SYSCOMMAND = 0x0112;
+        /// <summary>SC_SIZE + the edge (WMSZ_RIGHT 2, WMSZ_BOTTOM 6, WMSZ_BOTTOMRIGHT 8).</summary>
+        public const int WMSZ_RIGHT = 0xF002;
+        public const int WMSZ_BOTTOM = 0xF006;
+        public const int WMSZ_BOTTOMRIGHT = 0xF008;
+        const int SC_SIZE = 0xF000, SC_MOVE = 0xF010;
+
+        static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+        [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
+        static extern bool User32ReleaseCapture();
+
+        [DllImport("user32.dll", EntryPoint = "SendMessage")]
+        static extern IntPtr User32SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+        /// <summary>
+        /// Releases the mouse capture so that the system can take over the drag. Under Mono the
+        /// capture stays with the control: the managed drag of SendMessage follows it.
+        /// </summary>
+        public static bool ReleaseCapture()
+        {
+            if (IsMono)
+                return true;
+            return User32ReleaseCapture();
+        }
+
+        public static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, int lParam)
+        {
+            if (!IsMono)
+                return User32SendMessage(hWnd, msg, wParam, lParam);
+            Control c = Control.FromHandle(hWnd);
+            Form form = c as Form ?? (c == null ? null : c.FindForm());
+            if (form == null || msg != WM_SYSCOMMAND || Control.MouseButtons != MouseButtons.Left)
+                return IntPtr.Zero;
+            int command = wParam & 0xFFF0, edge = wParam & 0x000F;
+            if (command == SC_MOVE || (command == SC_SIZE && (edge == 2 || edge == 6 || edge == 8)))
+                new WindowDrag(form, command == SC_MOVE ? 0 : edge).Start();
+            return IntPtr.Zero;
+        }
+
+        /// <summary>
+        /// Color of a libtiff RGBA pixel (ABGR order: R bits 0-7, G 8-15, B 16-23, A 24-31).
+        /// </summary>
+        public static Color RGBAToColor(int rgba)
+        {
+            return Color.FromArgb((rgba >> 24) & 0xFF, rgba & 0xFF, (rgba >> 8) & 0xFF, (rgba >> 16) & 0xFF);
+        }
+
+        /// <summary>
+        /// The part (x, y, w, h) of a bitmap, clipped to the bitmap; null when nothing is left.
+        /// </summary>
+        public static Bitmap KiCut(Bitmap b, int x, int y, int w, int h)
+        {
+            if (b == null)
+                return null;
+            Rectangle r = Rectangle.Intersect(new Rectangle(x, y, w, h), new Rectangle(0, 0, b.Width, b.Height));
+            if (r.Width <= 0 || r.Height <= 0)
+                return null;
+            Bitmap cut = new Bitmap(r.Width, r.Height);
+            using (Graphics g = Graphics.FromImage(cut))
+                g.DrawImage(b, new Rectangle(0, 0, r.Width, r.Height), r, GraphicsUnit.Pixel);
+            return cut;
+        }
+
+        /// <summary>
+        /// The bitmap stretched to w x h.
+        /// </summary>
+        public static Bitmap KiResizeImage(Bitmap b, int w, int h)
+        {
+            if (b == null || w <= 0 || h <= 0)
+                return null;
+            Bitmap result = new Bitmap(w, h);
+            using (Graphics g = Graphics.FromImage(result))
+            {
+                g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+                g.DrawImage(b, new Rectangle(0, 0, w, h), new Rectangle(0, 0, b.Width, b.Height), GraphicsUnit.Pixel);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// A move (edge 0) or a resize from the right (2), bottom (6) or bottom-right (8) edge,
+        /// following the mouse until the left button comes up.
+        /// </summary>
+        class WindowDrag : IMessageFilter
+        {
+            const int WM_MOUSEMOVE = 0x0200, WM_LBUTTONUP = 0x0202, WM_NCMOUSEMOVE = 0x00A0, WM_NCLBUTTONUP = 0x00A2;
+            readonly Form form;
+            readonly int edge;
+            readonly Point start;
+            readonly Rectangle bounds;
+            bool done;
+
+            public WindowDrag(Form form, int edge)
+            {
+                this.form = form;
+                this.edge = edge;
+                start = Control.MousePosition;
+                bounds = form.Bounds;
+            }
+
+            public void Start()
+            {
+                Application.AddMessageFilter(this);
+            }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                if (done)
+                    return false;
+                if (m.Msg == WM_MOUSEMOVE || m.Msg == WM_NCMOUSEMOVE)
+                {
+                    Follow();
+                }
+                else if (m.Msg == WM_LBUTTONUP || m.Msg == WM_NCLBUTTONUP || Control.MouseButtons != MouseButtons.Left)
+                {
+                    Follow();
+                    done = true;
+                    // The filter list is being walked right now: leave it afterwards.
+                    if (form.IsHandleCreated && !form.IsDisposed)
+                        form.BeginInvoke(new MethodInvoker(() => Application.RemoveMessageFilter(this)));
+                    else
+                        Application.RemoveMessageFilter(this);
+                }
+                return false;
+            }
+
+            void Follow()
+            {
+                if (form.IsDisposed)
+                    return;
+                Point p = Control.MousePosition;
+                int dx = p.X - start.X, dy = p.Y - start.Y;
+                if (edge == 0)
+                {
+                    form.Location = new Point(bounds.X + dx, bounds.Y + dy);
+                    return;
+                }
+                Size min = new Size(Math.Max(form.MinimumSize.Width, SystemInformation.MinimumWindowSize.Width),
+                    Math.Max(form.MinimumSize.Height, SystemInformation.MinimumWindowSize.Height));
+                int w = edge == 6 ? bounds.Width : Math.Max(min.Width, bounds.Width + dx);
+                int h = edge == 2 ? bounds.Height : Math.Max(min.Height, bounds.Height + dy);
+                form.Size = new Size(w, h);
+            }
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IRAnalysis;
+using TiffSample;
+using Xunit;
+
+namespace Tests
+{
+    // The TIFF analysis window (005 IRAnalysis.IRAnalysisFormTif) as the main window opens a .tif:
+    // new IRAnalysisFormTif(file, unit), shown, then is_init cleared. Tools are clicked and mouse
+    // events raised on its picture. Files come from the tiffext stand-in's generator. Needs DISPLAY.
+    [Collection("WinForms")]
+    public class IRAnalysisFormTifTests : IDisposable
+    {
+        readonly string dir = Path.Combine(Path.GetTempPath(), "tifform-" + Guid.NewGuid().ToString("N"));
+        readonly List<Form> opened = new List<Form>();
+
+        public IRAnalysisFormTifTests()
+        {
+            Directory.CreateDirectory(dir);
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in opened)
+                f.Dispose();
+            Directory.Delete(dir, true);
+        }
+
+        // A different temperature in every cell of the 160 x 120 field: 0.001 per column, 0.16 per row.
+        static float T(int x, int y) { return 20 + 0.001f * x + 0.16f * y; }
+
+        string Tiff(bool withObjects)
+        {
+            SampleTiff s = SampleTiff.Make(new DateTime(2024, 5, 1, 10, 30, 0), 30.5928, 114.3055);
+            for (int y = 0; y < 120; y++)
+                for (int x = 0; x < 160; x++)
+                    s.Temperatures[x + y * 160] = T(x, y);
+            s.IrInfo.temperaturemin = T(0, 0);
+            s.IrInfo.temperaturemax = T(159, 119);
+            if (!withObjects)
+                s.Objects.Clear();
+            string path = Path.Combine(dir, "ir" + opened.Count + ".tif");
+            s.Write(path);
+            return path;
+        }
+
+        IRAnalysisFormTif Open(string path, string unit = "℃")
+        {
+            IRAnalysisFormTif form = new IRAnalysisFormTif(path, unit);
+            opened.Add(form);
+            form.Show();
+            form.is_init = false;
+            Application.DoEvents();
+            return form;
+        }
+
+        static float F(float c) { return c * 9 / 5 + 32; }
+
+        static T Field<T>(IRAnalysisFormTif form, string name)
+        {
+            return (T)typeof(IRAnalysisFormTif).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+        }
+
+        static void Raise(Control c, string what, object args)
+        {
+            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new[] { args });
+        }
+
+        static void Mouse(IRAnalysisFormTif form, string what, Point p, MouseButtons b = MouseButtons.Left)
+        {
+            Raise(Field<PictureBox>(form, "pictureBox1"), "Mouse" + what, new MouseEventArgs(b, 1, p.X, p.Y, 0));
+        }
+
+        // Picture coordinates of cell (x, y), and back.
+        static Point Pic(IRAnalysisFormTif form, int x, int y)
+        {
+            Size show = Field<PictureBox>(form, "pictureBox1").Size;
+            return new Point((int)Math.Round(x * show.Width / 160.0), (int)Math.Round(y * show.Height / 120.0));
+        }
+
+        static Point Cell(IRAnalysisFormTif form, Point p)
+        {
+            Size show = Field<PictureBox>(form, "pictureBox1").Size;
+            return new Point((int)Math.Round(p.X * 160.0 / show.Width), (int)Math.Round(p.Y * 120.0 / show.Height));
+        }
+
+        static float Value(Data line, string sub)
+        {
+            return float.Parse(sub == null ? line.value : line.subs.Single(s => s.name == sub).value);
+        }
+
+        static ShapeSets Shapes(IRAnalysisFormTif form) { return Field<ShapeSets>(form, "mshapeSets"); }
+
+        static Data Line(IRAnalysisFormTif form, string name)
+        {
+            return Field<DataGridControl>(form, "dataGridShapes").DataLines.Single(d => d.name == name);
+        }
+
+        [Fact]
+        public void Opening_shows_the_views_the_file_info_and_the_span()
+        {
+            IRAnalysisFormTif form = Open(Tiff(false));
+            Assert.Equal(160, Field<PictureBox>(form, "pictureBox_tif_ir").Image.Width);
+            Assert.Equal(new Size(160, 120), Field<PictureBox>(form, "pictureBox_tif_vi").Image.Size);
+            Assert.Equal("160 x 120", Field<Label>(form, "label_basics_1_1").Text);
+            Assert.Equal("2024-05-01 10:30:00", Field<Label>(form, "label_basics_7_1").Text);
+            Assert.Equal("25.00℃", Field<Label>(form, "label_basics_9_1").Text);
+            Assert.StartsWith("E 114°18′", Field<Label>(form, "label_basics_10_1").Text);
+            Assert.Equal(T(159, 119).ToString("#.0") + "℃", Field<TextBox>(form, "textBoxSpanMaxNow").Text);
+            PictureBox picture = Field<PictureBox>(form, "pictureBox1");
+            Assert.True(picture.Width > 160 && Math.Abs(picture.Width * 120 - picture.Height * 160) < 160 * 2, picture.Size.ToString());
+        }
+
+        [Fact]
+        public void Rectangle_drawn_gives_max_min_and_average_of_its_cells()
+        {
+            IRAnalysisFormTif form = Open(Tiff(false));
+            Field<Button>(form, "buttonRect").PerformClick();
+            Mouse(form, "Down", Pic(form, 10, 20));
+            Mouse(form, "Move", Pic(form, 30, 40));
+            Mouse(form, "Up", Pic(form, 30, 40));
+
+            // Cells 10..29 x 20..39, one cell's step either way.
+            Data rect = Line(form, "R1");
+            Assert.InRange(Value(rect, "max"), T(29, 39) - 0.17f, T(29, 39) + 0.17f);
+            Assert.InRange(Value(rect, "min"), T(10, 20) - 0.17f, T(10, 20) + 0.17f);
+            Assert.InRange(Value(rect, "avg"), (T(10, 20) + T(29, 39)) / 2 - 0.1f, (T(10, 20) + T(29, 39)) / 2 + 0.1f);
+            ShapeSet s = Shapes(form).rectList.Single();
+            Point hot = Cell(form, s.markMax.point), cold = Cell(form, s.markMin.point);
+            Assert.InRange(hot.Y, 38, 40);
+            Assert.InRange(cold.Y, 19, 21);
+        }
+
+        [Fact]
+        public void Shapes_are_written_into_the_tiff_on_close_and_read_again_unturned()
+        {
+            string path = Tiff(true);
+            IRAnalysisFormTif form = Open(path);
+            ShapeSets read = Shapes(form);
+            Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { read.spotList.Count, read.lineList.Count, read.rectList.Count, read.ellipseList.Count, read.polygonList.Count });
+            Field<Button>(form, "buttonPoint").PerformClick();
+            Mouse(form, "Click", Pic(form, 100, 80));
+            Field<Button>(form, "buttonLine").PerformClick();
+            Mouse(form, "Down", Pic(form, 60, 10));
+            Mouse(form, "Up", Pic(form, 60, 50));
+            // Turned and mirrored on screen; the file keeps the camera's orientation.
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
+
+            // Close with the window's own button and answer the save question with yes.
+            Timer yes = new Timer { Interval = 100 };
+            yes.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    f.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.Yes).PerformClick();
+            };
+            yes.Start();
+            Raise(Field<Panel>(form, "panel_form_close"), "Click", EventArgs.Empty);
+            yes.Stop();
+            Assert.True(form.IsDisposed || !form.Visible);
+
+            IRAnalysisFormTif again = Open(path);
+            ShapeSets back = Shapes(again);
+            Assert.Equal(new[] { 2, 2, 1, 1, 1 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
+            Point spot = Cell(again, back.spotList[1].point1);
+            Assert.InRange(spot.X, 99, 101);
+            Assert.InRange(spot.Y, 79, 81);
+            Assert.Equal(new Point(5, 5), Cell(again, back.rectList[0].point1));
+            Assert.Equal(4, back.polygonList[0].pointCount);
+            Point end = Cell(again, back.lineList[1].point2);
+            Assert.InRange(end.Y, 49, 51);
+        }
+
+        [Fact]
+        public void Rotating_then_flipping_keeps_a_spot_on_its_temperature()
+        {
+            IRAnalysisFormTif form = Open(Tiff(false));
+            Field<Button>(form, "buttonPoint").PerformClick();
+            Mouse(form, "Click", Pic(form, 30, 40));
+            Assert.InRange(Value(Line(form, "S1"), null), T(30, 40) - 0.17f, T(30, 40) + 0.17f);
+
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
+
+            // The matrix turned and flipped with the picture: the cell under the spot keeps its temperature.
+            PictureBox picture = Field<PictureBox>(form, "pictureBox1");
+            Assert.True(picture.Height > picture.Width, picture.Size.ToString());
+            float[,] matrix = Field<float[,]>(form, "m_dataTempMatrix");
+            Point p = Shapes(form).spotList.Single().point1;
+            float under = matrix[p.X * matrix.GetLength(0) / picture.Width, p.Y * matrix.GetLength(1) / picture.Height];
+            Assert.InRange(under, T(30, 40) - 0.17f, T(30, 40) + 0.17f);
+        }
+
+        [Fact]
+        public void Delta_line_takes_the_two_measurements_chosen_in_its_editor()
+        {
+            IRAnalysisFormTif form = Open(Tiff(false));
+            foreach (Point cell in new[] { new Point(10, 10), new Point(100, 100) })
+            {
+                Field<Button>(form, "buttonPoint").PerformClick();
+                Mouse(form, "Click", Pic(form, cell.X, cell.Y));
+                Mouse(form, "Up", Pic(form, cell.X, cell.Y));
+            }
+            Field<Button>(form, "buttonDeltaFunc").PerformClick();
+            DataGridControl grid = Field<DataGridControl>(form, "dataGridShapes");
+            Raise(grid, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 3 * grid.rowHeight + 5, 0));
+            Assert.True(Field<Panel>(form, "panelDeltaEdit").Visible);
+            Field<ComboBox>(form, "comboBoxP1Name").SelectedItem = "S2";
+            Field<ComboBox>(form, "comboBoxP2Name").SelectedItem = "S1";
+            float delta = T(100, 100) - T(10, 10);
+            Assert.InRange(Value(Line(form, "Δ1"), null), delta - 0.34f, delta + 0.34f);
+        }
+
+        [Fact]
+        public void Host_unit_fahrenheit_shows_span_read_and_drawn_shapes_in_fahrenheit()
+        {
+            IRAnalysisFormTif form = Open(Tiff(true), "℉");
+            Assert.Equal(F(T(159, 119)).ToString("#.0") + "℉", Field<TextBox>(form, "textBoxSpanMaxNow").Text);
+            Assert.InRange(Value(Line(form, "S1"), null), F(T(80, 60)) - 0.3f, F(T(80, 60)) + 0.3f);
+            Field<Button>(form, "buttonPoint").PerformClick();
+            Mouse(form, "Click", Pic(form, 30, 40));
+            Assert.InRange(Value(Line(form, "S2"), null), F(T(30, 40)) - 0.3f, F(T(30, 40)) + 0.3f);
+        }
+    }
+}

@@ -1,4 +1,3 @@
-using AxDSOFramer;
 using FTPClient;
 using System;
 using System.Collections.Generic;
@@ -11,8 +10,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using IRAnalysis;
 
-namespace Analysis
+namespace Thermal
 {
     public partial class MainFormAT : BaseForm
     {

@@ -4,14 +4,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Management;
 using System.Timers;
-using IRAnalysis.Forms;
-
-using IRAnalysis.Common;
-using AnalysisSDK;
 
 
 
-namespace Analysis
+
+namespace Thermal
 {
     public partial class MainFormAT : BaseForm
    

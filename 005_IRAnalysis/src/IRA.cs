@@ -372,7 +372,7 @@ namespace IRAnalysis
     #endregion
 
     #region GDI导入的接口
-    class GDIInterface
+    public class GDIInterface
     {
         [DllImport("gdi32.dll")]
         private static extern int StretchDIBits(

@@ -348,19 +348,19 @@ namespace Thermal
         /// <summary>
         /// 从界面读取过滤条件
         /// </summary>
-        private global::IRAnalysis.Filter[] ReadFilterFromInterface()
+        private Filter[] ReadFilterFromInterface()
         {
-            List<global::IRAnalysis.Filter> result = new List<global::IRAnalysis.Filter>();
+            List<Filter> result = new List<Filter>();
             foreach (FilterCombox filterCombox in filters)
             {
-                global::IRAnalysis.Filter filter = new global::IRAnalysis.Filter();
+                Filter filter = new Filter();
                 filter.filterJoin = filterCombox.Join;
                 filter.filterType = filterCombox.Type;
                 filter.filterComparer = filterCombox.Comparer;
                 filter.value = filterCombox.Digits;
                 // Percent comparer and value are read only for area filters. Other types keep
                 // their defaults, which JudgeOneFilter does not read for them.
-                if (filter.filterType == IRAnalysis.FilterType.AreaPercent)
+                if (filter.filterType == FilterType.AreaPercent)
                 {
                     filter.PercentfilterComparer = filterCombox.PercentComparer;
                     filter.Percentvalue = filterCombox.PercentDigits;
@@ -390,7 +390,7 @@ namespace Thermal
                 string[] files = filteringParam.files;
                 if (files == null)
                     return;
-                global::IRAnalysis.Filter[] filters = filteringParam.Filters;
+                Filter[] filters = filteringParam.Filters;
                 if (filters == null)
                     return;
                 string geographicQueryType = filteringParam.GeographicQueryType;//点查询/范围查询

@@ -331,7 +331,7 @@ namespace Thermal
                         {
                             if (System.IO.Directory.Exists(path_list[i]))
                             {
-                                if (i == 0)
+                                if ("".Equals(COMMON.m_DataDir))
                                 {
                                     COMMON.m_DataDir = path_list[i];
                                 }
@@ -602,7 +602,7 @@ namespace Thermal
                 // Text is the last path segment, e.g. "D:\a\b" shows "b", while Name keeps the
                 // full path. The filter menu relies on this: it uses Name, or Text for root nodes
                 // whose Name is empty.
-                TreeNode node1 = new TreeNode(directionPath.Substring(directionPath.LastIndexOf("\\") + 1, directionPath.Length - directionPath.LastIndexOf("\\") - 1), 0, 0);
+                TreeNode node1 = new TreeNode(Path.GetFileName(directionPath), 0, 0);
                 node1.Name = directionPath;
                 node.Nodes.Add(node1);
                 // The whole subtree is walked when the tree is loaded, not when a node is
@@ -845,7 +845,7 @@ namespace Thermal
             {
                 // Paths are built from the current folder and the item text, so item text must be
                 // the bare file name.
-                files.Add(COMMON.m_curPath + "\\" + item.Text);
+                files.Add(Path.Combine(COMMON.m_curPath, item.Text));
             }
 
             CopyToClipboard(files.ToArray(), true);
@@ -864,6 +864,7 @@ namespace Thermal
             // first byte.
             byte[] moveEffect = new byte[] { (byte)(cut ? 2 : 5), 0, 0, 0 };
             dropEffect.Write(moveEffect, 0, moveEffect.Length);
+            dropEffect.Position = 0;
             dataObj.SetData("Preferred DropEffect", dropEffect);
             Clipboard.SetDataObject(dataObj);
         }
@@ -883,7 +884,7 @@ namespace Thermal
             List<string> files = new List<string>();
             foreach (ListViewItem item in myListView.SelectedItems)
             {
-                files.Add(COMMON.m_curPath + "\\" + item.Text);
+                files.Add(Path.Combine(COMMON.m_curPath, item.Text));
             }
 
             CopyToClipboard(files.ToArray(), false);

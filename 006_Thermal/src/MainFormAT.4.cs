@@ -595,7 +595,7 @@ namespace Thermal
                 this.addListView(fret.ficon);
             if (fret.ficon.largeIcon != null)
                 fret.ficon.largeIcon.Dispose();
-            fret.ficon.largeIcon = (Bitmap)null;
+            fret.ficon.largeIcon = (Icon)null;
             fret.ficon.fileInfoShow = (FileInfoToShow)null;
             fret.ficon = (FileInfoWithIcon)null;
             fret = (FilterResult)null;

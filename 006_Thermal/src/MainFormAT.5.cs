@@ -1,5 +1,3 @@
-using comp_analysis;
-using Hprose;
 using IRAnalysis;
 using System;
 using System.Collections.Generic;
@@ -28,7 +26,7 @@ namespace Thermal
             // The TIFF library is initialised before any .tif is opened, which happens on
             // double-click and in the thumbnail and download threads.
             TiffextApi._XTIFFInitialize();
-            rallefenFtpClient = new FTPClient.RallefenFtpClient("192.168.1.1", "", "");
+            rallefenFtpClient = new FTPClient.RallefenFtpClient(m_config.AppSettings.Settings["CameraFtpHost"] != null ? m_config.AppSettings.Settings["CameraFtpHost"].Value : "192.168.1.1", "", "");
             // Captured here on the UI thread so FTP callbacks arriving on other threads can post
             // work back to it. This must run before any download can finish.
             mainThreadSynContext = SynchronizationContext.Current;

@@ -11,6 +11,7 @@ using System.Resources;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using IRAnalysis;
 namespace Thermal
 {
   public partial class MainFormAT : BaseForm
@@ -19,7 +20,7 @@ namespace Thermal
     /// Converts a temperature between the two units named by type. An enum value that no case
     /// matches returns 0. For example, 100 C_TO_F gives 212, and 300 K_TO_C gives 26.85.
     /// </summary>
-    public static float TempConversion(
+    public float TempConversion(
       MainFormAT.TEMP_UNIT_CONVERSION type,
       float temp)
     {
@@ -372,8 +373,8 @@ namespace Thermal
       string languageCode,
       string msg,
       string title,
-      int BoxMode,
-      string err)
+      int BoxMode = 1,
+      string err = "")
     {
       string str1 = this.resourceManager.GetString(msg);
       string str2 = this.resourceManager.GetString(title);

@@ -314,7 +314,7 @@ namespace Thermal
             resources.GetString("comboBox_unit.Items2")});
             this.comboBox_unit.Name = "comboBox_unit";
             this.comboBox_unit.TabStop = false;
-            this.comboBox_unit.TextChanged += new System.EventHandler(this.comboBox_unit_TextChanged);
+            this.comboBox_unit.SelectedIndexChanged += new System.EventHandler(this.comboBox_unit_TextChanged);
             // 
             // comboBox_language
             // 
@@ -328,7 +328,7 @@ namespace Thermal
             resources.GetString("comboBox_language.Items1")});
             this.comboBox_language.Name = "comboBox_language";
             this.comboBox_language.TabStop = false;
-            this.comboBox_language.TextChanged += new System.EventHandler(this.comboBox_language_TextChanged);
+            this.comboBox_language.SelectedIndexChanged += new System.EventHandler(this.comboBox_language_TextChanged);
             // 
             // wifi_import
             // 

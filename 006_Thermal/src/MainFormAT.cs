@@ -14,7 +14,6 @@ using IRAnalysis;
 using ComprehensiveAnalysis;
 using FTPClient;
 using System.Diagnostics.Eventing.Reader;
-using Hprose;
 
 
 namespace Thermal
@@ -85,7 +84,6 @@ namespace Thermal
 
         AddListViewUI myAddListViewUI;
         int listViewCount = 0;
-        delegate void DelegateEndFilter();
 
         AddListViewUITwo myAddListViewUITwo;
 

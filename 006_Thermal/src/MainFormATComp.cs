@@ -5,14 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Hprose.RPC;
 using System.IO;
 using System.Threading;
 using System.Management;
-using PicFormat;
 using System.Timers;
 using System.Drawing;
-using ProtocolAdapter;
 
 
 namespace Thermal

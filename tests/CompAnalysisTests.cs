@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AnalysisSDKAdapter;
+using ComprehensiveAnalysis;
+using GMap.NET;
+using GMap.NET.WindowsForms;
+using IrSample;
+using Xunit;
+
+namespace Tests
+{
+    // The comparative-analysis windows given result groups as the main window's sort steps build
+    // them, the map dialog as the filter window opens it, and the video window. Needs DISPLAY.
+    [Collection("WinForms")]
+    public class CompAnalysisTests : IDisposable
+    {
+        static readonly DateTime T0 = new DateTime(2024, 5, 1, 10, 0, 0);
+        readonly string dir = Path.Combine(Path.GetTempPath(), "comp-" + Guid.NewGuid().ToString("N"));
+
+        public CompAnalysisTests() { Directory.CreateDirectory(dir); }
+        public void Dispose() { Directory.Delete(dir, true); }
+
+        // Stand-in radiometric JPEGs shot at T0 + minutes, written in the order given, read back
+        // through the SDK adapter; the group is sorted by time and numbered from 1, as the main
+        // window hands it over.
+        List<FileInfoCompAnalysis> Images(string prefix, params int[] minutes)
+        {
+            List<FileInfoCompAnalysis> group = new List<FileInfoCompAnalysis>();
+            foreach (int m in minutes)
+            {
+                string path = Path.Combine(dir, prefix + m + ".jpg");
+                float[] temps = Enumerable.Range(0, 16 * 12).Select(i => 20f + i % 7).ToArray();
+                SampleFile.Write(path, SampleFile.GreyJpeg(16, 12, temps), "Yoseen", 16, 12, temps,
+                    gps: new[] { 116.39 + m * 0.001, 39.905, 20 }, shootingTime: T0.AddMinutes(m));
+                FileType type = FileTypeManager.isFileType(path);
+                Bitmap image = null;
+                ImgAttr attr = new ImgAttr();
+                Assert.True(SDKAdapter.GetImg(path, type, ref image) && SDKAdapter.GetImgAttr(path, type, ref attr));
+                FileInfoCompAnalysis info = new FileInfoCompAnalysis();
+                info.name = path;
+                info.shortname = Path.GetFileNameWithoutExtension(path);
+                info.image = image;
+                info.latitude = attr.Latitude;
+                info.longitude = attr.Longitude;
+                info.time = attr.ShootingTime;
+                info.GPSWithTimes = new List<GPSandTime> { new GPSandTime(info.time, info.latitude, info.longitude) };
+                group.Add(info);
+            }
+            group = group.OrderBy(f => f.time).ToList();
+            for (int i = 0; i < group.Count; i++) group[i].tag = i + 1;
+            return group;
+        }
+
+        static IEnumerable<T> All<T>(Control c) where T : Control
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is T) yield return (T)child;
+                foreach (T t in All<T>(child)) yield return t;
+            }
+        }
+
+        static T Field<T>(Type type, object o, string name)
+        {
+            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        static string Video(string path)
+        {
+            Process p = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=duration=2:size=160x120:rate=10 -pix_fmt yuv420p \"" + path + "\"") { UseShellExecute = false });
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            return path;
+        }
+
+        [Fact]
+        public void Comparative_map_and_dtemp_results_show_each_group_in_time_order()
+        {
+            // IR images, other images, IR videos (with a three-point track from its subtitles), other videos.
+            FileInfoCompAnalysis video = new FileInfoCompAnalysis { name = Video(Path.Combine(dir, "v.mp4")), shortname = "v", image = new Bitmap(8, 8), time = T0, tag = 1 };
+            video.GPSWithTimes = Enumerable.Range(0, 3).Select(i => new GPSandTime(T0.AddSeconds(i), 39.9 + i * 0.001, 116.4)).ToList();
+            video.latitude = 39.9; video.longitude = 116.4;
+            var groups = new[] { Images("ir", 5, 1, 3), Images("vis", 2), new List<FileInfoCompAnalysis> { video }, new List<FileInfoCompAnalysis>() };
+
+            CompAnalysisForm form = new CompAnalysisForm("℃");
+            Assert.True(form.SetFileInfos(groups));
+            List<ListView> lists = All<ListView>(form).ToList();
+            Assert.Equal(4, lists.Count);
+            Assert.Equal(new[] { "ir1", "ir3", "ir5" }, lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            ListViewItem first = lists[0].Items[0];
+            Assert.Equal(new[] { "1", "ir1", "2024-05-01 10:01:00", "39.905000", "116.391000" }, first.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
+            Assert.Equal(0, first.ImageIndex);
+            Assert.Empty(lists[3].Items);
+            GMapOverlay tracks = All<GMapControl>(form).Single().Overlays.Single();
+            Assert.Equal(5, tracks.Markers.Count);
+            Assert.Equal(3, tracks.Routes.Single().Points.Count);
+
+            form = new CompAnalysisForm("℃");
+            Assert.True(form.SetFileInfosMap(new[] { Images("map", 9, 7), Images("img", 8) }));
+            Assert.Equal(new[] { "map7", "map9" }, All<ListView>(form).First().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+            var dtemp = new[] { Images("t", 4, 2), Images("s", 6) };
+            dtemp[0][0].dtempMsg = "ΔT 3.5";
+            form = new CompAnalysisForm("℃");
+            Assert.True(form.SetFileInfosDtemp(dtemp, dir + ";>3"));
+            Assert.Equal("ΔT 3.5", All<ListView>(form).First().Items[0].SubItems[5].Text);
+            Assert.Contains(">3", All<Label>(form).Single().Text);
+        }
+
+        [Fact]
+        public void Empty_results_are_refused_and_the_title_bar_window_opens_empty()
+        {
+            Func<List<FileInfoCompAnalysis>> none = () => new List<FileInfoCompAnalysis>();
+            Assert.False(new CompAnalysisForm("℃").SetFileInfos(null));
+            Assert.False(new CompAnalysisForm("℃").SetFileInfos(new[] { none(), none(), none(), none() }));
+            Assert.False(new CompAnalysisForm("℃").SetFileInfosMap(new[] { none(), none() }));
+            Assert.False(new CompAnalysisForm("℃").SetFileInfosDtemp(new[] { none(), none() }, dir + ";>3"));
+            Assert.False(new ImgStandardDevelopForm().SetFileInfos(new[] { none() }));
+            CompAnalysisForm form = new CompAnalysisForm("℃");
+            form.Shown += (s, e) => form.Close();
+            form.ShowDialog();
+            Assert.Empty(All<ListView>(form));
+        }
+
+        [Fact]
+        public void Standard_set_shows_the_messages_and_saves_the_one_entered()
+        {
+            var images = Images("std", 3, 1);
+            File.WriteAllText(Path.Combine(dir, "std3.txt"), "ΔT 2.0\nsecond line");
+            ImgStandardDevelopForm form = new ImgStandardDevelopForm();
+            Assert.True(form.SetFileInfos(new[] { images }));
+            ListView list = All<ListView>(form).Single();
+            Assert.Equal(new[] { "", "ΔT 2.0" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text ?? ""));
+            form.Shown += (s, e) =>
+            {
+                list.Items[0].Selected = true;
+                All<TextBox>(form).Single().Text = "ΔT 4.5";
+                All<Button>(form).Single().PerformClick();
+                form.Close();
+            };
+            form.ShowDialog();
+            Assert.Equal("ΔT 4.5", File.ReadLines(Path.Combine(dir, "std1.txt")).First());
+            Assert.Equal("ΔT 4.5", list.Items[0].SubItems[5].Text);
+        }
+
+        [Fact]
+        public void Map_dialog_of_the_filter_window_returns_a_wgs84_query()
+        {
+            double[] centre = { 116.3900, 39.9050 }, edge = { 116.3924, 39.9050 };
+            ComprehensiveAnalysis.MapForm form = new ComprehensiveAnalysis.MapForm("AMap", new List<double[]> { centre, edge });
+            Type t = typeof(ValvaVik.MapForm);
+            GMapControl map = Field<GMapControl>(t, form, "mapControl");
+            Func<double[], MouseEventArgs> at = p =>
+            {
+                GPoint g = map.FromLatLngToLocal(form.ShiftGPS(new PointLatLng(p[1], p[0])));
+                return new MouseEventArgs(MouseButtons.Left, 1, (int)g.X, (int)g.Y, 0);
+            };
+            Action<string, MouseEventArgs> mouse = (what, e) => typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { e });
+            form.Shown += (s, e) =>
+            {
+                Field<ToolStripButton>(t, form, "buttonCircle").PerformClick();
+                mouse("Down", at(centre));
+                mouse("Move", at(edge));
+                mouse("Up", at(edge));
+                Field<Button>(t, form, "buttonSave").PerformClick();
+            };
+            Assert.Equal(DialogResult.OK, form.ShowDialog());
+            Assert.Equal("中心点距离", form.geographicQueryType);
+            // WGS-84 as the images' GPS, not the map's GCJ-02 (some hundred metres off here).
+            double[] got = form.geographicQueryNum.Split(';')[0].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            Assert.InRange(got[0], centre[0] - 0.00003, centre[0] + 0.00003);
+            Assert.InRange(got[1], centre[1] - 0.00003, centre[1] + 0.00003);
+        }
+
+        [Fact]
+        public void Video_window_shows_the_first_frame_and_the_length()
+        {
+            VLCSingleForm form = new VLCSingleForm(Video(Path.Combine(dir, "clip.mp4")));
+            Vlc.VlcSurface surface = All<Vlc.VlcSurface>(form).Single();
+            Assert.Equal("", surface.Error);
+            Assert.InRange(surface.Length, 1.9f, 2.1f);
+            Assert.Equal(new Size(160, 120), surface.Frame.Size);
+            // testsrc's first frame: colour bars, so not one colour.
+            Assert.True(Enumerable.Range(0, 8).Select(i => surface.Frame.GetPixel(i * 20, 30).ToArgb()).Distinct().Count() > 3);
+            form.Shown += (s, e) => form.Close();
+            form.ShowDialog();
+        }
+    }
+}

@@ -84,6 +84,8 @@ namespace Tests
         // 127.0.0.1 and its Picture folder in a scratch folder.
         static MainFormAT Open(int port, string picture)
         {
+            // The FTP threads post back to the UI thread's context, which Application.Run installs.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var form = new MainFormAT();
             typeof(MainFormAT).GetField("ftpLocalPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, picture);
             KeyValueConfigurationCollection settings = Get<Configuration>(form, "m_config").AppSettings.Settings;

@@ -48,14 +48,14 @@ namespace Tests
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
 
-        string Dir(string name)
+        internal string Dir(string name)
         {
             string dir = Path.Combine(root, name);
             Directory.CreateDirectory(dir);
             return dir;
         }
 
-        static void WriteConfig(string dataPath, string unit = "℃", string language = "zh")
+        internal static void WriteConfig(string dataPath, string unit = "℃", string language = "zh")
         {
             File.WriteAllText(ConfigPath, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration><appSettings>"
                 + "<add key=\"DataPath\" value=\"" + dataPath + "\" /><add key=\"TempUnit\" value=\"" + unit + "\" />"
@@ -70,7 +70,7 @@ namespace Tests
         }
 
         // Program.Main's window, shown; its camera folder (Picture) is a scratch folder.
-        MainFormAT Open(string picture = null)
+        internal MainFormAT Open(string picture = null)
         {
             form = new MainFormAT();
             Set(form, "ftpLocalPath", picture ?? Dir("Picture"));
@@ -79,7 +79,7 @@ namespace Tests
             return form;
         }
 
-        static T Get<T>(object o, string field)
+        internal static T Get<T>(object o, string field)
         {
             return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
         }
@@ -89,12 +89,12 @@ namespace Tests
             o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
         }
 
-        static void Call(object o, string handler, EventArgs e = null)
+        internal static void Call(object o, string handler, EventArgs e = null)
         {
             o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });
         }
 
-        void WaitFor(Func<bool> done, string what)
+        internal void WaitFor(Func<bool> done, string what)
         {
             for (var sw = Stopwatch.StartNew(); !done(); Thread.Sleep(20))
             {
@@ -105,7 +105,7 @@ namespace Tests
 
         // Runs act; every modal dialog it opens is described ("Type: title: texts") and answered by
         // answer (default: its first button that closes it).
-        static List<string> Answering(Action act, Action<Form> answer = null)
+        internal static List<string> Answering(Action act, Action<Form> answer = null)
         {
             var seen = new List<string>();
             var opened = new HashSet<Form>();
@@ -125,7 +125,7 @@ namespace Tests
             return seen;
         }
 
-        static IEnumerable<Control> All(Control c)
+        internal static IEnumerable<Control> All(Control c)
         {
             foreach (Control child in c.Controls)
             {
@@ -134,16 +134,16 @@ namespace Tests
             }
         }
 
-        static Action<Form> Click(DialogResult result)
+        internal static Action<Form> Click(DialogResult result)
         {
             return f => All(f).OfType<Button>().First(b => b.DialogResult == result).PerformClick();
         }
 
-        MyListView List { get { return Get<MyListView>(form, "myListView"); } }
-        TreeViewNew Tree { get { return Get<TreeViewNew>(form, "treeViewLocal"); } }
+        internal MyListView List { get { return Get<MyListView>(form, "myListView"); } }
+        internal TreeViewNew Tree { get { return Get<TreeViewNew>(form, "treeViewLocal"); } }
 
         // Selects a folder in the tree and waits until its listing thread is done.
-        void Select(TreeNode node, int files)
+        internal void Select(TreeNode node, int files)
         {
             Tree.SelectedNode = node;
             WaitFor(() => List.Items.Count == files && Idle("m_ListViewThread"), "listing of " + node.FullPath);
@@ -162,19 +162,19 @@ namespace Tests
             return " items=" + List.Items.Count + " thread=" + (t == null ? "null" : t.ThreadState.ToString()) + " cur=" + COMMON.m_curPath;
         }
 
-        static TreeNode Node(TreeNodeCollection nodes, string text)
+        internal static TreeNode Node(TreeNodeCollection nodes, string text)
         {
             return nodes.Cast<TreeNode>().Single(n => n.Text == text);
         }
 
         // A radiometric jpeg of 20 °C with a hot spot (IrAnalysisSDK's or the adapter's layout by vendor).
-        static void Jpg(string path, string vendor, float hot = 60f)
+        internal static void Jpg(string path, string vendor, float hot = 60f, DateTime? time = null, double[] gps = null)
         {
             int w = 40, h = 30;
             float[] t = Enumerable.Repeat(20f, w * h).ToArray();
             t[5 + 5 * w] = hot;
             IrSample.SampleFile.Write(path, IrSample.SampleFile.GreyJpeg(w, h, t), vendor, w, h, t,
-                gps: new[] { 114.3, 30.5, 20.0 }, shootingTime: new DateTime(2024, 5, 1, 10, 0, 0));
+                gps: gps ?? new[] { 114.3, 30.5, 20.0 }, shootingTime: time ?? new DateTime(2024, 5, 1, 10, 0, 0));
         }
 
         // A camera tif of 160 x 120 whose temperatures run from min to max.
@@ -362,7 +362,10 @@ namespace Tests
             Picture(Path.Combine(a, "plain.bmp"), ImageFormat.Bmp);
             Picture(Path.Combine(a, "plain.png"), ImageFormat.Png);
             File.WriteAllText(Path.Combine(a, "notes.txt"), "not listed");
+            // The camera folder as the window joins it: StartupPath + @"\Picture".
+            picture = root + "\\Picture";
             Tif(Path.Combine(picture, "cam.tif"));
+            Jpg(Path.Combine(picture, "cam.jpg"), "Ireye");
             WriteConfig(a + ";" + Dir("B"));
             Open(picture);
 
@@ -388,8 +391,9 @@ namespace Tests
             WaitFor(() => List.Items.Count == 3 && Idle("m_ListViewThread"), "refresh");
 
             // The camera folder lists its tifs through tiffext.
-            Select(Node(Tree.Nodes, picture), 1);
+            Select(Node(Tree.Nodes, picture), 2);
             Assert.StartsWith("160 x 120 pixel", Row("cam.tif"));
+            Assert.Contains("60.00℃ | 20.00℃", Row("cam.jpg"));
             Assert.Contains("40.00℃ | 20.00℃", Row("cam.tif"));
             // So does the root of a USB drive; without one, a message says so.
             if (!DriveInfo.GetDrives().Any(d => d.DriveType == DriveType.Removable))

@@ -26,14 +26,14 @@ namespace Tests
             return new MapForm("AMap", Gps.Select(p => (double[])p.Clone()).ToList(), FunctionCode.SCREENING);
         }
 
-        static T Get<T>(MapForm form, string field)
+        internal static T Get<T>(MapForm form, string field)
         {
             return (T)typeof(MapForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        static MapControl Map(MapForm form) { return Get<MapControl>(form, "mapControl"); }
+        internal static MapControl Map(MapForm form) { return Get<MapControl>(form, "mapControl"); }
 
-        static void Mouse(Control c, string what, MouseButtons button, Point p, int delta = 0)
+        internal static void Mouse(Control c, string what, MouseButtons button, Point p, int delta = 0)
         {
             typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, delta) });
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         // Pixel of a WGS-84 [lng, lat] point on the form's map.
-        static Point Pixel(MapForm form, double[] lngLat)
+        internal static Point Pixel(MapForm form, double[] lngLat)
         {
             GPoint p = Map(form).FromLatLngToLocal(form.ShiftGPS(new PointLatLng(lngLat[1], lngLat[0])));
             return new Point((int)p.X, (int)p.Y);

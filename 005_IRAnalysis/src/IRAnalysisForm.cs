@@ -555,7 +555,7 @@ namespace IRAnalysis
         {
             // Loads the file anew on each call, so rotation and flips always start from the
             // unrotated image.
-            Bitmap v = new Bitmap(filename);
+            Bitmap v = new Bitmap(filename.Replace('\\', Path.DirectorySeparatorChar));
 
             // The source size and the display size are recorded only on the first load. Later
             // calls reuse them, so a rotation by 90 degrees is still drawn into the first display

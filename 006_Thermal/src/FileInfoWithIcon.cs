@@ -68,7 +68,7 @@ namespace Thermal
             // Image.FromFile keeps the file locked until disposed, so the image is released as
             // soon as metadata is read. An unreadable image or unparsable capture time throws out
             // of this constructor.
-            Image fullImg = Image.FromFile(path);
+            Image fullImg = Image.FromFile(path.Replace('\\', Path.DirectorySeparatorChar));
             AnalysisSDKAdapter.FileType imgType = AnalysisSDKAdapter.FileTypeManager.isFileType(path);
             // A file the SDK recognises takes its GPS and capture time from the SDK; any other
             // falls back to EXIF.
@@ -238,7 +238,7 @@ namespace Thermal
             try
             {
                 bitmap4tmp = new Bitmap(COMMON.iconMaxWidth, COMMON.iconMaxHeight);
-                m_img = Image.FromFile(path);
+                m_img = Image.FromFile(path.Replace('\\', Path.DirectorySeparatorChar));
              
                 bitmap = new Bitmap(m_img);
                 
@@ -315,7 +315,7 @@ namespace Thermal
                 try
                 {
                     bitmap4tmp = new Bitmap(COMMON.iconMaxWidth, COMMON.iconMaxHeight);
-                    m_img = Image.FromFile(path);
+                    m_img = Image.FromFile(path.Replace('\\', Path.DirectorySeparatorChar));
                   
                     bitmap = new Bitmap(m_img);
 

@@ -548,7 +548,7 @@ namespace Thermal
 
         }
 
-        private void LoadingData(string path, FileType fileType,Bitmap btmap,FileInfoToShow fileInfoToShow)
+        private void LoadingData(string path, FileType fileType,Bitmap btmap,FileInfoToShow fileInfoToShow, List<FileInfoWithIcon> result)
         {           
             if (AnalysisSDKAdapter.SDKAdapter.GetImg(path, fileType, ref btmap))
             {
@@ -578,21 +578,22 @@ namespace Thermal
                 gpsList.Add(new double[] { fileInfoToShow.longitude, fileInfoToShow.latitude });
 
 
-                this.Invoke(myAddListViewUI, new object[] { item });                
+                item.fileInfoShow.filename = path;
+                result.Add(item);
+                this.Invoke(myProgressStep, 1);
                 Application.DoEvents();
             }
             else
             {
-                FileInfoWithIcon item = new FileInfoWithIcon(path);                
-                this.Invoke(myAddListViewUI, new object[] { item });                
+                this.Invoke(myProgressStep, 2);
                 Application.DoEvents();
             }
             
         }
 
         /// <summary>
-        /// Groups: 0 holds files IRAInterface.ReadFile could read, 1 other images, 2 videos, and 3
-        /// subtitle files. An empty root gives null.
+        /// Groups: 0 holds the radiometric images (SDK formats or IRAInterface.ReadFile), 1 other
+        /// images, 2 videos, and 3 subtitle files. An empty root gives null.
         /// </summary>
         private List<FileInfoWithIcon>[] ComprehensiveAnalysisPath(string rootpath, bool ifsub, string[] filePaths)
         {
@@ -633,7 +634,7 @@ namespace Thermal
                     FileInfoToShow fileInfoToShow = null;
                     if (fileType != FileType.NotDefined)
                     {
-                        LoadingData(path, fileType, btmap, null);
+                        LoadingData(path, fileType, btmap, null, resultout[0]);
                     }
                     else
                     {
@@ -952,7 +953,7 @@ namespace Thermal
                     FileInfoToShow fileInfoToShow = null;
                     if (fileType != FileType.NotDefined)
                     {
-                        LoadingData(path, fileType, btmap, null);
+                        LoadingData(path, fileType, btmap, null, imgFileMap);
                     }
                     else
                     {
@@ -965,14 +966,15 @@ namespace Thermal
                                 // uses.
                                 gpsList.Add(new double[] { fileInfoToShow.longitude, fileInfoToShow.latitude });
                             }
-                            this.Invoke(myAddListViewUI, new object[] { file });
+                            file.fileInfoShow.filename = path;
+                            imgFileMap.Add(file);
+                            this.Invoke(myProgressStep, 1);
                             Application.DoEvents();
                             break;
                         }
                         else//不是图像文件
                         {
-                            FileInfoWithIcon file = new FileInfoWithIcon(path);
-                            this.Invoke(myAddListViewUI, new object[] { file });
+                            this.Invoke(myProgressStep, 2);
                             Application.DoEvents();
                             break;
                         }

@@ -321,7 +321,7 @@ namespace Thermal
                         fileInfoToShow = (FileInfoToShow)null;
                         return false;
                     }
-                    Image image = Image.FromFile(filename);
+                    Image image = Image.FromFile(filename.Replace('\\', Path.DirectorySeparatorChar));
                     string timeParsed = this.fnPicShootTime(image);
                     if (timeParsed != "")
                         fileInfoToShow.picshoottime = DateTime.Parse(timeParsed);

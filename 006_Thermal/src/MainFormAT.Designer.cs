@@ -19,6 +19,11 @@ namespace Thermal
             this.MenuItemTreeViewRename = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemTreeViewCreateFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemTreeViewAddFolder = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemTreeviewCompAnalysis = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItemMapAnalysis = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemDtempContrast = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenultemDevelopStandard = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemTreeviewFilter = new System.Windows.Forms.ToolStripMenuItem();
             this.panel_tree_title = new System.Windows.Forms.Panel();
             this.label_tree = new System.Windows.Forms.Label();
             this.but_add_analyze_directory = new System.Windows.Forms.Button();
@@ -44,6 +49,10 @@ namespace Thermal
             this.MenuItemListVSelectAll = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemTftpDown = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemUpdate = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemListVCompAnalysis = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemListVMapAnalysis = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemListVDtempContrast = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemListVDevelopStandard = new System.Windows.Forms.ToolStripMenuItem();
             this.panel_list_view_title = new System.Windows.Forms.Panel();
             this.LoadPrompt = new System.Windows.Forms.Label();
             this.panelright_right = new System.Windows.Forms.Panel();
@@ -130,6 +139,7 @@ namespace Thermal
             this.MenuItemServerSetting = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItemSetDataFolder = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Regist = new System.Windows.Forms.ToolStripMenuItem();
+            this.MenuItemAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.ServiceMenuItemFilter = new System.Windows.Forms.ToolStripMenuItem();
             this.panelWhole = new System.Windows.Forms.Panel();
             this.statusStripMain = new System.Windows.Forms.StatusStrip();
@@ -218,7 +228,12 @@ namespace Thermal
             this.MenuItemTreeViewDelete,
             this.MenuItemTreeViewRename,
             this.MenuItemTreeViewCreateFolder,
-            this.MenuItemTreeViewAddFolder});
+            this.MenuItemTreeViewAddFolder,
+            this.MenuItemTreeviewCompAnalysis,
+            this.toolStripMenuItemMapAnalysis,
+            this.MenuItemDtempContrast,
+            this.MenultemDevelopStandard,
+            this.MenuItemTreeviewFilter});
             this.contextMenuTreeView.Name = "contextMenuTreeView";
             this.contextMenuTreeView.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuTreeView_Opening);
             // 
@@ -277,6 +292,46 @@ namespace Thermal
             this.MenuItemTreeViewAddFolder.Name = "MenuItemTreeViewAddFolder";
             resources.ApplyResources(this.MenuItemTreeViewAddFolder, "MenuItemTreeViewAddFolder");
             this.MenuItemTreeViewAddFolder.Click += new System.EventHandler(this.MenuItemAddFolder_Click);
+            // 
+            // MenuItemTreeviewCompAnalysis
+            // 
+            this.MenuItemTreeviewCompAnalysis.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemTreeviewCompAnalysis.ForeColor = System.Drawing.Color.White;
+            this.MenuItemTreeviewCompAnalysis.Name = "MenuItemTreeviewCompAnalysis";
+            resources.ApplyResources(this.MenuItemTreeviewCompAnalysis, "MenuItemTreeviewCompAnalysis");
+            this.MenuItemTreeviewCompAnalysis.Click += new System.EventHandler(this.MenuItemTreeviewCompAnalysis_Click);
+            // 
+            // toolStripMenuItemMapAnalysis
+            // 
+            this.toolStripMenuItemMapAnalysis.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.toolStripMenuItemMapAnalysis.ForeColor = System.Drawing.Color.White;
+            this.toolStripMenuItemMapAnalysis.Name = "toolStripMenuItemMapAnalysis";
+            resources.ApplyResources(this.toolStripMenuItemMapAnalysis, "toolStripMenuItemMapAnalysis");
+            this.toolStripMenuItemMapAnalysis.Click += new System.EventHandler(this.toolStripMenuItemMapAnalysis_Click);
+            // 
+            // MenuItemDtempContrast
+            // 
+            this.MenuItemDtempContrast.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemDtempContrast.ForeColor = System.Drawing.Color.White;
+            this.MenuItemDtempContrast.Name = "MenuItemDtempContrast";
+            resources.ApplyResources(this.MenuItemDtempContrast, "MenuItemDtempContrast");
+            this.MenuItemDtempContrast.Click += new System.EventHandler(this.MenuItemDtempContrast_Click);
+            // 
+            // MenultemDevelopStandard
+            // 
+            this.MenultemDevelopStandard.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenultemDevelopStandard.ForeColor = System.Drawing.Color.White;
+            this.MenultemDevelopStandard.Name = "MenultemDevelopStandard";
+            resources.ApplyResources(this.MenultemDevelopStandard, "MenultemDevelopStandard");
+            this.MenultemDevelopStandard.Click += new System.EventHandler(this.MenultemDevelopStandard_Click);
+            // 
+            // MenuItemTreeviewFilter
+            // 
+            this.MenuItemTreeviewFilter.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemTreeviewFilter.ForeColor = System.Drawing.Color.White;
+            this.MenuItemTreeviewFilter.Name = "MenuItemTreeviewFilter";
+            resources.ApplyResources(this.MenuItemTreeviewFilter, "MenuItemTreeviewFilter");
+            this.MenuItemTreeviewFilter.Click += new System.EventHandler(this.MenuItemTreeviewFilter_Click);
             // 
             // panel_tree_title
             // 
@@ -430,7 +485,11 @@ namespace Thermal
             this.MenuItemListVRename,
             this.MenuItemListVSelectAll,
             this.MenuItemTftpDown,
-            this.MenuItemUpdate});
+            this.MenuItemUpdate,
+            this.MenuItemListVCompAnalysis,
+            this.MenuItemListVMapAnalysis,
+            this.MenuItemListVDtempContrast,
+            this.MenuItemListVDevelopStandard});
             this.contextMenuListView.Name = "contextMenuListView";
             resources.ApplyResources(this.contextMenuListView, "contextMenuListView");
             this.contextMenuListView.Opening += new System.ComponentModel.CancelEventHandler(this.contextMenuListView_Opening);
@@ -506,6 +565,42 @@ namespace Thermal
             this.MenuItemUpdate.Name = "MenuItemUpdate";
             resources.ApplyResources(this.MenuItemUpdate, "MenuItemUpdate");
             this.MenuItemUpdate.Click += new System.EventHandler(this.MenuItemUpdate_Click);
+            // 
+            // MenuItemListVCompAnalysis
+            // 
+            this.MenuItemListVCompAnalysis.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemListVCompAnalysis.ForeColor = System.Drawing.Color.White;
+            this.MenuItemListVCompAnalysis.Name = "MenuItemListVCompAnalysis";
+            resources.ApplyResources(this.MenuItemListVCompAnalysis, "MenuItemListVCompAnalysis");
+            this.MenuItemListVCompAnalysis.Tag = "0";
+            this.MenuItemListVCompAnalysis.Click += new System.EventHandler(this.MenuItemTreeviewCompAnalysis_Click);
+            // 
+            // MenuItemListVMapAnalysis
+            // 
+            this.MenuItemListVMapAnalysis.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemListVMapAnalysis.ForeColor = System.Drawing.Color.White;
+            this.MenuItemListVMapAnalysis.Name = "MenuItemListVMapAnalysis";
+            resources.ApplyResources(this.MenuItemListVMapAnalysis, "MenuItemListVMapAnalysis");
+            this.MenuItemListVMapAnalysis.Tag = "0";
+            this.MenuItemListVMapAnalysis.Click += new System.EventHandler(this.toolStripMenuItemMapAnalysis_Click);
+            // 
+            // MenuItemListVDtempContrast
+            // 
+            this.MenuItemListVDtempContrast.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemListVDtempContrast.ForeColor = System.Drawing.Color.White;
+            this.MenuItemListVDtempContrast.Name = "MenuItemListVDtempContrast";
+            resources.ApplyResources(this.MenuItemListVDtempContrast, "MenuItemListVDtempContrast");
+            this.MenuItemListVDtempContrast.Tag = "0";
+            this.MenuItemListVDtempContrast.Click += new System.EventHandler(this.MenuItemDtempContrast_Click);
+            // 
+            // MenuItemListVDevelopStandard
+            // 
+            this.MenuItemListVDevelopStandard.BackgroundImage = global::Thermal.Properties.Resources.back_color_50;
+            this.MenuItemListVDevelopStandard.ForeColor = System.Drawing.Color.White;
+            this.MenuItemListVDevelopStandard.Name = "MenuItemListVDevelopStandard";
+            resources.ApplyResources(this.MenuItemListVDevelopStandard, "MenuItemListVDevelopStandard");
+            this.MenuItemListVDevelopStandard.Tag = "0";
+            this.MenuItemListVDevelopStandard.Click += new System.EventHandler(this.MenultemDevelopStandard_Click);
             // 
             // panel_list_view_title
             // 
@@ -1147,7 +1242,8 @@ namespace Thermal
             this.MenuItemSys.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.MenuItemServerSetting,
             this.MenuItemSetDataFolder,
-            this.MenuItem_Regist});
+            this.MenuItem_Regist,
+            this.MenuItemAbout});
             this.MenuItemSys.Name = "MenuItemSys";
             resources.ApplyResources(this.MenuItemSys, "MenuItemSys");
             // 
@@ -1168,6 +1264,12 @@ namespace Thermal
             this.MenuItem_Regist.Name = "MenuItem_Regist";
             resources.ApplyResources(this.MenuItem_Regist, "MenuItem_Regist");
             this.MenuItem_Regist.Click += new System.EventHandler(this.MenuItem_Regist_Click);
+            // 
+            // MenuItemAbout
+            // 
+            this.MenuItemAbout.Name = "MenuItemAbout";
+            resources.ApplyResources(this.MenuItemAbout, "MenuItemAbout");
+            this.MenuItemAbout.Click += new System.EventHandler(this.button_about_Click);
             // 
             // ServiceMenuItemFilter
             // 

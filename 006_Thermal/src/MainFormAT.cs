@@ -469,6 +469,16 @@ namespace Thermal
         private System.Windows.Forms.Timer timerReg;
         private System.Windows.Forms.Label labelRegTimeOver;
         private System.Windows.Forms.ToolStripMenuItem MenuItemTreeViewAddFolder;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemTreeviewCompAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemMapAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemDtempContrast;
+        private System.Windows.Forms.ToolStripMenuItem MenultemDevelopStandard;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemTreeviewFilter;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemListVCompAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemListVMapAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemListVDtempContrast;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemListVDevelopStandard;
+        private System.Windows.Forms.ToolStripMenuItem MenuItemAbout;
         private System.Windows.Forms.Label labelPShootTime;
         private System.Windows.Forms.Label label_shoot_time;
         private System.Windows.Forms.ToolStripMenuItem ServiceMenuItemFilter;

@@ -290,11 +290,15 @@ static handle *open_read(const char *path)
     return h;
 }
 
-void *TIFFdytOpen(const char *path, const char *mode)
+void *TIFFdytOpen(const char *name, const char *mode)
 {
     handle *h = NULL;
+    char path[4096];
+    size_t i;
     _XTIFFInitialize();
-    if (!path || !mode) return NULL;
+    if (!name || !mode || strlen(name) >= sizeof path) return NULL;
+    /* The callers build Windows paths ("dir\\file.tif"); both separators name a folder there. */
+    for (i = 0; i <= strlen(name); i++) path[i] = name[i] == '\\' ? '/' : name[i];
     if (mode[0] == 'r') h = open_read(path);
     else if (mode[0] == 'w') {
         TIFF *t = TIFFOpen(path, "wl");

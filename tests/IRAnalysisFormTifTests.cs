@@ -149,7 +149,8 @@ namespace Tests
             Field<Button>(form, "buttonLine").PerformClick();
             Mouse(form, "Down", Pic(form, 60, 10));
             Mouse(form, "Up", Pic(form, 60, 50));
-            // Turned and mirrored on screen; the file keeps the camera's orientation.
+            // Mirrored, turned and mirrored on screen; the file keeps the camera's orientation.
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipUpDown").PerformClick();
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
 

@@ -319,8 +319,9 @@ namespace IRAnalysis
                 #endregion
             }
             #region GDataAD.Instance.图片旋转参数
-            // Rotate is kept within 0, 90, 180 and 270. Four clicks bring it back to 0.
-            m_RotFlip.Rotate += 90;
+            // Rotate is kept within 0, 90, 180 and 270. The state stays "rotate, then flip", as
+            // GetVisualImageAdapter redraws it: after a single mirror a clockwise turn is 270.
+            m_RotFlip.Rotate += (m_RotFlip.FlipX != m_RotFlip.FlipY) ? 270 : 90;
             if (m_RotFlip.Rotate >= 360)
             {
                 m_RotFlip.Rotate -= 360;

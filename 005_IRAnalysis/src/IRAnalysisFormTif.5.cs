@@ -69,7 +69,8 @@ namespace IRAnalysis
             {
                 // RotateShapes runs (4 - Rotate/90) times so the total turn comes to a full
                 // circle. For example, Rotate = 90 gives 3 calls and Rotate = 270 gives 1. The
-                // flips above were made on the turned picture, so they are undone first.
+                // flips act on the turned picture (the rotate handler keeps that form), so they
+                // are undone first.
                 for (int i = 0; i < (4 - m_RotFlip.Rotate / 90); i++)
                 {
                     //旋转

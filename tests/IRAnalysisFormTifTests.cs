@@ -113,6 +113,12 @@ namespace Tests
             Assert.Equal("25.00℃", Field<Label>(form, "label_basics_9_1").Text);
             Assert.StartsWith("E 114°18′", Field<Label>(form, "label_basics_10_1").Text);
             Assert.Equal(T(159, 119).ToString("#.0") + "℃", Field<TextBox>(form, "textBoxSpanMaxNow").Text);
+            // The span slider, dragged, sets the span texts.
+            MouseEventArgs drag = new MouseEventArgs(MouseButtons.Left, 1, form.SliderControl.Width * 3 / 4, 5, 0);
+            Raise(form.SliderControl, "MouseDown", drag);
+            Raise(form.SliderControl, "MouseUp", drag);
+            Assert.Equal(form.SliderControl.maxNow.ToString("#.0") + "℃", Field<TextBox>(form, "textBoxSpanMaxNow").Text);
+            Assert.False(form.isAutoTempSpan);
             PictureBox picture = Field<PictureBox>(form, "pictureBox1");
             Assert.True(picture.Width > 160 && Math.Abs(picture.Width * 120 - picture.Height * 160) < 160 * 2, picture.Size.ToString());
         }

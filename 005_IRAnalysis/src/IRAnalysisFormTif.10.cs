@@ -411,7 +411,8 @@ namespace IRAnalysis
 
         #region 窗口
         /// <summary>
-        /// A click on a delta line of the grid opens the delta editor on it.
+        /// A click on a delta line of the grid opens the delta editor on it; the span slider sets
+        /// the span texts.
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
@@ -431,7 +432,24 @@ namespace IRAnalysis
                     panelDeltaEdit.BringToFront();
                 };
             }
+            if (SliderControl != null)
+            {
+                SliderControl.SpanChanged += SliderControl_SpanChanged;
+            }
             base.OnLoad(e);
+        }
+
+        /// <summary>
+        /// A span set with the sliders (in the shown unit, as the slider's range): the span texts
+        /// follow and the span is no longer automatic.
+        /// </summary>
+        private void SliderControl_SpanChanged(object sender, float maxNow, float minNow)
+        {
+            isAutoTempSpan = false;
+            spanMaxNow = maxNow;
+            spanMinNow = minNow;
+            textBoxSpanMaxNow.Text = maxNow.ToString("#.0") + tempUnitStr;
+            textBoxSpanMinNow.Text = minNow.ToString("#.0") + tempUnitStr;
         }
 
         /// <summary>

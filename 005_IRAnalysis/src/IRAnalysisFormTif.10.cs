@@ -427,6 +427,8 @@ namespace IRAnalysis
                     panelDeltaEdit.Visible = false;
                     curDeltaDataNo = data.no;
                     curDeltaParam1 = curDeltaParam2 = null;
+                    comboBoxP1Name.SelectedIndex = -1;
+                    comboBoxP2Name.SelectedIndex = -1;
                     comboBoxP1Value.Visible = comboBoxP2Value.Visible = TextBoxReferValue.Visible = false;
                     panelDeltaEdit.Visible = true;
                     panelDeltaEdit.BringToFront();

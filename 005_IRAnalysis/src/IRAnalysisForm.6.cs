@@ -334,7 +334,7 @@ namespace IRAnalysis
                 {
                     for (int x = x0; x <= x1; x++)
                     {
-                        if (!path.IsVisible(x, y))
+                        if (!path.IsVisible(x + 0.5f, y + 0.5f))
                         {
                             continue;
                         }

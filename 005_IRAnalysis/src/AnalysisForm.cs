@@ -56,6 +56,22 @@ namespace IRAnalysis
         }
 
         /// <summary>
+        /// The grey top-to-bottom gradient of the analysis windows' title and tool panels.
+        /// </summary>
+        protected static void PaintGradient(Control c, Graphics g)
+        {
+            Rectangle rect = c.ClientRectangle;
+            if (rect.Width == 0 || rect.Height == 0)
+            {
+                return;
+            }
+            using (Brush b = new LinearGradientBrush(rect, Color.FromArgb(93, 93, 93), Color.FromArgb(34, 34, 34), LinearGradientMode.Vertical))
+            {
+                g.FillRectangle(b, rect);
+            }
+        }
+
+        /// <summary>
         /// Color of a libtiff RGBA pixel (ABGR order: R bits 0-7, G 8-15, B 16-23, A 24-31).
         /// </summary>
         public static Color RGBAToColor(int rgba)

@@ -590,22 +590,6 @@ namespace IRAnalysis
             PaintGradient((Control)sender, e.Graphics);
         }
 
-        /// <summary>
-        /// The grey top-to-bottom gradient of the window's title and tool panels.
-        /// </summary>
-        private static void PaintGradient(Control c, Graphics g)
-        {
-            Rectangle rect = c.ClientRectangle;
-            if (rect.Width == 0 || rect.Height == 0)
-            {
-                return;
-            }
-            using (Brush b = new LinearGradientBrush(rect, Color.FromArgb(93, 93, 93), Color.FromArgb(34, 34, 34), LinearGradientMode.Vertical))
-            {
-                g.FillRectangle(b, rect);
-            }
-        }
-
         private void panel1_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)

@@ -473,14 +473,7 @@ namespace IRAnalysis
 
         private void panel1_Paint(object sender, PaintEventArgs e)
         {
-            Rectangle rect = panel1.ClientRectangle;
-            if (rect.Width > 0 && rect.Height > 0)
-            {
-                using (Brush b = new LinearGradientBrush(rect, Color.FromArgb(93, 93, 93), Color.FromArgb(34, 34, 34), LinearGradientMode.Vertical))
-                {
-                    e.Graphics.FillRectangle(b, rect);
-                }
-            }
+            PaintGradient(panel1, e.Graphics);
         }
 
         /// <summary>

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -68,6 +71,34 @@ namespace IRAnalysis
             using (Brush b = new LinearGradientBrush(rect, Color.FromArgb(93, 93, 93), Color.FromArgb(34, 34, 34), LinearGradientMode.Vertical))
             {
                 g.FillRectangle(b, rect);
+            }
+        }
+
+        /// <summary>
+        /// Saves the picture as it is shown, with the free labels (drawn in their rectangles) and
+        /// the measurement shapes, as JPEG, PNG or BMP after the file's extension.
+        /// </summary>
+        protected static void SavePicture(string path, PictureBox picture, List<PureLabel> labels, ShapeSets shapes)
+        {
+            using (Bitmap bmp = new Bitmap(picture.Width, picture.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.DrawImage(picture.Image, 0, 0, picture.Width, picture.Height);
+                    if (labels != null)
+                    {
+                        foreach (PureLabel plabel in labels)
+                        {
+                            using (SolidBrush brush = new SolidBrush(plabel.ForeColor))
+                            {
+                                g.DrawString(plabel.Text, plabel.Font, brush, new RectangleF(plabel.Location, plabel.Size));
+                            }
+                        }
+                    }
+                    shapes.PaintOnGraphic(g);
+                }
+                string ext = Path.GetExtension(path).ToLowerInvariant();
+                bmp.Save(path, ext == ".png" ? ImageFormat.Png : ext == ".bmp" ? ImageFormat.Bmp : ImageFormat.Jpeg);
             }
         }
 

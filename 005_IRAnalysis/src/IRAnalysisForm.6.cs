@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using AnalysisSDKAdapter;
@@ -467,31 +466,7 @@ namespace IRAnalysis
                 {
                     return;
                 }
-                SavePicture(dialog.FileName);
-            }
-        }
-
-        private void SavePicture(string path)
-        {
-            using (Bitmap bmp = new Bitmap(pictureBox1.Width, pictureBox1.Height))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                {
-                    g.DrawImage(pictureBox1.Image, 0, 0, pictureBox1.Width, pictureBox1.Height);
-                    if (mlabels != null)
-                    {
-                        foreach (PureLabel plabel in mlabels)
-                        {
-                            using (SolidBrush brush = new SolidBrush(plabel.ForeColor))
-                            {
-                                g.DrawString(plabel.Text, plabel.Font, brush, new RectangleF(plabel.Location, plabel.Size));
-                            }
-                        }
-                    }
-                    mshapeSets.PaintOnGraphic(g);
-                }
-                string ext = Path.GetExtension(path).ToLowerInvariant();
-                bmp.Save(path, ext == ".png" ? ImageFormat.Png : ext == ".bmp" ? ImageFormat.Bmp : ImageFormat.Jpeg);
+                SavePicture(dialog.FileName, pictureBox1, mlabels, mshapeSets);
             }
         }
 

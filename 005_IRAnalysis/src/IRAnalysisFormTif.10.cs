@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -529,26 +528,8 @@ namespace IRAnalysis
             {
                 if (pictureBox1.Image != null && dialog.ShowDialog() == DialogResult.OK)
                 {
-                    SavePicture(dialog.FileName);
+                    SavePicture(dialog.FileName, pictureBox1, mlabels, mshapeSets);
                 }
-            }
-        }
-
-        private void SavePicture(string path)
-        {
-            using (Bitmap picture = new Bitmap(pictureBox1.Width, pictureBox1.Height))
-            {
-                using (Graphics g = Graphics.FromImage(picture))
-                {
-                    g.DrawImage(pictureBox1.Image, 0, 0, picture.Width, picture.Height);
-                    foreach (PureLabel label in mlabels ?? new List<PureLabel>())
-                    {
-                        TextRenderer.DrawText(g, label.Text, label.Font, label.Location, label.ForeColor);
-                    }
-                    mshapeSets.PaintOnGraphic(g);
-                }
-                string ext = Path.GetExtension(path).ToLowerInvariant();
-                picture.Save(path, ext == ".png" ? ImageFormat.Png : ext == ".bmp" ? ImageFormat.Bmp : ImageFormat.Jpeg);
             }
         }
 

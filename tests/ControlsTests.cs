@@ -46,10 +46,6 @@ namespace Tests
             Assert.Equal(25f, grid.referValue);
             Assert.Equal((-5f).ToString("0.00"), delta.value);
 
-            // A deleted measurement leaves the delta on the reference value.
-            grid.RemoveData(r1.no);
-            Assert.Equal(0f.ToString("0.00"), delta.value);
-
             // The lines go into the report picture (top left, on a dark ground).
             using (Bitmap report = new Bitmap(200, 120))
             {

@@ -88,34 +88,6 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Removes line no. Delta lines that used it fall back to the reference value.
-        /// </summary>
-        public void RemoveData(int no)
-        {
-            DataLines.RemoveAll(t => t.no == no);
-            foreach (Data d in DataLines)
-            {
-                if (!d.isDelta)
-                    continue;
-                for (int slot = 0; slot < 2; slot++)
-                {
-                    if (d.deltaLineNo[slot] == no)
-                    {
-                        d.deltaLineNo[slot] = -1;
-                        d.deltaSubIndex[slot] = -1;
-                    }
-                }
-            }
-            RefreshGrid();
-        }
-
-        public void ClearData()
-        {
-            DataLines.Clear();
-            RefreshGrid();
-        }
-
-        /// <summary>
         /// Adds a delta line: the first measurement (its first value) minus the reference value,
         /// until the delta editor picks others. Returns its number.
         /// </summary>

@@ -37,9 +37,6 @@ namespace IRAnalysis
             Font = new Font("Arial", 7f);
         }
 
-        public float MaxNow { get { return maxNow; } }
-        public float MinNow { get { return minNow; } }
-
         /// <summary>
         /// Range, current span, histogram (bins over the range, low to high) and palette.
         /// </summary>

@@ -135,7 +135,7 @@ namespace IRAnalysis
         public void AddLabel(Point pt)
         {
             changeLabelNo = -1;
-            pureLabelEdit.ShowEdit(new Point(pt.X + pictureBox1.Left, pt.Y + pictureBox1.Top), "", -1);
+            pureLabelEdit.ShowEdit(new Point(pt.X + pictureBox1.Left, pt.Y + pictureBox1.Top), "");
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace IRAnalysis
                 return;
             }
             changeLabelNo = no;
-            pureLabelEdit.ShowEdit(new Point(label.Left + pictureBox1.Left, label.Top + pictureBox1.Top), label.labelText, no);
+            pureLabelEdit.ShowEdit(new Point(label.Left + pictureBox1.Left, label.Top + pictureBox1.Top), label.labelText);
         }
 
         public void DelLabel(int no)

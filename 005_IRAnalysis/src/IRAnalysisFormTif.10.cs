@@ -350,7 +350,7 @@ namespace IRAnalysis
         public void AddLabel(Point pt)
         {
             changeLabelNo = -1;
-            pureLabelEdit.ShowEdit(new Point(pictureBox1.Left + pt.X, pictureBox1.Top + pt.Y), "", -1);
+            pureLabelEdit.ShowEdit(new Point(pictureBox1.Left + pt.X, pictureBox1.Top + pt.Y), "");
         }
 
         public void ChangeLibel(int no)
@@ -359,7 +359,7 @@ namespace IRAnalysis
             if (label != null)
             {
                 changeLabelNo = no;
-                pureLabelEdit.ShowEdit(new Point(pictureBox1.Left + label.Left, pictureBox1.Top + label.Top), label.labelText, no);
+                pureLabelEdit.ShowEdit(new Point(pictureBox1.Left + label.Left, pictureBox1.Top + label.Top), label.labelText);
             }
         }
 

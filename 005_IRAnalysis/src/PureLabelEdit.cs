@@ -14,8 +14,6 @@ namespace IRAnalysis
         public event EventHandler AfterOK;
         public event EventHandler AfterCancel;
 
-        /// <summary>Number of the label being edited (-1 = a new label).</summary>
-        public int labelNo = -1;
         public Font LabelFont = new Font("Microsoft YaHei", 12f);
         public Color LabelColor = Color.White;
 
@@ -65,11 +63,10 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Shows the editor at p with text (empty for a new label) for label no, ready to type.
+        /// Shows the editor at p with text (empty for a new label), ready to type.
         /// </summary>
-        public void ShowEdit(Point p, string text, int no)
+        public void ShowEdit(Point p, string text)
         {
-            labelNo = no;
             LabelText = text;
             Location = p;
             Visible = true;

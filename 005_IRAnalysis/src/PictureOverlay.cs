@@ -21,13 +21,13 @@ namespace IRAnalysis
         {
             foreach (string name in Events)
             {
-                string handler = "On" + name;
+                MethodInfo handler = typeof(Control).GetMethod("On" + name, BindingFlags.NonPublic | BindingFlags.Instance);
                 c.GetType().GetEvent(name).AddEventHandler(c, new MouseEventHandler((s, e) =>
                 {
                     if (c.Parent == null)
                         return;
                     MouseEventArgs moved = new MouseEventArgs(e.Button, e.Clicks, e.X + c.Left, e.Y + c.Top, e.Delta);
-                    typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c.Parent, new object[] { moved });
+                    handler.Invoke(c.Parent, new object[] { moved });
                 }));
             }
         }

@@ -68,20 +68,27 @@ namespace IRAnalysis
             Invalidate();
         }
 
+        static readonly string[] TifPalettes = { "tyrian", "white", "black", "spectra", "coolcool", "iron", "hottest", "coldest" };
+
+        /// <summary>
+        /// Palette picture index of the TIFF window (mode 1) or of the jpg window; null if none.
+        /// </summary>
         static Bitmap LoadPalette(int mode, int index)
         {
+            if (mode == 1 && (index < 0 || index >= TifPalettes.Length))
+                return null;
+            string name = mode == 1 ? "tif_pallet_" + TifPalettes[index] + ".png" : "pallete" + index + ".bmp";
             try
             {
-                if (mode == 1)
-                {
-                    Bitmap[] tif = { Properties.Resources.tif_pallet_tyrian, Properties.Resources.tif_pallet_white, Properties.Resources.tif_pallet_black,
-                        Properties.Resources.tif_pallet_spectra, Properties.Resources.tif_pallet_coolcool, Properties.Resources.tif_pallet_iron,
-                        Properties.Resources.tif_pallet_hottest, Properties.Resources.tif_pallet_coldest };
-                    return index >= 0 && index < tif.Length ? new Bitmap(tif[index]) : null;
-                }
                 Assembly assembly = typeof(DualSlideControl).Assembly;
-                using (System.IO.Stream s = assembly.GetManifestResourceStream(assembly.GetName().Name + ".resources.pallete" + index + ".bmp"))
-                    return s == null ? null : new Bitmap(new Bitmap(s));
+                using (System.IO.Stream s = assembly.GetManifestResourceStream(assembly.GetName().Name + ".resources." + name))
+                {
+                    if (s == null)
+                        return null;
+                    // A bitmap read from a stream needs the stream: the copy does not.
+                    using (Bitmap read = new Bitmap(s))
+                        return new Bitmap(read);
+                }
             }
             catch (ArgumentException)
             {

@@ -25,7 +25,8 @@ namespace IRAnalysis
         public const int WMSZ_BOTTOMRIGHT = 0xF008;
         const int SC_SIZE = 0xF000, SC_MOVE = 0xF010;
 
-        static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+        /// <summary>True under Mono, where user32 and gdi32 are not there.</summary>
+        internal static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
 
         [DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
         static extern bool User32ReleaseCapture();

@@ -36,7 +36,7 @@ namespace IRAnalysis
 
         public void SetHook()
         {
-            if (Type.GetType("Mono.Runtime") != null)
+            if (AnalysisForm.IsMono)
             {
                 if (!filtering)
                     Application.AddMessageFilter(this);

@@ -25,7 +25,7 @@ namespace IRAnalysis
 
         static float Scale(int physical, int logical, bool x)
         {
-            if (Type.GetType("Mono.Runtime") == null)
+            if (!AnalysisForm.IsMono)
             {
                 IntPtr hdc = GetDC(IntPtr.Zero);
                 try

@@ -64,7 +64,10 @@ namespace IRAnalysis
                 r.Inflate(Margin2, Margin2);
             }
             Bounds = r;
+            Region old = Region;
             Region = OutlineRegion();
+            if (old != null)
+                old.Dispose();
             Invalidate();
         }
 

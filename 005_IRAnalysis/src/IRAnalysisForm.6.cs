@@ -625,10 +625,14 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Closing removes the mouse hook and releases the SDK handle.
+        /// Closing stops the report message timer, removes the mouse hook and releases the SDK handle.
         /// </summary>
         private void IRAnalysisForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (reportTimer != null)
+            {
+                reportTimer.Stop();
+            }
             if (mh != null)
             {
                 mh.UnHook();

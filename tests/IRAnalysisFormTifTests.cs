@@ -167,9 +167,16 @@ namespace Tests
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     f.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.Yes).PerformClick();
             };
-            yes.Start();
-            Raise(Field<Panel>(form, "panel_form_close"), "Click", EventArgs.Empty);
-            yes.Stop();
+            try
+            {
+                yes.Start();
+                Raise(Field<Panel>(form, "panel_form_close"), "Click", EventArgs.Empty);
+            }
+            finally
+            {
+                yes.Stop();
+                yes.Dispose();
+            }
             Assert.True(form.IsDisposed || !form.Visible);
 
             IRAnalysisFormTif again = Open(path);

@@ -45,9 +45,7 @@ namespace Vlc
             {
                 Frame = new Bitmap(info.imgwidth, info.imgheight, PixelFormat.Format24bppRgb);
                 BitmapData data = Frame.LockBits(new Rectangle(0, 0, info.imgwidth, info.imgheight), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
-                byte[] rows = new byte[info.buflen];
-                Marshal.Copy(info.buf, rows, 0, info.buflen);
-                Marshal.Copy(rows, 0, data.Scan0, info.buflen);
+                IRAnalysis.GDIInterface.CopyMemory(data.Scan0, info.buf, (uint)info.buflen);
                 Frame.UnlockBits(data);
                 Marshal.FreeHGlobal(info.buf);
             }

@@ -111,12 +111,12 @@ namespace ComprehensiveAnalysis
             // 
             // buttonCancel
             // 
+            this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Location = new System.Drawing.Point(337, 386);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(75, 23);
             this.buttonCancel.TabIndex = 5;
             this.buttonCancel.Text = "取消";
-            this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
             // ImageDtempContrastForm
             // 

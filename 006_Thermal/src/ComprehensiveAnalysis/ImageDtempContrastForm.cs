@@ -9,7 +9,8 @@ namespace ComprehensiveAnalysis
     /// Picks the second folder of a two-folder analysis from the main window's folder tree:
     /// the map folder for "geographicAnalysis", the temperature-file folder and the
     /// temperature-difference condition for "dtempcAnalysis". On OK it writes the owner's
-    /// resultsText ("folder" or "folder;condition"); on cancel resultsText is empty.
+    /// resultsText ("folder" or "folder;condition"); on cancel it writes nothing (the callers empty
+    /// resultsText before showing it).
     /// </summary>
     public partial class ImageDtempContrastForm : Form
     {
@@ -72,12 +73,6 @@ namespace ComprehensiveAnalysis
             }
             SetResult(result);
             DialogResult = DialogResult.OK;
-        }
-
-        private void buttonCancel_Click(object sender, EventArgs e)
-        {
-            SetResult("");
-            DialogResult = DialogResult.Cancel;
         }
 
         private void SetResult(string text)

@@ -70,7 +70,11 @@ namespace ComprehensiveAnalysis
                 return;
             ListViewItem item = this.listViewImages.SelectedItems[0];
             FileInfoCompAnalysis info = (FileInfoCompAnalysis)item.Tag;
-            File.WriteAllText(Path.ChangeExtension(info.name, ".txt"), this.textBoxMsg.Text);
+            // Only the first line is replaced; the lines after it stay.
+            string txt = Path.ChangeExtension(info.name, ".txt");
+            string text = File.Exists(txt) ? File.ReadAllText(txt) : "";
+            int rest = text.IndexOfAny(new[] { '\r', '\n' });
+            File.WriteAllText(txt, this.textBoxMsg.Text + (rest < 0 ? "" : text.Substring(rest)));
             info.dtempMsg = this.textBoxMsg.Text;
             item.SubItems[item.SubItems.Count - 1].Text = this.textBoxMsg.Text;
         }

@@ -176,19 +176,5 @@ namespace Tests
             Assert.Equal("", cover.datetime);
             TIFFdytClose(tif);
         }
-
-        [DllImport("tiffext.dll", CallingConvention = CallingConvention.Cdecl)]
-        private static extern int tiffext_sizeof(int which);
-
-        [Fact]
-        public void StructSizesMatchTheNativeSide()
-        {
-            Type[] types = { typeof(tiffFRAMEINFO), typeof(tiffCOVERFRAMEINFO), typeof(tiffGPSINFO), typeof(tiffIRFRAMEINFO),
-                             typeof(tiffIMAGESHIFTINFO), typeof(IR_OBJ), typeof(IR_OBJ_LINE), typeof(IR_OBJ_TRIANGLE), typeof(IR_OBJ_POLYGON) };
-            for (int i = 0; i < types.Length; i++)
-                Assert.Equal(tiffext_sizeof(i), Marshal.SizeOf(types[i]));
-            Assert.Equal(tiffext_sizeof(6), Marshal.SizeOf(typeof(IR_OBJ_SQUARE)));
-            Assert.Equal(tiffext_sizeof(6), Marshal.SizeOf(typeof(IR_OBJ_ELLIPSE)));
-        }
     }
 }

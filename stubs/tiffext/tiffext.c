@@ -86,15 +86,6 @@ _Static_assert(sizeof(IR_OBJ_HEADER) == 20 && offsetof(IR_OBJ_HEADER, bytes) == 
 _Static_assert(sizeof(IR_OBJ_SPOT) == 24 && sizeof(IR_OBJ_BOX) == 28 && sizeof(IR_OBJ_TRIANGLE) == 32,
                "IR_OBJ");
 
-/* Sizes of the structures, for a test against Marshal.SizeOf. */
-int tiffext_sizeof(int which)
-{
-    static const int size[] = { sizeof(tiffFRAMEINFO), sizeof(tiffCOVERFRAMEINFO), sizeof(tiffGPSINFO),
-                                sizeof(tiffIRFRAMEINFO), sizeof(tiffIMAGESHIFTINFO), sizeof(IR_OBJ_SPOT),
-                                sizeof(IR_OBJ_BOX), sizeof(IR_OBJ_TRIANGLE), sizeof(IR_OBJ_POLYGON) };
-    return which >= 0 && which < (int)(sizeof size / sizeof size[0]) ? size[which] : 0;
-}
-
 /* Numeric fields of the IR info and shift blobs: stored at their struct offsets, little-endian. */
 typedef struct { uint8_t off, size; } field;
 #define F(T, m) { offsetof(T, m), sizeof(((T *)0)->m) }

@@ -44,6 +44,7 @@ namespace Tests
             if (form != null && !form.IsDisposed) form.Dispose();
             Thread.CurrentThread.CurrentUICulture = savedCulture;
             if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
+            else File.Delete(ConfigPath);
             File.Delete(License);
             try { Directory.Delete(root, true); } catch (IOException) { }
         }

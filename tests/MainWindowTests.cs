@@ -35,7 +35,7 @@ namespace Tests
         public MainWindowTests()
         {
             Directory.CreateDirectory(root);
-            savedConfig = File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+            savedConfig = SavedConfig();
             File.Delete(License);
         }
 
@@ -43,8 +43,7 @@ namespace Tests
         {
             if (form != null && !form.IsDisposed) form.Dispose();
             Thread.CurrentThread.CurrentUICulture = savedCulture;
-            if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
-            else File.Delete(ConfigPath);
+            RestoreConfig(savedConfig);
             File.Delete(License);
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
@@ -64,10 +63,26 @@ namespace Tests
                 + "</appSettings></configuration>");
         }
 
+        // The config beside the program as found, put back after the test (deleted if there was none).
+        internal static byte[] SavedConfig()
+        {
+            return File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+        }
+
+        internal static void RestoreConfig(byte[] saved)
+        {
+            if (saved != null) File.WriteAllBytes(ConfigPath, saved);
+            else File.Delete(ConfigPath);
+        }
+
+        internal static Configuration OpenConfig()
+        {
+            return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
+        }
+
         static string Setting(string key)
         {
-            Configuration c = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
-            return c.AppSettings.Settings[key].Value;
+            return OpenConfig().AppSettings.Settings[key].Value;
         }
 
         // Program.Main's window, shown; its camera folder (Picture) is a scratch folder.

@@ -12,6 +12,7 @@ using DocumentFormat.OpenXml.Packaging;
 using IRAnalysis;
 using TiffSample;
 using Xunit;
+using static Tests.MainWindowTests;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Tests
@@ -33,7 +34,7 @@ namespace Tests
         public ReportTests()
         {
             Directory.CreateDirectory(dir);
-            savedConfig = File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+            savedConfig = SavedConfig();
             addedTemplate = !File.Exists(Template);
             if (addedTemplate)
             {
@@ -44,8 +45,7 @@ namespace Tests
 
         public void Dispose()
         {
-            if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
-            else File.Delete(ConfigPath);
+            RestoreConfig(savedConfig);
             if (addedTemplate) Directory.Delete(Path.GetDirectoryName(Template), true);
             Directory.Delete(dir, true);
         }
@@ -165,13 +165,6 @@ namespace Tests
                 Assert.Equal(shapes.Select(d => d.name), titles.Select(r => r.InnerText));
                 Assert.All(table.Elements<W.TableRow>().Except(titles), r => Assert.EndsWith(Unit, r.Elements<W.TableCell>().Last().InnerText));
             }
-        }
-
-        static string ConfigPath { get { return Path.Combine(Application.StartupPath, "ThermalPipeLine.exe.Config"); } }
-
-        static Configuration OpenConfig()
-        {
-            return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
         }
 
         static void SetTemplateSetting(string value)

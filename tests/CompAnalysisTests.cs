@@ -67,11 +67,6 @@ namespace Tests
             }
         }
 
-        static T Field<T>(Type type, object o, string name)
-        {
-            return (T)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         static string Video(string path)
         {
             Process p = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=duration=2:size=160x120:rate=10 -pix_fmt yuv420p \"" + path + "\"") { UseShellExecute = false });
@@ -155,8 +150,7 @@ namespace Tests
         {
             double[] centre = { 116.3900, 39.9050 }, edge = { 116.3924, 39.9050 };
             ComprehensiveAnalysis.MapForm form = new ComprehensiveAnalysis.MapForm("AMap", new List<double[]> { centre, edge });
-            Type t = typeof(ValvaVik.MapForm);
-            GMapControl map = Field<GMapControl>(t, form, "mapControl");
+            GMapControl map = MainWindowTests.Get<GMapControl>(form, "mapControl");
             Func<double[], MouseEventArgs> at = p =>
             {
                 GPoint g = map.FromLatLngToLocal(form.ShiftGPS(new PointLatLng(p[1], p[0])));
@@ -165,11 +159,11 @@ namespace Tests
             Action<string, MouseEventArgs> mouse = (what, e) => typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { e });
             form.Shown += (s, e) =>
             {
-                Field<ToolStripButton>(t, form, "buttonCircle").PerformClick();
+                MainWindowTests.Get<ToolStripButton>(form, "buttonCircle").PerformClick();
                 mouse("Down", at(centre));
                 mouse("Move", at(edge));
                 mouse("Up", at(edge));
-                Field<Button>(t, form, "buttonSave").PerformClick();
+                MainWindowTests.Get<Button>(form, "buttonSave").PerformClick();
             };
             Assert.Equal(DialogResult.OK, form.ShowDialog());
             Assert.Equal("中心点距离", form.geographicQueryType);

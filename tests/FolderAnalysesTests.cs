@@ -216,12 +216,12 @@ namespace Tests
                 runs.Add(over(W.Get<Button>(f, "buttonMap").PerformClick, m =>
                 {
                     var map = (MapForm)m;
-                    MapTests.Get<ToolStripButton>(map, "buttonCircle").PerformClick();
+                    W.Get<ToolStripButton>(map, "buttonCircle").PerformClick();
                     var edge = new[] { (A[0] + Far[0]) / 2, (A[1] + Far[1]) / 2 };
                     MapTests.Mouse(MapTests.Map(map), "Down", MouseButtons.Left, MapTests.Pixel(map, A));
                     MapTests.Mouse(MapTests.Map(map), "Move", MouseButtons.Left, MapTests.Pixel(map, edge));
                     MapTests.Mouse(MapTests.Map(map), "Up", MouseButtons.Left, MapTests.Pixel(map, edge));
-                    MapTests.Get<Button>(map, "buttonSave").PerformClick();
+                    W.Get<Button>(map, "buttonSave").PerformClick();
                 }));
                 Assert.Equal("中心点距离", W.Get<ComboBox>(f, "GeographicQueryType").Text);
                 run("buttonFilterResult");

@@ -52,7 +52,7 @@ namespace Tests
             try
             {
                 foreach (string button in buttons)
-                    ((Button)typeof(Form1).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                    MainWindowTests.Get<Button>(form, button).PerformClick();
             }
             finally { form.Close(); }
         }

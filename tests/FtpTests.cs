@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using Thermal;
 using TiffSample;
 using Xunit;
+using static Tests.MainWindowTests;
 
 namespace Tests
 {
@@ -68,11 +69,6 @@ namespace Tests
             string dir = Path.Combine(Path.GetTempPath(), "ftptests-" + Guid.NewGuid().ToString("N"), name);
             Directory.CreateDirectory(dir);
             return dir;
-        }
-
-        static T Get<T>(MainFormAT form, string field)
-        {
-            return (T)typeof(MainFormAT).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         static void Call(MainFormAT form, string handler)

@@ -9,6 +9,7 @@ using GMap.NET;
 using GMap.NET.WindowsForms;
 using ValvaVik;
 using Xunit;
+using static Tests.MainWindowTests;
 
 namespace Tests
 {
@@ -24,11 +25,6 @@ namespace Tests
         static MapForm Open()
         {
             return new MapForm("AMap", Gps.Select(p => (double[])p.Clone()).ToList(), FunctionCode.SCREENING);
-        }
-
-        internal static T Get<T>(MapForm form, string field)
-        {
-            return (T)typeof(MapForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         internal static MapControl Map(MapForm form) { return Get<MapControl>(form, "mapControl"); }

@@ -50,16 +50,6 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        static T Get<T>(object obj, string name)
-        {
-            for (Type t = obj.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(obj);
-            }
-            throw new MissingFieldException(obj.GetType().Name, name);
-        }
-
         static void Raise(Control c, string what, EventArgs e)
         {
             typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });

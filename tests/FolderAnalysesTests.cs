@@ -218,9 +218,7 @@ namespace Tests
                     var map = (MapForm)m;
                     W.Get<ToolStripButton>(map, "buttonCircle").PerformClick();
                     var edge = new[] { (A[0] + Far[0]) / 2, (A[1] + Far[1]) / 2 };
-                    MapTests.Mouse(MapTests.Map(map), "Down", MouseButtons.Left, MapTests.Pixel(map, A));
-                    MapTests.Mouse(MapTests.Map(map), "Move", MouseButtons.Left, MapTests.Pixel(map, edge));
-                    MapTests.Mouse(MapTests.Map(map), "Up", MouseButtons.Left, MapTests.Pixel(map, edge));
+                    MapTests.Drag(MapTests.Map(map), MapTests.Pixel(map, A), MapTests.Pixel(map, edge));
                     W.Get<Button>(map, "buttonSave").PerformClick();
                 }));
                 Assert.Equal("中心点距离", W.Get<ComboBox>(f, "GeographicQueryType").Text);

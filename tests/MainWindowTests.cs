@@ -111,6 +111,12 @@ namespace Tests
             o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
         }
 
+        // Raises event what (e.g. "MouseDown") on c, as the control does.
+        internal static void Raise(Control c, string what, EventArgs e)
+        {
+            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+        }
+
         internal static void Call(object o, string handler, EventArgs e = null)
         {
             o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, e ?? EventArgs.Empty });

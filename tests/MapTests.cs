@@ -29,10 +29,9 @@ namespace Tests
 
         internal static MapControl Map(MapForm form) { return Get<MapControl>(form, "mapControl"); }
 
-        internal static void Mouse(Control c, string what, MouseButtons button, Point p, int delta = 0)
+        static void Mouse(Control c, string what, MouseButtons button, Point p, int delta = 0)
         {
-            typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, delta) });
+            Raise(c, "Mouse" + what, new MouseEventArgs(button, 1, p.X, p.Y, delta));
         }
 
         static void Click(MapForm form, Point p, MouseButtons button = MouseButtons.Left)
@@ -124,9 +123,7 @@ namespace Tests
             DialogResult result = ShowAndDo(form, () =>
             {
                 Get<ToolStripButton>(form, "buttonCircle").PerformClick();
-                Mouse(Map(form), "Down", MouseButtons.Left, Pixel(form, Gps[0]));
-                Mouse(Map(form), "Move", MouseButtons.Left, Pixel(form, Gps[2]));
-                Mouse(Map(form), "Up", MouseButtons.Left, Pixel(form, Gps[2]));
+                Drag(Map(form), Pixel(form, Gps[0]), Pixel(form, Gps[2]));
                 Get<Button>(form, "buttonSave").PerformClick();
             });
             Assert.Equal(DialogResult.OK, result);
@@ -181,9 +178,7 @@ namespace Tests
             // A small circle away from the polygon, around the point mirrored from C across A.
             Point centre = new Point(2 * a.X - c.X, a.Y + 40);
             Get<ToolStripButton>(form, "buttonCircle").Checked = true;
-            Mouse(Map(form), "Down", MouseButtons.Left, centre);
-            Mouse(Map(form), "Move", MouseButtons.Left, new Point(centre.X + 20, centre.Y));
-            Mouse(Map(form), "Up", MouseButtons.Left, new Point(centre.X + 20, centre.Y));
+            Drag(Map(form), centre, new Point(centre.X + 20, centre.Y));
             Assert.Equal("中心点距离", form.geographicQueryType);
             string circle = form.geographicQueryNum;
 
@@ -275,11 +270,12 @@ namespace Tests
             return new Point((int)g.X, (int)g.Y);
         }
 
-        static void Drag(MapControl map, Point from, Point to)
+        // Left button down at from, moved to to and up there.
+        internal static void Drag(Control c, Point from, Point to)
         {
-            Mouse(map, "Down", MouseButtons.Left, from);
-            Mouse(map, "Move", MouseButtons.Left, to);
-            Mouse(map, "Up", MouseButtons.Left, to);
+            Mouse(c, "Down", MouseButtons.Left, from);
+            Mouse(c, "Move", MouseButtons.Left, to);
+            Mouse(c, "Up", MouseButtons.Left, to);
         }
     }
 }

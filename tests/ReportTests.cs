@@ -50,11 +50,6 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        static void Raise(Control c, string what, EventArgs e)
-        {
-            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
-        }
-
         // A tool button, then a drag over the picture from a to b (fractions of its size).
         static void Draw(Form form, string tool, PointF a, PointF b)
         {
@@ -62,9 +57,7 @@ namespace Tests
             PictureBox pic = Get<PictureBox>(form, "pictureBox1");
             Point p = new Point((int)(a.X * pic.Width), (int)(a.Y * pic.Height));
             Point q = new Point((int)(b.X * pic.Width), (int)(b.Y * pic.Height));
-            Raise(pic, "MouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-            Raise(pic, "MouseMove", new MouseEventArgs(MouseButtons.Left, 0, q.X, q.Y, 0));
-            Raise(pic, "MouseUp", new MouseEventArgs(MouseButtons.Left, 1, q.X, q.Y, 0));
+            MapTests.Drag(pic, p, q);
             Application.DoEvents();
         }
 

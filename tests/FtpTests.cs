@@ -106,21 +106,8 @@ namespace Tests
         // button. Returns the dialogs as "type: title: texts".
         static List<string> Answering(Action act)
         {
-            var seen = new List<string>();
-            var opened = new HashSet<Form>();
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && opened.Add(f)).ToList())
-                {
-                    seen.Add(f.GetType().Name + ": " + f.Text + ": " + string.Join("|", f.Controls.OfType<Label>().Select(l => l.Text)));
-                    f.Controls.OfType<Button>().First(b => f is wifi_connect ? b.DialogResult == DialogResult.Yes : b.DialogResult != DialogResult.None).PerformClick();
-                }
-            };
-            timer.Start();
-            try { act(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return seen;
+            return MainWindowTests.Answering(act, f => All(f).OfType<Button>()
+                .First(b => f is wifi_connect ? b.DialogResult == DialogResult.Yes : b.DialogResult != DialogResult.None).PerformClick());
         }
 
         static MyListView List(MainFormAT form) { return Get<MyListView>(form, "myListView"); }

@@ -73,34 +73,25 @@ namespace Tests
             return c.Text + "\n" + string.Concat(c.Controls.Cast<Control>().Select(AllText));
         }
 
-        // Clicks the report button. Each modal window that opens meanwhile goes to answer once it
-        // is up; message boxes (MessageBoxEx) are closed and their text returned.
+        // Clicks the report button. Each modal window that opens meanwhile goes to answer; message
+        // boxes (MessageBoxEx) are closed and their text returned.
         static List<string> ClickReport(Form form, Action<Form> answer)
         {
             List<string> messages = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Exception error = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Answering(() => Raise(Get<Button>(form, "OutReport"), "Click", EventArgs.Empty), f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                try
                 {
-                    if (!f.Visible || !f.Modal || !seen.Add(f)) continue;
-                    try
+                    if (f.GetType().DeclaringType == typeof(MessageBoxEx))
                     {
-                        if (f.GetType().DeclaringType == typeof(MessageBoxEx))
-                        {
-                            messages.Add(AllText(f));
-                            f.Close();
-                        }
-                        else answer(f);
+                        messages.Add(AllText(f));
+                        f.Close();
                     }
-                    catch (Exception ex) { error = ex; f.Close(); }
+                    else answer(f);
                 }
-            };
-            timer.Start();
-            try { Raise(Get<Button>(form, "OutReport"), "Click", EventArgs.Empty); }
-            finally { timer.Stop(); timer.Dispose(); }
+                catch (Exception ex) { error = ex; f.Close(); }
+            });
             if (error != null) throw new Exception("in a dialog", error);
             return messages;
         }

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Resources;
@@ -21,15 +20,20 @@ namespace Tests
     // pyftpdlib on 127.0.0.1 as the camera's FTP server (anonymous: the window logs in with an
     // empty user and password). Needs DISPLAY (Xvfb) and python3-pyftpdlib.
     [Collection("WinForms")]
-    public class FtpTests
+    public class FtpTests : IDisposable
     {
+        // For its WaitFor; puts the program's config back when done.
+        readonly MainWindowTests w = new MainWindowTests();
+
+        public void Dispose() { w.Dispose(); }
+
         static readonly string[] Tifs = { "IR_0001.tif", "IR_0002.tif", "IR_0003.tif" };
 
         sealed class FtpServer : IDisposable
         {
             public readonly string Dir = TempDir("camera");
             readonly Process process;
-            public readonly int Port = FreePort();
+            public readonly int Port = PushTests.FreePort();
 
             public FtpServer()
             {
@@ -55,25 +59,11 @@ namespace Tests
             }
         }
 
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         static string TempDir(string name)
         {
             string dir = Path.Combine(Path.GetTempPath(), "ftptests-" + Guid.NewGuid().ToString("N"), name);
             Directory.CreateDirectory(dir);
             return dir;
-        }
-
-        static void Call(MainFormAT form, string handler)
-        {
-            typeof(MainFormAT).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         // The main window as the program starts it, with the camera host setting pointing at
@@ -92,15 +82,6 @@ namespace Tests
             return form;
         }
 
-        static void WaitFor(Func<bool> done, string what)
-        {
-            for (var sw = Stopwatch.StartNew(); !done(); Thread.Sleep(20))
-            {
-                if (sw.ElapsedMilliseconds > 30000) throw new TimeoutException(what);
-                Application.DoEvents();
-            }
-        }
-
         // Runs act, answering every dialog it opens: wifi_connect with "read again" (Yes: the
         // window starts with an empty list, so OK would show nothing), any other with its first
         // button. Returns the dialogs as "type: title: texts".
@@ -113,10 +94,10 @@ namespace Tests
         static MyListView List(MainFormAT form) { return Get<MyListView>(form, "myListView"); }
 
         // button_adddir, its dialog answered, then the thumbnails waited for.
-        static List<string> Import(MainFormAT form, int count)
+        List<string> Import(MainFormAT form, int count)
         {
             List<string> dialogs = Answering(() => Call(form, "button_adddir"));
-            WaitFor(() => List(form).Items.Count == count && !Get<Thread>(form, "tftpThread").IsAlive, "thumbnails");
+            w.WaitFor(() => List(form).Items.Count == count && !Get<Thread>(form, "tftpThread").IsAlive, "thumbnails");
             return dialogs;
         }
 
@@ -152,14 +133,14 @@ namespace Tests
                     Import(form, Tifs.Length);
                     List(form).Items.Cast<ListViewItem>().Single(i => i.Text == Tifs[1]).Selected = true;
                     Call(form, "MenuItemTftpDown_Click");
-                    WaitFor(() => !Get<bool>(form, "is_ftp_download"), "download");
+                    w.WaitFor(() => !Get<bool>(form, "is_ftp_download"), "download");
                     Assert.Equal(File.ReadAllBytes(Path.Combine(server.Dir, Tifs[1])), File.ReadAllBytes(Path.Combine(picture, Tifs[1])));
 
                     // The Picture node lists it from the disk, with the camera data read from the
                     // file (temperatures), which the camera list does not show.
                     TreeView tree = Get<TreeView>(form, "treeViewLocal");
                     tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == picture);
-                    WaitFor(() => List(form).Items.Count == 1 && !Get<Thread>(form, "m_ListViewThread").IsAlive, "local list");
+                    w.WaitFor(() => List(form).Items.Count == 1 && !Get<Thread>(form, "m_ListViewThread").IsAlive, "local list");
                     ListViewItem local = List(form).Items[0];
                     Assert.Equal(Tifs[1], local.Text);
                     Assert.Equal("40.00" + COMMON.m_TempUnit, local.SubItems[8].Text);
@@ -173,7 +154,7 @@ namespace Tests
         [Fact]
         public void Import_with_the_camera_server_down_shows_the_ftp_error()
         {
-            MainFormAT form = Open(FreePort(), TempDir("Picture"));
+            MainFormAT form = Open(PushTests.FreePort(), TempDir("Picture"));
             try
             {
                 List<string> dialogs = Answering(() => Call(form, "button_adddir"));

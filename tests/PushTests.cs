@@ -9,7 +9,7 @@ namespace Tests
 {
     public class PushTests
     {
-        static int FreePort()
+        internal static int FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

@@ -13,6 +13,7 @@ using GMap.NET;
 using GMap.NET.WindowsForms;
 using IrSample;
 using Xunit;
+using static Tests.MainWindowTests;
 
 namespace Tests
 {
@@ -58,15 +59,6 @@ namespace Tests
             return group;
         }
 
-        static IEnumerable<T> All<T>(Control c) where T : Control
-        {
-            foreach (Control child in c.Controls)
-            {
-                if (child is T) yield return (T)child;
-                foreach (T t in All<T>(child)) yield return t;
-            }
-        }
-
         static string Video(string path)
         {
             Process p = Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y -f lavfi -i testsrc=duration=2:size=160x120:rate=10 -pix_fmt yuv420p \"" + path + "\"") { UseShellExecute = false });
@@ -86,27 +78,27 @@ namespace Tests
 
             CompAnalysisForm form = new CompAnalysisForm("℃");
             Assert.True(form.SetFileInfos(groups));
-            List<ListView> lists = All<ListView>(form).ToList();
+            List<ListView> lists = All(form).OfType<ListView>().ToList();
             Assert.Equal(4, lists.Count);
             Assert.Equal(new[] { "ir1", "ir3", "ir5" }, lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             ListViewItem first = lists[0].Items[0];
             Assert.Equal(new[] { "1", "ir1", "2024-05-01 10:01:00", "39.905000", "116.391000" }, first.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
             Assert.Equal(0, first.ImageIndex);
             Assert.Empty(lists[3].Items);
-            GMapOverlay tracks = All<GMapControl>(form).Single().Overlays.Single();
+            GMapOverlay tracks = All(form).OfType<GMapControl>().Single().Overlays.Single();
             Assert.Equal(5, tracks.Markers.Count);
             Assert.Equal(3, tracks.Routes.Single().Points.Count);
 
             form = new CompAnalysisForm("℃");
             Assert.True(form.SetFileInfosMap(new[] { Images("map", 9, 7), Images("img", 8) }));
-            Assert.Equal(new[] { "map7", "map9" }, All<ListView>(form).First().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            Assert.Equal(new[] { "map7", "map9" }, All(form).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
             var dtemp = new[] { Images("t", 4, 2), Images("s", 6) };
             dtemp[0][0].dtempMsg = "ΔT 3.5";
             form = new CompAnalysisForm("℃");
             Assert.True(form.SetFileInfosDtemp(dtemp, dir + ";>3"));
-            Assert.Equal("ΔT 3.5", All<ListView>(form).First().Items[0].SubItems[5].Text);
-            Assert.Contains(">3", All<Label>(form).Single().Text);
+            Assert.Equal("ΔT 3.5", All(form).OfType<ListView>().First().Items[0].SubItems[5].Text);
+            Assert.Contains(">3", All(form).OfType<Label>().Single().Text);
         }
 
         [Fact]
@@ -121,7 +113,7 @@ namespace Tests
             CompAnalysisForm form = new CompAnalysisForm("℃");
             form.Shown += (s, e) => form.Close();
             form.ShowDialog();
-            Assert.Empty(All<ListView>(form));
+            Assert.Empty(All(form).OfType<ListView>());
         }
 
         [Fact]
@@ -131,13 +123,13 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "std3.txt"), "ΔT 2.0\nsecond line");
             ImgStandardDevelopForm form = new ImgStandardDevelopForm();
             Assert.True(form.SetFileInfos(new[] { images }));
-            ListView list = All<ListView>(form).Single();
+            ListView list = All(form).OfType<ListView>().Single();
             Assert.Equal(new[] { "", "ΔT 2.0" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text ?? ""));
             form.Shown += (s, e) =>
             {
                 list.Items[0].Selected = true;
-                All<TextBox>(form).Single().Text = "ΔT 4.5";
-                All<Button>(form).Single().PerformClick();
+                All(form).OfType<TextBox>().Single().Text = "ΔT 4.5";
+                All(form).OfType<Button>().Single().PerformClick();
                 form.Close();
             };
             form.ShowDialog();
@@ -150,7 +142,7 @@ namespace Tests
         {
             double[] centre = { 116.3900, 39.9050 }, edge = { 116.3924, 39.9050 };
             ComprehensiveAnalysis.MapForm form = new ComprehensiveAnalysis.MapForm("AMap", new List<double[]> { centre, edge });
-            GMapControl map = MainWindowTests.Get<GMapControl>(form, "mapControl");
+            GMapControl map = Get<GMapControl>(form, "mapControl");
             Func<double[], MouseEventArgs> at = p =>
             {
                 GPoint g = map.FromLatLngToLocal(form.ShiftGPS(new PointLatLng(p[1], p[0])));
@@ -159,11 +151,11 @@ namespace Tests
             Action<string, MouseEventArgs> mouse = (what, e) => typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { e });
             form.Shown += (s, e) =>
             {
-                MainWindowTests.Get<ToolStripButton>(form, "buttonCircle").PerformClick();
+                Get<ToolStripButton>(form, "buttonCircle").PerformClick();
                 mouse("Down", at(centre));
                 mouse("Move", at(edge));
                 mouse("Up", at(edge));
-                MainWindowTests.Get<Button>(form, "buttonSave").PerformClick();
+                Get<Button>(form, "buttonSave").PerformClick();
             };
             Assert.Equal(DialogResult.OK, form.ShowDialog());
             Assert.Equal("中心点距离", form.geographicQueryType);
@@ -177,7 +169,7 @@ namespace Tests
         public void Video_window_shows_the_first_frame_and_the_length()
         {
             VLCSingleForm form = new VLCSingleForm(Video(Path.Combine(dir, "clip.mp4")));
-            Vlc.VlcSurface surface = All<Vlc.VlcSurface>(form).Single();
+            Vlc.VlcSurface surface = All(form).OfType<Vlc.VlcSurface>().Single();
             Assert.Equal("", surface.Error);
             Assert.InRange(surface.Length, 1.9f, 2.1f);
             Assert.Equal(new Size(160, 120), surface.Frame.Size);

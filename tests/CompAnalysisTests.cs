@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AnalysisSDKAdapter;
 using ComprehensiveAnalysis;
-using GMap.NET;
 using GMap.NET.WindowsForms;
 using IrSample;
 using Xunit;
@@ -18,7 +15,7 @@ using static Tests.MainWindowTests;
 namespace Tests
 {
     // The comparative-analysis windows given result groups as the main window's sort steps build
-    // them, the map dialog as the filter window opens it, and the video window. Needs DISPLAY.
+    // them, and the video window. Needs DISPLAY.
     [Collection("WinForms")]
     public class CompAnalysisTests : IDisposable
     {
@@ -114,55 +111,6 @@ namespace Tests
             form.Shown += (s, e) => form.Close();
             form.ShowDialog();
             Assert.Empty(All(form).OfType<ListView>());
-        }
-
-        [Fact]
-        public void Standard_set_shows_the_messages_and_saves_the_one_entered()
-        {
-            var images = Images("std", 3, 1);
-            File.WriteAllText(Path.Combine(dir, "std3.txt"), "ΔT 2.0\nsecond line");
-            ImgStandardDevelopForm form = new ImgStandardDevelopForm();
-            Assert.True(form.SetFileInfos(new[] { images }));
-            ListView list = All(form).OfType<ListView>().Single();
-            Assert.Equal(new[] { "", "ΔT 2.0" }, list.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text ?? ""));
-            form.Shown += (s, e) =>
-            {
-                list.Items[0].Selected = true;
-                All(form).OfType<TextBox>().Single().Text = "ΔT 4.5";
-                All(form).OfType<Button>().Single().PerformClick();
-                form.Close();
-            };
-            form.ShowDialog();
-            Assert.Equal("ΔT 4.5", File.ReadLines(Path.Combine(dir, "std1.txt")).First());
-            Assert.Equal("ΔT 4.5", list.Items[0].SubItems[5].Text);
-        }
-
-        [Fact]
-        public void Map_dialog_of_the_filter_window_returns_a_wgs84_query()
-        {
-            double[] centre = { 116.3900, 39.9050 }, edge = { 116.3924, 39.9050 };
-            ComprehensiveAnalysis.MapForm form = new ComprehensiveAnalysis.MapForm("AMap", new List<double[]> { centre, edge });
-            GMapControl map = Get<GMapControl>(form, "mapControl");
-            Func<double[], MouseEventArgs> at = p =>
-            {
-                GPoint g = map.FromLatLngToLocal(form.ShiftGPS(new PointLatLng(p[1], p[0])));
-                return new MouseEventArgs(MouseButtons.Left, 1, (int)g.X, (int)g.Y, 0);
-            };
-            Action<string, MouseEventArgs> mouse = (what, e) => typeof(Control).GetMethod("OnMouse" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(map, new object[] { e });
-            form.Shown += (s, e) =>
-            {
-                Get<ToolStripButton>(form, "buttonCircle").PerformClick();
-                mouse("Down", at(centre));
-                mouse("Move", at(edge));
-                mouse("Up", at(edge));
-                Get<Button>(form, "buttonSave").PerformClick();
-            };
-            Assert.Equal(DialogResult.OK, form.ShowDialog());
-            Assert.Equal("中心点距离", form.geographicQueryType);
-            // WGS-84 as the images' GPS, not the map's GCJ-02 (some hundred metres off here).
-            double[] got = form.geographicQueryNum.Split(';')[0].Split(',').Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
-            Assert.InRange(got[0], centre[0] - 0.00003, centre[0] + 0.00003);
-            Assert.InRange(got[1], centre[1] - 0.00003, centre[1] + 0.00003);
         }
 
         [Fact]

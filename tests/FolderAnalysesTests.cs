@@ -145,24 +145,30 @@ namespace Tests
             string a = w.Dir("A"), sub = Path.Combine(a, "sub");
             Directory.CreateDirectory(sub);
             Jpg(a, "second", 20, A);
+            File.WriteAllText(Path.Combine(a, "second.txt"), "温差>=5℃\nsecond line");
             Jpg(a, "first", 10, B);
             Jpg(sub, "below", 0, C);
             Open(a);
             Select(a, 2);
 
-            string[] names = null;
+            string[] names = null, messages = null;
             List<string> seen = Run(Item("MenuItemListVDevelopStandard"), f =>
             {
                 if (!(f is ImgStandardDevelopForm)) return;
                 ListView list = W.All(f).OfType<ListView>().Single();
                 names = Names(list).ToArray();
+                Func<string[]> shown = () => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[5].Text ?? "").ToArray();
+                messages = shown();
                 list.Items[0].Selected = true;
                 W.All(f).OfType<TextBox>().Single().Text = "温差>=8℃";
                 W.All(f).OfType<Button>().Single().PerformClick();
+                messages = messages.Concat(shown()).ToArray();
                 f.Close();
             });
             Assert.Equal(new[] { "ImgStandardDevelopForm: 制定图像温差标准" }, seen);
             Assert.Equal(new[] { "first", "second" }, names);
+            // The first line of a .txt beside an image is shown; the one saved replaces it in the list.
+            Assert.Equal(new[] { "", "温差>=5℃", "温差>=8℃", "温差>=5℃" }, messages);
             Assert.Equal("温差>=8℃", File.ReadAllText(Path.Combine(a, "first.txt")));
         }
 
@@ -212,12 +218,14 @@ namespace Tests
                 rows[2].Digits = 25;
                 run("buttonFilterPath");
 
-                // A circle around A reaching half way to Far, drawn on the map of the results.
+                // A circle of about 300 m around A (C inside, 205 m away), drawn on the map of the
+                // results: its centre comes back in WGS-84, as the images' GPS; in the map's own
+                // frame (some hundred metres off) it would leave A out.
                 runs.Add(over(W.Get<Button>(f, "buttonMap").PerformClick, m =>
                 {
                     var map = (MapForm)m;
                     W.Get<ToolStripButton>(map, "buttonCircle").PerformClick();
-                    var edge = new[] { (A[0] + Far[0]) / 2, (A[1] + Far[1]) / 2 };
+                    var edge = new[] { A[0] + 0.0035, A[1] };
                     MapTests.Drag(MapTests.Map(map), MapTests.Pixel(map, A), MapTests.Pixel(map, edge));
                     W.Get<Button>(map, "buttonSave").PerformClick();
                 }));

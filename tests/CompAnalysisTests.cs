@@ -64,8 +64,10 @@ namespace Tests
             return path;
         }
 
+        // The groups, their order and the map and temperature-difference results are checked
+        // through the main window (FolderAnalysesTests); here the row details and the video track.
         [Fact]
-        public void Comparative_map_and_dtemp_results_show_each_group_in_time_order()
+        public void Comparative_result_rows_show_number_time_and_gps_and_the_map_the_video_track()
         {
             // IR images, other images, IR videos (with a three-point track from its subtitles), other videos.
             FileInfoCompAnalysis video = new FileInfoCompAnalysis { name = Video(Path.Combine(dir, "v.mp4")), shortname = "v", image = new Bitmap(8, 8), time = T0, tag = 1 };
@@ -75,27 +77,12 @@ namespace Tests
 
             CompAnalysisForm form = new CompAnalysisForm("℃");
             Assert.True(form.SetFileInfos(groups));
-            List<ListView> lists = All(form).OfType<ListView>().ToList();
-            Assert.Equal(4, lists.Count);
-            Assert.Equal(new[] { "ir1", "ir3", "ir5" }, lists[0].Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-            ListViewItem first = lists[0].Items[0];
+            ListViewItem first = All(form).OfType<ListView>().First().Items[0];
             Assert.Equal(new[] { "1", "ir1", "2024-05-01 10:01:00", "39.905000", "116.391000" }, first.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text));
             Assert.Equal(0, first.ImageIndex);
-            Assert.Empty(lists[3].Items);
             GMapOverlay tracks = All(form).OfType<GMapControl>().Single().Overlays.Single();
             Assert.Equal(5, tracks.Markers.Count);
             Assert.Equal(3, tracks.Routes.Single().Points.Count);
-
-            form = new CompAnalysisForm("℃");
-            Assert.True(form.SetFileInfosMap(new[] { Images("map", 9, 7), Images("img", 8) }));
-            Assert.Equal(new[] { "map7", "map9" }, All(form).OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
-
-            var dtemp = new[] { Images("t", 4, 2), Images("s", 6) };
-            dtemp[0][0].dtempMsg = "ΔT 3.5";
-            form = new CompAnalysisForm("℃");
-            Assert.True(form.SetFileInfosDtemp(dtemp, dir + ";>3"));
-            Assert.Equal("ΔT 3.5", All(form).OfType<ListView>().First().Items[0].SubItems[5].Text);
-            Assert.Contains(">3", All(form).OfType<Label>().Single().Text);
         }
 
         [Fact]

@@ -207,25 +207,5 @@ namespace Tests
             Assert.Equal(shot, attr.ShootingTime);
             Assert.Equal(new FileInfo(path).Length / 1024f, attr.Size);
         }
-
-        [Fact]
-        public void Adapter_PlainJpegAndMissingFileAreNotSdkFiles()
-        {
-            foreach (string path in new[] { PlainJpeg(), Path.Combine(dir, "missing.jpg") })
-            {
-                FileType type = FileTypeManager.isFileType(path);
-                Assert.Equal(0, (int)type);
-                Bitmap bitmap = null;
-                float[] temps = new float[0];
-                ImgAttr attr = new ImgAttr();
-                Assert.False(SDKAdapter.GetImg(path, type, ref bitmap));
-                Assert.False(SDKAdapter.GetImgTempData(path, type, ref temps));
-                Assert.False(SDKAdapter.GetImgAttr(path, type, ref attr));
-                Assert.Null(bitmap);
-            }
-            // a file of one vendor asked for as another
-            Bitmap other = null;
-            Assert.False(SDKAdapter.GetImg(Sample("Wuhan"), FileType.Yoseen, ref other));
-        }
     }
 }

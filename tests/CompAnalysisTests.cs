@@ -35,7 +35,7 @@ namespace Tests
             {
                 string path = Path.Combine(dir, prefix + m + ".jpg");
                 float[] temps = Enumerable.Range(0, 16 * 12).Select(i => 20f + i % 7).ToArray();
-                SampleFile.Write(path, SampleFile.GreyJpeg(16, 12, temps), "Yoseen", 16, 12, temps,
+                SampleFile.Write(path, null, "Yoseen", 16, 12, temps,
                     gps: new[] { 116.39 + m * 0.001, 39.905, 20 }, shootingTime: T0.AddMinutes(m));
                 FileType type = FileTypeManager.isFileType(path);
                 Bitmap image = null;

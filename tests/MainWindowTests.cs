@@ -201,7 +201,7 @@ namespace Tests
             int w = 40, h = 30;
             float[] t = Enumerable.Repeat(20f, w * h).ToArray();
             t[5 + 5 * w] = hot;
-            IrSample.SampleFile.Write(path, IrSample.SampleFile.GreyJpeg(w, h, t), vendor, w, h, t,
+            IrSample.SampleFile.Write(path, null, vendor, w, h, t,
                 gps: gps ?? new[] { 114.3, 30.5, 20.0 }, shootingTime: time ?? new DateTime(2024, 5, 1, 10, 0, 0));
         }
 

@@ -158,7 +158,7 @@ namespace Tests
             float[] temps = new float[w * h];
             for (int i = 0; i < temps.Length; i++) temps[i] = 20f + 25.5f * (i % w) / (w - 1);
             string path = Path.Combine(dir, "a.jpg");
-            IrSample.SampleFile.Write(path, IrSample.SampleFile.GreyJpeg(w, h, temps), "Ireye", w, h, temps);
+            IrSample.SampleFile.Write(path, null, "Ireye", w, h, temps);
             return path;
         }
 

@@ -23,16 +23,18 @@ namespace IrSample
     public static class SampleFile
     {
         /// <summary>
-        /// Writes jpeg followed by the temperature block. temps holds width * height values in
-        /// degrees C, row-major (x + y * width). gps is { longitude, latitude, altitude }.
+        /// Writes jpeg (null: GreyJpeg of the temperatures) followed by the temperature block. temps
+        /// holds width * height values in degrees C, row-major (x + y * width). gps is
+        /// { longitude, latitude, altitude }.
         /// </summary>
         public static void Write(string path, byte[] jpeg, string vendor, int width, int height, float[] temps,
             int palette = 0, float ambient = 20f, double[] gps = null, DateTime? shootingTime = null)
         {
-            if (jpeg.Length < 4 || jpeg[0] != 0xFF || jpeg[1] != 0xD8)
-                throw new ArgumentException("not a JPEG", "jpeg");
             if (width <= 0 || height <= 0 || temps.Length != width * height)
                 throw new ArgumentException("temps must hold width * height values", "temps");
+            jpeg = jpeg ?? GreyJpeg(width, height, temps);
+            if (jpeg.Length < 4 || jpeg[0] != 0xFF || jpeg[1] != 0xD8)
+                throw new ArgumentException("not a JPEG", "jpeg");
             if (Encoding.ASCII.GetByteCount(vendor) > 15)
                 throw new ArgumentException("vendor tag too long", "vendor");
 
@@ -135,7 +137,7 @@ namespace IrSample
                         default: throw new ArgumentException("unknown option " + args[i]);
                     }
                 }
-                Write(args[0], jpeg ?? GreyJpeg(width, height, temps), args[1], width, height, temps, palette, ambient, gps, time);
+                Write(args[0], jpeg, args[1], width, height, temps, palette, ambient, gps, time);
                 Console.WriteLine("{0}: {1} {2}x{3}, {4:0.0} .. {5:0.0} degC", args[0], args[1], width, height, temps.Min(), temps.Max());
                 return 0;
             }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using MalfunctionPushDLL;
@@ -52,7 +51,7 @@ namespace Tests
             try
             {
                 foreach (string button in buttons)
-                    ((Button)typeof(Form1).GetField(button, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                    MainWindowTests.Get<Button>(form, button).PerformClick();
             }
             finally { form.Close(); }
         }

@@ -35,7 +35,7 @@ namespace Tests
         public MainWindowTests()
         {
             Directory.CreateDirectory(root);
-            savedConfig = File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+            savedConfig = SavedConfig();
             File.Delete(License);
         }
 
@@ -43,7 +43,7 @@ namespace Tests
         {
             if (form != null && !form.IsDisposed) form.Dispose();
             Thread.CurrentThread.CurrentUICulture = savedCulture;
-            if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
+            RestoreConfig(savedConfig);
             File.Delete(License);
             try { Directory.Delete(root, true); } catch (IOException) { }
         }
@@ -63,10 +63,26 @@ namespace Tests
                 + "</appSettings></configuration>");
         }
 
+        // The config beside the program as found, put back after the test (deleted if there was none).
+        internal static byte[] SavedConfig()
+        {
+            return File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+        }
+
+        internal static void RestoreConfig(byte[] saved)
+        {
+            if (saved != null) File.WriteAllBytes(ConfigPath, saved);
+            else File.Delete(ConfigPath);
+        }
+
+        internal static Configuration OpenConfig()
+        {
+            return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
+        }
+
         static string Setting(string key)
         {
-            Configuration c = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
-            return c.AppSettings.Settings[key].Value;
+            return OpenConfig().AppSettings.Settings[key].Value;
         }
 
         // Program.Main's window, shown; its camera folder (Picture) is a scratch folder.
@@ -79,14 +95,26 @@ namespace Tests
             return form;
         }
 
+        // A field of o, declared by its type or a base type.
         internal static T Get<T>(object o, string field)
         {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, field);
         }
 
         static void Set(object o, string field, object value)
         {
             o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, value);
+        }
+
+        // Raises event what (e.g. "MouseDown") on c, as the control does.
+        internal static void Raise(Control c, string what, EventArgs e)
+        {
+            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
         internal static void Call(object o, string handler, EventArgs e = null)
@@ -173,7 +201,7 @@ namespace Tests
             int w = 40, h = 30;
             float[] t = Enumerable.Repeat(20f, w * h).ToArray();
             t[5 + 5 * w] = hot;
-            IrSample.SampleFile.Write(path, IrSample.SampleFile.GreyJpeg(w, h, t), vendor, w, h, t,
+            IrSample.SampleFile.Write(path, null, vendor, w, h, t,
                 gps: gps ?? new[] { 114.3, 30.5, 20.0 }, shootingTime: time ?? new DateTime(2024, 5, 1, 10, 0, 0));
         }
 

@@ -4,7 +4,6 @@ using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml;
@@ -12,6 +11,7 @@ using DocumentFormat.OpenXml.Packaging;
 using IRAnalysis;
 using TiffSample;
 using Xunit;
+using static Tests.MainWindowTests;
 using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace Tests
@@ -33,7 +33,7 @@ namespace Tests
         public ReportTests()
         {
             Directory.CreateDirectory(dir);
-            savedConfig = File.Exists(ConfigPath) ? File.ReadAllBytes(ConfigPath) : null;
+            savedConfig = SavedConfig();
             addedTemplate = !File.Exists(Template);
             if (addedTemplate)
             {
@@ -44,25 +44,9 @@ namespace Tests
 
         public void Dispose()
         {
-            if (savedConfig != null) File.WriteAllBytes(ConfigPath, savedConfig);
-            else File.Delete(ConfigPath);
+            RestoreConfig(savedConfig);
             if (addedTemplate) Directory.Delete(Path.GetDirectoryName(Template), true);
             Directory.Delete(dir, true);
-        }
-
-        static T Get<T>(object obj, string name)
-        {
-            for (Type t = obj.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
-                if (f != null) return (T)f.GetValue(obj);
-            }
-            throw new MissingFieldException(obj.GetType().Name, name);
-        }
-
-        static void Raise(Control c, string what, EventArgs e)
-        {
-            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
         // A tool button, then a drag over the picture from a to b (fractions of its size).
@@ -72,9 +56,7 @@ namespace Tests
             PictureBox pic = Get<PictureBox>(form, "pictureBox1");
             Point p = new Point((int)(a.X * pic.Width), (int)(a.Y * pic.Height));
             Point q = new Point((int)(b.X * pic.Width), (int)(b.Y * pic.Height));
-            Raise(pic, "MouseDown", new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0));
-            Raise(pic, "MouseMove", new MouseEventArgs(MouseButtons.Left, 0, q.X, q.Y, 0));
-            Raise(pic, "MouseUp", new MouseEventArgs(MouseButtons.Left, 1, q.X, q.Y, 0));
+            MapTests.Drag(pic, p, q);
             Application.DoEvents();
         }
 
@@ -90,34 +72,25 @@ namespace Tests
             return c.Text + "\n" + string.Concat(c.Controls.Cast<Control>().Select(AllText));
         }
 
-        // Clicks the report button. Each modal window that opens meanwhile goes to answer once it
-        // is up; message boxes (MessageBoxEx) are closed and their text returned.
+        // Clicks the report button. Each modal window that opens meanwhile goes to answer; message
+        // boxes (MessageBoxEx) are closed and their text returned.
         static List<string> ClickReport(Form form, Action<Form> answer)
         {
             List<string> messages = new List<string>();
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Exception error = null;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
+            Answering(() => Raise(Get<Button>(form, "OutReport"), "Click", EventArgs.Empty), f =>
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                try
                 {
-                    if (!f.Visible || !f.Modal || !seen.Add(f)) continue;
-                    try
+                    if (f.GetType().DeclaringType == typeof(MessageBoxEx))
                     {
-                        if (f.GetType().DeclaringType == typeof(MessageBoxEx))
-                        {
-                            messages.Add(AllText(f));
-                            f.Close();
-                        }
-                        else answer(f);
+                        messages.Add(AllText(f));
+                        f.Close();
                     }
-                    catch (Exception ex) { error = ex; f.Close(); }
+                    else answer(f);
                 }
-            };
-            timer.Start();
-            try { Raise(Get<Button>(form, "OutReport"), "Click", EventArgs.Empty); }
-            finally { timer.Stop(); timer.Dispose(); }
+                catch (Exception ex) { error = ex; f.Close(); }
+            });
             if (error != null) throw new Exception("in a dialog", error);
             return messages;
         }
@@ -167,13 +140,6 @@ namespace Tests
             }
         }
 
-        static string ConfigPath { get { return Path.Combine(Application.StartupPath, "ThermalPipeLine.exe.Config"); } }
-
-        static Configuration OpenConfig()
-        {
-            return ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = ConfigPath }, ConfigurationUserLevel.None);
-        }
-
         static void SetTemplateSetting(string value)
         {
             Configuration config = OpenConfig();
@@ -191,7 +157,7 @@ namespace Tests
             float[] temps = new float[w * h];
             for (int i = 0; i < temps.Length; i++) temps[i] = 20f + 25.5f * (i % w) / (w - 1);
             string path = Path.Combine(dir, "a.jpg");
-            IrSample.SampleFile.Write(path, IrSample.SampleFile.GreyJpeg(w, h, temps), "Ireye", w, h, temps);
+            IrSample.SampleFile.Write(path, null, "Ireye", w, h, temps);
             return path;
         }
 

@@ -275,10 +275,10 @@ namespace Tests
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             try
             {
-                // The title bar moves the window.
+                // The title bar moves the window (leftwards: the 1200 px window is centred on a 1280 px screen).
                 Point at = form.Location;
-                Drag(display, new Point(form.Left + 900, form.Top + 20), new Size(60, 40));
-                Assert.Equal(at + new Size(60, 40), form.Location);
+                Drag(display, new Point(form.Left + 900, form.Top + 20), new Size(-30, 40));
+                Assert.Equal(at + new Size(-30, 40), form.Location);
                 // Near the right edge and the bottom edge the cursor offers a resize, and a drag resizes.
                 Size size = form.Size;
                 Pointer(display, new Point(form.Right - 4, form.Top + 300));

@@ -159,6 +159,15 @@ namespace Tests
 
             Assert.Equal(329, form.irRawDataWidth);
             Assert.Equal(before, PointTemp(form, spot.point1), 3);
+
+            // After a mirror a turn is redrawn as a turn the other way: a new palette keeps the
+            // picture where the temperatures are (white hot: the hotter point is the lighter).
+            Get<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
+            Get<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
+            Get<ToolStripMenuItem>(form, "toolStripMenuItem3").PerformClick();
+            Point a = new Point(100, 300), b = new Point(650, 300);
+            Bitmap shown = (Bitmap)pic.Image;
+            Assert.Equal(PointTemp(form, a) > PointTemp(form, b), shown.GetPixel(a.X, a.Y).R > shown.GetPixel(b.X, b.Y).R);
         }
 
         [Fact]

@@ -1141,8 +1141,9 @@ namespace IRAnalysis
             pictureBox1.Refresh();
 
             
-            // The accumulated rotation is kept in 0, 90, 180 or 270.
-            m_RotFlip.Rotate += 90;
+            // The accumulated rotation is kept in 0, 90, 180 or 270, as "rotate, then flip" for the
+            // redraw: after a single mirror a clockwise turn is 270.
+            m_RotFlip.Rotate += (m_RotFlip.FlipX != m_RotFlip.FlipY) ? 270 : 90;
             if (m_RotFlip.Rotate >= 360)
                 m_RotFlip.Rotate -= 360;
 

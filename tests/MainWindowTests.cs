@@ -488,6 +488,22 @@ namespace Tests
             Assert.Contains("确定要删除这 1 个文件吗？", asked.Single());
             WaitFor(() => List.Items.Count == 1 && Idle("m_ListViewThread"), "listing after delete");
             Assert.Single(Directory.GetFiles(b));
+
+            // Select all, a click on the item (which starts its rename), then a quick right click on it: the menu opens.
+            Call(form, "MenuItemSelectAll_Click");
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            try
+            {
+                Point on = List.PointToScreen(Item("two.jpg").Bounds.Location + new Size(20, 20));
+                Pointer(display, on);
+                Pointer(display, on, true);
+                Pointer(display, on, false);
+                XTestFakeButtonEvent(display, 3, true, UIntPtr.Zero);
+                XTestFakeButtonEvent(display, 3, false, UIntPtr.Zero);
+                Pointer(display, on);
+                Assert.True(Get<ContextMenuStrip>(form, "contextMenuListView").Visible, "menu after the right click");
+            }
+            finally { XCloseDisplay(display); }
         }
 
         [Fact]

@@ -574,13 +574,11 @@ namespace Thermal
                             btmap.Dispose();
                             btmap = null;
                         }
-                        Application.DoEvents();
                     }
                     else
                     {
                         // Non-image files send null only to step the progress bar.
                         this.Invoke(myAddListViewUI, new object[] { null });
-                        Application.DoEvents();
                     }
 
                 }

@@ -88,13 +88,11 @@ namespace Thermal
                             // The list view belongs to the UI thread, so each entry is added
                             // through Invoke from this worker thread.
                             Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                            Application.DoEvents();
                         }
                         else
                         {
                             FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
                             Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                            Application.DoEvents();
                         }
                     }
                     else if (IRAInterface.ReadFile(str, out image, out infoToShow) == 0 && image != null)
@@ -116,13 +114,11 @@ namespace Thermal
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str, image, infoToShow);
                         this.gpsList.Add(new Double[] { infoToShow.longitude, infoToShow.latitude });
                         Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                        Application.DoEvents();
                     }
                     else
                     {
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
                         Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                        Application.DoEvents();
                     }
                 }
                 else
@@ -141,7 +137,6 @@ namespace Thermal
                         {
                             FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
                             Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                            Application.DoEvents();
                             continue;
                         }
 
@@ -252,7 +247,6 @@ namespace Thermal
                        FileInfoWithIcon fileInfo = new FileInfoWithIcon(str,pt, infoToShow);
                        gpsList.Add(new Double[] { infoToShow.longitude, infoToShow.latitude });
                        Invoke(this.myAddListViewUI, new object[] { fileInfo });
-                       Application.DoEvents();
 
                        // The handle stays open until the list entry has been added. Invoke runs
                        // synchronously, so the entry built from pt is finished before the handle
@@ -264,7 +258,6 @@ namespace Thermal
                     {
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
                         Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
-                        Application.DoEvents();
                     }                 
                 }
             }

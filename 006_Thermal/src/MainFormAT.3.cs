@@ -208,7 +208,6 @@ namespace Thermal
                         resultout[0].Add(newinfo);
                     }
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
             }
             foreach (FileInfoWithIcon imgfile in resultin[1])
@@ -257,7 +256,6 @@ namespace Thermal
                         resultout[1].Add(newinfo);
                     }
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
             }
             // Subtitle tracks must be gathered into group 4 before the video loop runs, because
@@ -277,7 +275,6 @@ namespace Thermal
                     resultout[4].Add(newinfo);
                 }
                 this.Invoke(myProgressStep, 1);
-                Application.DoEvents();
             }
             foreach (FileInfoWithIcon mfile in resultin[2])
             {
@@ -444,7 +441,6 @@ namespace Thermal
                             resultout[resultIndex].Add(newinfo);
                         }
                         this.Invoke(myProgressStep, 1);
-                        Application.DoEvents();
                     }
 
                 }
@@ -581,12 +577,10 @@ namespace Thermal
                 item.fileInfoShow.filename = path;
                 result.Add(item);
                 this.Invoke(myProgressStep, 1);
-                Application.DoEvents();
             }
             else
             {
                 this.Invoke(myProgressStep, 2);
-                Application.DoEvents();
             }
             
         }
@@ -644,7 +638,6 @@ namespace Thermal
                             file.fileInfoShow.filename = path;
                             resultout[0].Add(file);
                             this.Invoke(myProgressStep, 1);
-                            Application.DoEvents();
                         }
                         else//不是图像文件
                         {                                           
@@ -652,7 +645,6 @@ namespace Thermal
                             file.fileInfoShow.filename = path;
                             resultout[1].Add(file);
                             this.Invoke(myProgressStep, 1);
-                            Application.DoEvents();
                         }
                     }
                 }
@@ -662,7 +654,6 @@ namespace Thermal
                     file.fileInfoShow.filename = path;
                     resultout[1].Add(file);
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
                 else if (COMMON.m_movExtentions.Contains(extname))
                 {
@@ -670,7 +661,6 @@ namespace Thermal
                     file.fileInfoShow.filename = path;
                     resultout[2].Add(file);
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
                 else if (COMMON.m_srtExtentions.Contains(extname))
                 {
@@ -678,12 +668,10 @@ namespace Thermal
                     file.fileInfoShow.filename = path;
                     resultout[3].Add(file);
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
                 else
                 {
                     this.Invoke(myProgressStep, 2);
-                    Application.DoEvents();
                 }
             }
             if (ifsub)
@@ -969,13 +957,11 @@ namespace Thermal
                             file.fileInfoShow.filename = path;
                             imgFileMap.Add(file);
                             this.Invoke(myProgressStep, 1);
-                            Application.DoEvents();
                             break;
                         }
                         else//不是图像文件
                         {
                             this.Invoke(myProgressStep, 2);
-                            Application.DoEvents();
                             break;
                         }
                         
@@ -988,7 +974,6 @@ namespace Thermal
                     // Files that are not .jpg or .bmp step the bar by 2 at once, since they are
                     // never loaded.
                     this.Invoke(myProgressStep, 2);
-                    Application.DoEvents();
                 }
             }
             if (ifsub)

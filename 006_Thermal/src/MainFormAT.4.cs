@@ -137,12 +137,10 @@ namespace Thermal
                             btmap.Dispose();
                             btmap = (Bitmap)null;
                         }
-                        System.Windows.Forms.Application.DoEvents();
                     }
                     else
                     {
                         this.Invoke((Delegate)this.myAddListViewUITwo, (object)null);
-                        System.Windows.Forms.Application.DoEvents();
                     }
                 }
                 this.Invoke((Delegate)this.myEndFilter);

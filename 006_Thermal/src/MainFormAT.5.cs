@@ -107,7 +107,6 @@ namespace Thermal
         {
             FileInfoWithIcon fileInfo = new FileInfoWithIcon(fileName, stream, fileSize);
             this.Invoke(myAddListViewUI, new object[] { fileInfo });
-            Application.DoEvents();
             // Invoke is synchronous, so the UI thread has finished adding the item before the
             // stream is closed here. Closing it earlier would leave the item built from a closed
             // stream.

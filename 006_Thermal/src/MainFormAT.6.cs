@@ -344,6 +344,9 @@ namespace Thermal
         this.is_ListView_Opening = false;
       else
         this.is_ListView_Opening = true;
+      // A rename in progress ends here, before the list handles the click: Mono's list ends it
+      // inside its own mouse-down and then loses the clicked item.
+      this.myListView.Focus();
     }
     private void treeViewLocal_MouseDown(object sender, MouseEventArgs e)
     {

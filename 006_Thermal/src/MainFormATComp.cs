@@ -109,14 +109,12 @@ namespace Thermal
                                      // more when it is sorted, so it matches the 2 that a skipped
                                      // file adds at once.
                                      this.Invoke(myProgressStep, 1);
-                                     Application.DoEvents();
                                  }
                                  else
                                  {
                                      // A skipped file adds 2 at once, which is the full share it
                                      // would have reached by being kept and then sorted.
                                      this.Invoke(myProgressStep, 2);
-                                     Application.DoEvents();
                                  }
                              }
                          }
@@ -139,12 +137,10 @@ namespace Thermal
                                          result.Add(fileinfowithicon);
 
                                          this.Invoke(myProgressStep, 1);
-                                         Application.DoEvents();
                                      }
                                      else
                                      {
                                          this.Invoke(myProgressStep, 2);
-                                         Application.DoEvents();
                                      }
                                  }
                              }
@@ -153,13 +149,11 @@ namespace Thermal
                      else
                      {
                          this.Invoke(myProgressStep, 2);
-                         Application.DoEvents();
                      }
                  }//files 是jpg文件，再判断是否存在GRLT.txt文件是否存在，不存在的就不加入
                  else
                  {
                      this.Invoke(myProgressStep, 2);
-                     Application.DoEvents();
                  }
              }
              // Subfolders are always walked with ifsub set, so the whole tree is visited. Their
@@ -241,12 +235,10 @@ namespace Thermal
                                      result.Add(fileinfowithicon);
 
                                      this.Invoke(myProgressStep, 1);
-                                     Application.DoEvents();
                                  }
                                  else
                                  {
                                      this.Invoke(myProgressStep, 2);
-                                     Application.DoEvents();
                                  }
                              }
                          }
@@ -263,12 +255,10 @@ namespace Thermal
                                          result.Add(fileinfowithicon);
 
                                          this.Invoke(myProgressStep, 1);
-                                         Application.DoEvents();
                                      }
                                      else
                                      {
                                          this.Invoke(myProgressStep, 2);
-                                         Application.DoEvents();
                                      }
                                  }
                              }
@@ -277,7 +267,6 @@ namespace Thermal
                  else
                  {
                      this.Invoke(myProgressStep, 2);
-                     Application.DoEvents();
                  }
              }
              if (ifsub)
@@ -356,7 +345,6 @@ namespace Thermal
                     if (!inserted) { result[0].Add(compinfo); }
 
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
             }
 
@@ -399,7 +387,6 @@ namespace Thermal
                     if (!inserted) { result[1].Add(compinfo); }
 
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
             }
 
@@ -468,7 +455,6 @@ namespace Thermal
                      if (!inserted) { result[0].Add(compinfo); }
 
                      this.Invoke(myProgressStep, 1);
-                     Application.DoEvents();
                  }
              }
 
@@ -512,7 +498,6 @@ namespace Thermal
                      if (!inserted) { result[1].Add(compinfo); }
 
                      this.Invoke(myProgressStep, 1);
-                     Application.DoEvents();
                  }
              }
 
@@ -730,12 +715,10 @@ namespace Thermal
                                 result[0].Add(fileinfowithicon);
 
                                 this.Invoke(myProgressStep, 1);
-                                Application.DoEvents();
                             }
                             else
                             {
                                 this.Invoke(myProgressStep, 2);
-                                Application.DoEvents();
                             }
                         }
                     }
@@ -752,12 +735,10 @@ namespace Thermal
                                     result[0].Add(fileinfowithicon);
 
                                     this.Invoke(myProgressStep, 1);
-                                    Application.DoEvents();
                                 }
                                 else
                                 {
                                     this.Invoke(myProgressStep, 2);
-                                    Application.DoEvents();
                                 }
                             }
                         }
@@ -766,7 +747,6 @@ namespace Thermal
                 else
                 {
                     this.Invoke(myProgressStep, 2);
-                    Application.DoEvents();
                 }
             }
             if (ifsub)
@@ -833,7 +813,6 @@ namespace Thermal
                     if (!inserted) { result[0].Add(compinfo); }
 
                     this.Invoke(myProgressStep, 1);
-                    Application.DoEvents();
                 }
             }
             foreach (List<FileInfoCompAnalysis> compinfolist in result)

@@ -379,6 +379,13 @@ namespace Tests
             });
             Assert.Equal(data, Tree.Nodes.Cast<TreeNode>().Last().Text);
             Assert.Equal(data, Setting("DataPath"));
+
+            // At the next start that one folder is the root, and its files list.
+            Jpg(Path.Combine(data, "one.jpg"), "Ireye");
+            form.Dispose();
+            Open();
+            Assert.Equal(new[] { Get<string>(form, "ftpLocalPath"), data }, Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Select(Node(Tree.Nodes, data), 1);
         }
 
         [Fact]

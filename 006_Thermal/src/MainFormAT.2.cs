@@ -558,21 +558,18 @@ namespace Thermal
             //加载所有盘符
             path_list = new List<string>();//同tif数据本地缓存路径一样
 
-            // Extra roots are added only when DataPath held several folders. A single folder
-            // yields just the ftp local path node. Duplicate folders after the first are dropped.
-            if (COMMON.m_DataDir.IndexOf(";") != -1)
+            // Each folder of the data path, one or several, becomes a root after the ftp local
+            // path node. Duplicate folders after the first are dropped.
+            string[] paths = COMMON.m_DataDir.Split(';');
+            for (int i = 0; i < paths.Length; i++)
             {
-                string[] paths = COMMON.m_DataDir.Split(';');
-                for (int i = 0; i < paths.Length; i++)
+                if (i == 0)
                 {
-                    if (i == 0)
-                    {
-                        path_list.Add(paths[i]);
-                    }
-                    else if (!path_list.Contains(paths[i]))
-                    {
-                        path_list.Add(paths[i]);
-                    }
+                    path_list.Add(paths[i]);
+                }
+                else if (!path_list.Contains(paths[i]))
+                {
+                    path_list.Add(paths[i]);
                 }
             }
             TreeNode node1 = new TreeNode(this.ftpLocalPath);

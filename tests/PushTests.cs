@@ -29,7 +29,8 @@ namespace Tests
             using (var server = new PushServer.PushServer(FreePort()))
             {
                 var client = new RALLEFENPushClient(server.AlarmUrl, server.ImageUrl, 2);
-                byte[] one = { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, two = { 0xFF, 0xD8, 13, 10, 45, 45, 0xFF, 0xD9 };
+                // two holds CRLF "--" and "--ceshi" (the client's boundary) inside its bytes
+                byte[] one = { 0xFF, 0xD8, 1, 2, 3, 0xFF, 0xD9 }, two = { 0xFF, 0xD8, 13, 10, 45, 45, 0xFF, 45, 45, 99, 101, 115, 104, 105, 0xFF, 0xD9 };
                 List<PushResult> results = client.MalfunctionPush(new List<PushParameter> { Alarm("D01", one), Alarm("D02", two) });
 
                 Assert.Equal(2, results.Count);

@@ -154,8 +154,8 @@ namespace MalfunctionPushDLL
                     string pictureformat = pushParameter.ImgFile.FileType;//图片文件格式
                     DateTime add_time = default(DateTime);//图片拍摄时间
                     byte[] fileBytes = pushParameter.ImgFile.FileBytes;
-                    // The boundary must not occur inside the file bytes, or the file part would
-                    // end there.
+                    // CRLF, "--" and the boundary must not occur inside the file bytes, or the
+                    // file part would end there.
                     string boundary = "ceshi";
                    //封装post上传请求体
                     string parameter1 = "--" + boundary + "\r\n" + "Content-Disposition: form-data; name=\"alertno\"" + "\r\n\r\n" + alertno + "\r\n";//故障编号

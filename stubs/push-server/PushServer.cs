@@ -127,17 +127,16 @@ namespace PushServer
         {
             var parts = new Dictionary<string, byte[]>();
             filename = "";
-            byte[] delimiter = Encoding.ASCII.GetBytes("--" + boundary), headEnd = Encoding.ASCII.GetBytes("\r\n\r\n");
+            byte[] delimiter = Encoding.ASCII.GetBytes("--" + boundary), closing = Encoding.ASCII.GetBytes("\r\n--" + boundary), headEnd = Encoding.ASCII.GetBytes("\r\n\r\n");
             int at = Find(body, delimiter, 0);
             while (at >= 0)
             {
                 int start = at + delimiter.Length;
-                int next = Find(body, delimiter, start);
+                int next = Find(body, closing, start);
                 int contentStart = Find(body, headEnd, start) + 4;
                 if (next < 0 || contentStart < 4 || contentStart > next) break;
                 string head = Encoding.UTF8.GetString(body, start, contentStart - 4 - start);
                 int contentEnd = next;
-                if (contentEnd - contentStart >= 2 && body[contentEnd - 2] == '\r' && body[contentEnd - 1] == '\n') contentEnd -= 2;
                 string name = Attribute(head, "name");
                 if (name != null)
                 {
@@ -145,7 +144,7 @@ namespace PushServer
                     Array.Copy(body, contentStart, parts[name], 0, contentEnd - contentStart);
                     filename = Attribute(head, "filename") ?? filename;
                 }
-                at = next;
+                at = next + 2;
             }
             return parts;
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ComprehensiveAnalysis;
@@ -266,6 +267,15 @@ namespace Tests
             Assert.Equal(new[] { "Comparative analysis", "Map analysis", "Temperature-difference contrast", "Develop temperature-difference standard", "Filter", "About" },
                 new[] { "MenuItemTreeviewCompAnalysis", "toolStripMenuItemMapAnalysis", "MenuItemDtempContrast", "MenuItemListVDevelopStandard", "MenuItemTreeviewFilter", "MenuItemAbout" }.Select(n => Item(n).Text));
             W.Get<ComboBox>(form, "comboBox_language").SelectedIndex = 0;
+
+            // The links of the about tab start the mail client and the browser: here their
+            // stand-ins in stubs/hosts, put on PATH relative to the repo (tests/bin/Debug/net48).
+            string hosts = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(FolderAnalysesTests).Assembly.Location), "..", "..", "..", "..", "stubs", "hosts"));
+            Environment.SetEnvironmentVariable("PATH", hosts + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+            W.Get<TabControl>(form, "tabControl_tool").SelectedTab = W.Get<TabPage>(form, "tabPage_about");
+            foreach (LinkLabel link in new[] { W.Get<LinkLabel>(form, "linkLabel_email"), W.Get<LinkLabel>(form, "linkLabel_website") })
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            Assert.True(form.Visible);
         }
     }
 }

@@ -2,7 +2,7 @@
 // maker's tiffext.dll that can't be had here. It writes a three-frame TIFF (cover, IR with
 // temperatures and analysis objects, visible) through TiffextApi, in the order that
 // IRAnalysisFormTif uses when it saves a file:
-//   TiffSample <output.tif> ["yyyy-MM-dd HH:mm:ss"] [latitude longitude]
+//   TiffSample <output.tif> ["yyyy-MM-dd HH:mm:ss" [latitude longitude]]
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -191,7 +191,7 @@ namespace TiffSample
         {
             if (args.Length != 1 && args.Length != 2 && args.Length != 4)
             {
-                Console.Error.WriteLine("usage: TiffSample <output.tif> [\"yyyy-MM-dd HH:mm:ss\"] [latitude longitude]");
+                Console.Error.WriteLine("usage: TiffSample <output.tif> [\"yyyy-MM-dd HH:mm:ss\" [latitude longitude]]");
                 return 1;
             }
             CultureInfo inv = CultureInfo.InvariantCulture;

@@ -105,7 +105,7 @@ namespace Tests
         {
             string a = w.Dir("A"), map = w.Dir("Map"), temps = w.Dir("Temps");
             Jpg(a, "a2", 20, A);
-            Jpg(a, "a1", 10, B, vendor: "Wuhan");
+            Jpg(a, "a1", 10, B, 30f, vendor: "Wuhan");
             Jpg(map, "m1", 5, C);
             Jpg(temps, "t1", 0, A);
             File.WriteAllText(Path.Combine(temps, "t1.txt"), "温差>=5℃ 一般缺陷\nsecond line");
@@ -115,9 +115,11 @@ namespace Tests
 
             string[] groups = null;
             string conditions = null, message = null;
+            decimal dtemp = 5;
             Action<Form> answer = f =>
             {
-                if (f is ImageDtempContrastForm) Pick(f, f.Text == "地理分析" ? map : temps, 5);
+                if (f is ImageDtempContrastForm) Pick(f, f.Text == "地理分析" ? map : temps, dtemp);
+                if (f.GetType().Name == "MessageBoxForm") { message = W.Get<string>(f, "msgbox_text"); f.Close(); }
                 if (!(f is CompAnalysisForm)) return;
                 groups = Groups(f);
                 conditions = W.Get<Label>(f, "labelConditions").Text;
@@ -134,6 +136,17 @@ namespace Tests
             Assert.Equal(new[] { "温度文件图像(1) t1", "厂站图像(2) a1,a2" }, groups);
             Assert.Equal("温差对比：" + temps + ";温差>=5.00℃", conditions);
             Assert.Equal("温差>=5℃ 一般缺陷", message);
+
+            // Of the analysed images, those whose difference (max - min: a1 10, a2 40) meets the
+            // condition are listed; with none left, the main window says there is no data.
+            dtemp = 20;
+            Assert.Equal(new[] { "ImageDtempContrastForm: 温差对比", "CompAnalysisForm: 综合分析" },
+                Run(Item("MenuItemDtempContrast"), answer));
+            Assert.Equal(new[] { "温度文件图像(1) t1", "厂站图像(1) a2" }, groups);
+            dtemp = 90;
+            Assert.Equal(new[] { "ImageDtempContrastForm: 温差对比", "MessageBoxForm: " },
+                Run(Item("MenuItemDtempContrast"), answer));
+            Assert.Equal("所选目录下，无可供分析的有效数据！", message);
 
             // Cancelled: nothing runs.
             Assert.Equal(new[] { "ImageDtempContrastForm: 地理分析" }, Run(Item("toolStripMenuItemMapAnalysis"), f => W.Get<Button>(f, "buttonCancel").PerformClick()));

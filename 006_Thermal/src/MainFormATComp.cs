@@ -419,7 +419,7 @@ namespace Thermal
 
          /// <summary>
          /// Same as ComprehensiveAnalysisSortMap, except that it also carries the first line of
-         /// each image's .txt file into dtempMsg.
+         /// each image's .txt file into dtempMsg, and the analysed images' max and min temperatures.
          /// </summary>
          List<FileInfoCompAnalysis>[] ComprehensiveAnalysisSortDtemp(List<FileInfoWithIcon>[] resultin, CompAnalysisSortType type)
          {
@@ -498,6 +498,15 @@ namespace Thermal
                      compinfo.longitude = fileinfo.fileInfoShow.longitude;
                      compinfo.time = time;
                      compinfo.dtempMsg = fileinfo.AdditionalMsg;
+                     // The scan leaves °C; the contrast's condition is in the unit shown.
+                     compinfo.maxtemp = fileinfo.fileInfoShow.maxtemp;
+                     compinfo.mintemp = fileinfo.fileInfoShow.mintemp;
+                     if (!"℃".Equals(COMMON.m_TempUnit))
+                     {
+                         TEMP_UNIT_CONVERSION toShown = "K".Equals(COMMON.m_TempUnit) ? TEMP_UNIT_CONVERSION.C_TO_K : TEMP_UNIT_CONVERSION.C_TO_F;
+                         compinfo.maxtemp = TempConversion(toShown, compinfo.maxtemp);
+                         compinfo.mintemp = TempConversion(toShown, compinfo.mintemp);
+                     }
 
                      if (compinfo.latitude != 0 || compinfo.longitude != 0)
                      {

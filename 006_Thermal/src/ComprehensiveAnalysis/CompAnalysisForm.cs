@@ -5,9 +5,12 @@ using GMap.NET.WindowsForms.Markers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Windows.Forms.Util;
+using Thermal;
 
 namespace ComprehensiveAnalysis
 {
@@ -76,11 +79,24 @@ namespace ComprehensiveAnalysis
 
         /// <summary>
         /// Groups: images of the temperature folder with their messages, images of the selected
-        /// folder. dtempConditions is "temperature folder;conditions".
+        /// folder whose temperature difference (max - min) meets the condition. dtempConditions is
+        /// "temperature folder;condition", as ImageDtempContrastForm writes it (comparer and value
+        /// in the unit shown). False when no image of the selected folder meets it.
         /// </summary>
         public bool SetFileInfosDtemp(List<FileInfoCompAnalysis>[] fileInfos, string dtempConditions)
         {
-            if (!ShowGroups(fileInfos, new string[] { "温度文件图像", "厂站图像" }, -1, true))
+            if (fileInfos == null)
+                return false;
+            Match condition = Regex.Match(dtempConditions.Substring(dtempConditions.LastIndexOf(';') + 1), "(>=|<=|>|<|=)(-?[0-9.]+)");
+            string comparer = condition.Groups[1].Value;
+            decimal value = decimal.Parse(condition.Groups[2].Value, CultureInfo.InvariantCulture);
+            // ΔT at the shown precision, as the filter dialog compares it.
+            fileInfos[1] = fileInfos[1].Where(f =>
+            {
+                int c = Convert.ToDecimal((f.maxtemp - f.mintemp).ToString(COMMON.floatFormat)).CompareTo(value);
+                return comparer.Contains(c > 0 ? ">" : c < 0 ? "<" : "=");
+            }).ToList();
+            if (fileInfos[1].Count == 0 || !ShowGroups(fileInfos, new string[] { "温度文件图像", "厂站图像" }, -1, true))
                 return false;
             this.labelConditions.Text = "温差对比：" + dtempConditions;
             this.labelConditions.Visible = true;

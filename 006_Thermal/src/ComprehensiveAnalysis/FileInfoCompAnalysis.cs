@@ -25,5 +25,8 @@ namespace ComprehensiveAnalysis
         public int tag;
         /// <summary>temperature-difference message: first line of the image's .txt</summary>
         public string dtempMsg;
+        /// <summary>highest and lowest temperature, in the unit shown; set for the analysed folder's images of a temperature-difference contrast</summary>
+        public float maxtemp;
+        public float mintemp;
     }
 }

@@ -32,17 +32,17 @@ namespace Tests
             Directory.Delete(dir, true);
         }
 
-        // A different temperature in every cell of the 160 x 120 field: 0.001 per column, 0.16 per row.
+        // A different temperature in every cell of the field (160 x 120 unless given): 0.001 per column, 0.16 per row.
         static float T(int x, int y) { return 20 + 0.001f * x + 0.16f * y; }
 
-        string Tiff(bool withObjects)
+        string Tiff(bool withObjects, int width = 160, int height = 120)
         {
-            SampleTiff s = SampleTiff.Make(new DateTime(2024, 5, 1, 10, 30, 0), 30.5928, 114.3055);
-            for (int y = 0; y < 120; y++)
-                for (int x = 0; x < 160; x++)
-                    s.Temperatures[x + y * 160] = T(x, y);
+            SampleTiff s = SampleTiff.Make(new DateTime(2024, 5, 1, 10, 30, 0), 30.5928, 114.3055, width, height);
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                    s.Temperatures[x + y * width] = T(x, y);
             s.IrInfo.temperaturemin = T(0, 0);
-            s.IrInfo.temperaturemax = T(159, 119);
+            s.IrInfo.temperaturemax = T(width - 1, height - 1);
             if (!withObjects)
                 s.Objects.Clear();
             string path = Path.Combine(dir, "ir" + opened.Count + ".tif");
@@ -81,13 +81,13 @@ namespace Tests
         static Point Pic(IRAnalysisFormTif form, int x, int y)
         {
             Size show = Field<PictureBox>(form, "pictureBox1").Size;
-            return new Point((int)Math.Round(x * show.Width / 160.0), (int)Math.Round(y * show.Height / 120.0));
+            return new Point((int)Math.Round(x * show.Width / (double)form.irRawDataWidth), (int)Math.Round(y * show.Height / (double)form.irRawDataHeight));
         }
 
         static Point Cell(IRAnalysisFormTif form, Point p)
         {
             Size show = Field<PictureBox>(form, "pictureBox1").Size;
-            return new Point((int)Math.Round(p.X * 160.0 / show.Width), (int)Math.Round(p.Y * 120.0 / show.Height));
+            return new Point((int)Math.Round(p.X * (double)form.irRawDataWidth / show.Width), (int)Math.Round(p.Y * (double)form.irRawDataHeight / show.Height));
         }
 
         static float Value(Data line, string sub)
@@ -146,7 +146,8 @@ namespace Tests
         [Fact]
         public void Shapes_are_written_into_the_tiff_on_close_and_read_again_unturned()
         {
-            string path = Tiff(true);
+            // A camera's 384 x 288 frame, shown smaller than three pixels a cell.
+            string path = Tiff(true, 384, 288);
             IRAnalysisFormTif form = Open(path);
             ShapeSets read = Shapes(form);
             Assert.Equal(new[] { 1, 1, 1, 1, 1 }, new[] { read.spotList.Count, read.lineList.Count, read.rectList.Count, read.ellipseList.Count, read.polygonList.Count });
@@ -155,6 +156,7 @@ namespace Tests
             Field<Button>(form, "buttonLine").PerformClick();
             Mouse(form, "Down", Pic(form, 60, 10));
             Mouse(form, "Up", Pic(form, 60, 50));
+            List<Point> placed = Places(form);
             // Mirrored, turned and mirrored on screen; the file keeps the camera's orientation.
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipUpDown").PerformClick();
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
@@ -182,33 +184,45 @@ namespace Tests
             IRAnalysisFormTif again = Open(path);
             ShapeSets back = Shapes(again);
             Assert.Equal(new[] { 2, 2, 1, 1, 1 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
-            Point spot = Cell(again, back.spotList[1].point1);
-            Assert.InRange(spot.X, 99, 101);
-            Assert.InRange(spot.Y, 79, 81);
-            Assert.Equal(new Point(5, 5), Cell(again, back.rectList[0].point1));
             Assert.Equal(4, back.polygonList[0].pointCount);
-            Point end = Cell(again, back.lineList[1].point2);
-            Assert.InRange(end.Y, 49, 51);
+            // Every shape's every point came back on its cell.
+            Assert.Equal(placed, Places(again));
         }
 
-        [Fact]
-        public void Rotating_then_flipping_keeps_a_spot_on_its_temperature()
+        // The cells of all shapes' points, kind by kind.
+        static List<Point> Places(IRAnalysisFormTif form)
+        {
+            ShapeSets s = Shapes(form);
+            return new[] { s.spotList, s.lineList, s.rectList, s.ellipseList, s.polygonList }.SelectMany(l => l)
+                .SelectMany(set => set.pointList ?? new List<Point> { set.point1, set.point2 }).Select(p => Cell(form, p)).ToList();
+        }
+
+        // Turned then mirrored, or mirrored then turned: the spot stays on its cell of the matrix
+        // and over its cell's colour in the picture.
+        [Theory]
+        [InlineData("ToolStripMenuItemRotate90", "ToolStripMenuItemFlipRightLeft")]
+        [InlineData("ToolStripMenuItemFlipRightLeft", "ToolStripMenuItemRotate90")]
+        public void Rotating_and_flipping_keep_a_spot_on_its_temperature(string first, string then)
         {
             IRAnalysisFormTif form = Open(Tiff(false));
             Field<Button>(form, "buttonPoint").PerformClick();
             Mouse(form, "Click", Pic(form, 30, 40));
             Assert.InRange(Value(Line(form, "S1"), null), T(30, 40) - 0.17f, T(30, 40) + 0.17f);
+            PictureBox picture = Field<PictureBox>(form, "pictureBox1");
+            Func<Color> colour = () => ((Bitmap)picture.Image).GetPixel(Shapes(form).spotList.Single().point1.X + 2, Shapes(form).spotList.Single().point1.Y + 2);
+            Color before = colour();
 
-            Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
-            Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
+            Field<ToolStripMenuItem>(form, first).PerformClick();
+            Field<ToolStripMenuItem>(form, then).PerformClick();
 
             // The matrix turned and flipped with the picture: the cell under the spot keeps its temperature.
-            PictureBox picture = Field<PictureBox>(form, "pictureBox1");
             Assert.True(picture.Height > picture.Width, picture.Size.ToString());
             float[,] matrix = Field<float[,]>(form, "m_dataTempMatrix");
+            double cells = (double)matrix.GetLength(1) / picture.Height;
             Point p = Shapes(form).spotList.Single().point1;
-            float under = matrix[p.X * matrix.GetLength(0) / picture.Width, p.Y * matrix.GetLength(1) / picture.Height];
-            Assert.InRange(under, T(30, 40) - 0.17f, T(30, 40) + 0.17f);
+            Assert.Equal(T(30, 40), matrix[(int)Math.Round(p.X * cells), (int)Math.Round(p.Y * cells)], 3);
+            Color after = colour();
+            Assert.True(Math.Abs(after.R - before.R) + Math.Abs(after.G - before.G) + Math.Abs(after.B - before.B) < 20, before + " " + after);
         }
 
         [Fact]

@@ -53,11 +53,12 @@ namespace IRAnalysis
 
         /// <summary>
         /// An independent copy (null for null), so the view bitmaps can be rotated or disposed on
-        /// their own.
+        /// their own. Cloned, not drawn: under Mono a bitmap drawn on keeps showing its drawing
+        /// when it is only mirrored (RotateNoneFlipX/Y), a cloned one takes the mirror.
         /// </summary>
         private Bitmap CopyBitmep(Bitmap bitmap)
         {
-            return bitmap == null ? null : new Bitmap(bitmap);
+            return bitmap == null ? null : bitmap.Clone(new Rectangle(Point.Empty, bitmap.Size), bitmap.PixelFormat);
         }
         #endregion
 
@@ -287,29 +288,31 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Moves every shape, its tag and its marks by map (a point of the picture to its new place).
+        /// Moves every shape, its tag and its marks by map (a point of the picture to its new place;
+        /// 1 for a point that stands for its cell, see RotatePoint).
         /// </summary>
-        private void MoveShapes(Func<Point, Point> map)
+        private void MoveShapes(Func<Point, int, Point> map)
         {
             foreach (List<ShapeSet> list in new[] { mshapeSets.spotList, mshapeSets.lineList, mshapeSets.rectList, mshapeSets.ellipseList, mshapeSets.polygonList })
             {
                 foreach (ShapeSet s in list)
                 {
-                    s.point1 = map(s.point1);
+                    int cell = s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_SPOT || s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_LINE ? 1 : 0;
+                    s.point1 = map(s.point1, cell);
                     if (s.type != SDK_SHAPE_TYPE.SDK_SHAPEID_SPOT)
                     {
-                        s.point2 = map(s.point2);
+                        s.point2 = map(s.point2, cell);
                     }
                     if (s.pointList != null)
                     {
-                        s.pointList = s.pointList.ConvertAll(p => map(p));
+                        s.pointList = s.pointList.ConvertAll(p => map(p, cell));
                         s.shape.pointList = s.pointList;
                     }
                     s.shape.SetLocation(s.point1, s.point2);
                     s.label.SetLocation(TagPlace(s));
                     foreach (TempMarkControl mark in new[] { s.markMax, s.markMin }.Where(m => m != null))
                     {
-                        mark.SetLocation(map(mark.point));
+                        mark.SetLocation(map(mark.point, 1));
                     }
                 }
             }
@@ -334,11 +337,14 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Scales the shapes and the free labels by picRatio / oldRatio after the picture changed size.
+        /// Scales the shapes and the free labels by picRatio / oldRatio after the picture changed
+        /// size. The shapes go cell for cell (a cell of the old size, RealPerPic * picRatio /
+        /// oldRatio raw cells a pixel, to its place at the new size), so that no turn loses a cell.
         /// </summary>
         private void AdjustShapeLocationAfterPicRatioChanged(double oldRatio)
         {
-            MoveShapes(p => RatioPoint(oldRatio, picRatio, p));
+            double oldPerPic = RealPerPic * picRatio / oldRatio;
+            MoveShapes((p, cell) => realToPicPoint(new Point((int)Math.Round(p.X * oldPerPic), (int)Math.Round(p.Y * oldPerPic))));
             foreach (PureLabel label in mlabels ?? new List<PureLabel>())
             {
                 label.Location = RatioPoint(oldRatio, picRatio, label.Location);

@@ -25,7 +25,7 @@ namespace IRAnalysis
             //点
             foreach (ShapeSet ss in mshapeSets.spotList)
             {
-                Point pt = FlipXPoint(ss.point1);
+                Point pt = FlipXPoint(ss.point1, 1);
 
                 ss.point1 = pt;
                 ss.shape.SetLocation(pt, Point.Empty);
@@ -47,12 +47,12 @@ namespace IRAnalysis
                 // coordinates. If this step is skipped, they stay on the unflipped position.
                 if (ss1.markMax != null)
                 {
-                    Point ptM = FlipXPoint(ss1.markMax.point);
+                    Point ptM = FlipXPoint(ss1.markMax.point, 1);
                     ss1.markMax.SetLocation(ptM);
                 }
                 if (ss1.markMin != null)
                 {
-                    Point ptN = FlipXPoint(ss1.markMin.point);
+                    Point ptN = FlipXPoint(ss1.markMin.point, 1);
                     ss1.markMin.SetLocation(ptN);
                 }
             }
@@ -69,20 +69,20 @@ namespace IRAnalysis
                 ss1.label.SetLocation(ss1.shape.Location);
                 if (ss1.markMax != null)
                 {
-                    Point ptM = FlipXPoint(ss1.markMax.point);
+                    Point ptM = FlipXPoint(ss1.markMax.point, 1);
                     ss1.markMax.SetLocation(ptM);
                 }
                 if (ss1.markMin != null)
                 {
-                    Point ptN = FlipXPoint(ss1.markMin.point);
+                    Point ptN = FlipXPoint(ss1.markMin.point, 1);
                     ss1.markMin.SetLocation(ptN);
                 }
             }
             //线
             foreach (ShapeSet ss1 in mshapeSets.lineList)
             {
-                Point pt1 = FlipXPoint(ss1.point1);
-                Point pt2 = FlipXPoint(ss1.point2);
+                Point pt1 = FlipXPoint(ss1.point1, 1);
+                Point pt2 = FlipXPoint(ss1.point2, 1);
 
                 ss1.point1 = pt1;
                 ss1.point2 = pt2;
@@ -115,12 +115,12 @@ namespace IRAnalysis
                 ss1.label.SetLocation(pt0);
                 if (ss1.markMax != null)
                 {
-                    Point ptM = FlipXPoint(ss1.markMax.point);
+                    Point ptM = FlipXPoint(ss1.markMax.point, 1);
                     ss1.markMax.SetLocation(ptM);
                 }
                 if (ss1.markMin != null)
                 {
-                    Point ptN = FlipXPoint(ss1.markMin.point);
+                    Point ptN = FlipXPoint(ss1.markMin.point, 1);
                     ss1.markMin.SetLocation(ptN);
                 }
             }
@@ -142,12 +142,12 @@ namespace IRAnalysis
                 ss.label.SetLocation(ss.shape.Location);
                 if (ss.markMax != null)
                 {
-                    Point ptM = FlipXPoint(ss.markMax.point);
+                    Point ptM = FlipXPoint(ss.markMax.point, 1);
                     ss.markMax.SetLocation(ptM);
                 }
                 if (ss.markMin != null)
                 {
-                    Point ptN = FlipXPoint(ss.markMin.point);
+                    Point ptN = FlipXPoint(ss.markMin.point, 1);
                     ss.markMin.SetLocation(ptN);
                 }
             }
@@ -177,34 +177,43 @@ namespace IRAnalysis
             return (int)(x * newRatio / oldRatio);
         }
 
-        private Point RotatePoint(Point p)
+        /// <summary>
+        /// Turns and mirrors go from cell to cell of the temperature matrix, as RotateMatrix and
+        /// Flip*Matrix do, so that they undo exactly. A corner of cells (a box's corners, a
+        /// polygon's points: cell 0) turns as it is; a point that stands for its cell (a spot, a
+        /// line's end, a mark: cell 1) goes to its turned cell, one cell short of the corner.
+        /// </summary>
+        private Point RotatePoint(Point p, int cell = 0)
         {
             // Maps (x, y) to (imgShowHeight - y, x), a clockwise turn about the shown image. It
-            // must use imgShowHeight from before the rotation. For example, with a height of 240,
-            // (10, 30) becomes (210, 10).
-            return new Point(imgShowHeight - p.Y, p.X);
+            // must use imgShowHeight from before the rotation. For example, with a height of 120
+            // cells, a spot on cell (10, 30) goes to cell (89, 10).
+            Point r = picToRealPoint(p);
+            return realToPicPoint(new Point(picYtoRealY(imgShowHeight) - cell - r.Y, r.X));
         }
         /// <summary>
         /// 计算翻转以后图形的y坐标
         /// </summary>
         /// <param name="p"></param>
         /// <returns></returns>
-        private Point FlipYPoint(Point p)
+        private Point FlipYPoint(Point p, int cell = 0)
         {
             // Mirrors y across the shown height. Doing it twice gives back the original point.
-            return new Point(p.X, imgShowHeight - p.Y);
+            Point r = picToRealPoint(p);
+            return realToPicPoint(new Point(r.X, picYtoRealY(imgShowHeight) - cell - r.Y));
         }
         /// <summary>
         /// 计算翻转以后图形的X坐标
         /// </summary>
         /// <param name="p"></param>
         /// <returns></returns>
-        private Point FlipXPoint(Point p)
+        private Point FlipXPoint(Point p, int cell = 0)
         {
-            // Mirrors x across the shown width. With a width of 320, x 10 becomes 310. Doing it
-            // twice gives back the original point, which is how a second left-right flip undoes
-            // the first.
-            return new Point(imgShowWidth - p.X, p.Y);
+            // Mirrors x across the shown width. With a width of 160 cells, cell 10 becomes cell
+            // 149. Doing it twice gives back the original point, which is how a second left-right
+            // flip undoes the first.
+            Point r = picToRealPoint(p);
+            return realToPicPoint(new Point(picXtoRealX(imgShowWidth) - cell - r.X, r.Y));
         }
         #endregion
         #region 温度阵列的翻转
@@ -467,6 +476,8 @@ namespace IRAnalysis
             m_RotFlip.FlipX = !m_RotFlip.FlipX;
 
             //同时翻转图片和图形
+            // The shown bitmap was drawn (scaled); its copy takes the mirror (CopyBitmep).
+            m_bitmap = CopyBitmep(m_bitmap);
             m_bitmap.RotateFlip(RotateFlipType.RotateNoneFlipX);
             pictureBox1.Image = m_bitmap;
             FlipXShapes();
@@ -503,7 +514,7 @@ namespace IRAnalysis
             }
             m_RotFlip.FlipY = !m_RotFlip.FlipY;
             //同时翻转图片和图形
-
+            m_bitmap = CopyBitmep(m_bitmap);
             m_bitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
             pictureBox1.Image = m_bitmap;
             FlipYShapes();

@@ -229,7 +229,8 @@ namespace Tests
         public void Delta_line_takes_the_two_measurements_chosen_in_its_editor()
         {
             IRAnalysisFormTif form = Open(Tiff(false));
-            foreach (Point cell in new[] { new Point(10, 10), new Point(100, 100) })
+            // Fourteen spots, more rows than the measurement panel shows.
+            foreach (Point cell in new[] { new Point(10, 10), new Point(100, 100) }.Concat(Enumerable.Range(0, 12).Select(i => new Point(20 + 8 * i, 60))))
             {
                 Field<Button>(form, "buttonPoint").PerformClick();
                 Mouse(form, "Click", Pic(form, cell.X, cell.Y));
@@ -237,7 +238,12 @@ namespace Tests
             }
             Field<Button>(form, "buttonDeltaFunc").PerformClick();
             DataGridControl grid = Field<DataGridControl>(form, "dataGridShapes");
-            Raise(grid, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, 3 * grid.rowHeight + 5, 0));
+            // The panel scrolls to its end, where the delta line shows.
+            Panel panel = Field<Panel>(form, "panelTopRight");
+            panel.AutoScrollPosition = new Point(0, grid.Bottom);
+            int deltaY = 15 * grid.rowHeight + 5;
+            Assert.InRange(panel.PointToClient(grid.PointToScreen(new Point(20, deltaY))).Y, 0, panel.ClientSize.Height - 1);
+            Raise(grid, "MouseClick", new MouseEventArgs(MouseButtons.Left, 1, 20, deltaY, 0));
             Assert.True(Field<Panel>(form, "panelDeltaEdit").Visible);
             Field<ComboBox>(form, "comboBoxP1Name").SelectedItem = "S2";
             Field<ComboBox>(form, "comboBoxP2Name").SelectedItem = "S1";

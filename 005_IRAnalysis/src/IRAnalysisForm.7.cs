@@ -242,6 +242,8 @@ namespace IRAnalysis
             TextBoxReferValue.Visible = false;
             panelDeltaEdit.Visible = true;
             panelDeltaEdit.BringToFront();
+            // The measurement panel scrolls back to the editor, should it be scrolled past it.
+            panelTopRight.ScrollControlIntoView(panelDeltaEdit);
         }
 
         /// <summary>

@@ -437,6 +437,8 @@ namespace IRAnalysis
                     comboBoxP1Value.Visible = comboBoxP2Value.Visible = TextBoxReferValue.Visible = false;
                     panelDeltaEdit.Visible = true;
                     panelDeltaEdit.BringToFront();
+                    // The measurement panel scrolls back to the editor, should it be scrolled past it.
+                    panelTopRight.ScrollControlIntoView(panelDeltaEdit);
                 };
             }
             if (SliderControl != null)

@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PaletteMenuRendersThePictureAgain()
+        public void PaletteMenuAndSpanSliderRenderThePictureAgain()
         {
             IRAnalysisForm form = Open(Radiometric("palette.jpg", 0));
             PictureBox pic = Get<PictureBox>(form, "pictureBox1");
@@ -135,6 +135,18 @@ namespace Tests
             Assert.Equal(1, form.curPalleteIndex);
             Assert.True(whiteHot.Checked);
             Assert.Same(form.palleteBitmaps[1], Get<PictureBox>(form, "pictureBoxPaletteStand").Image);
+
+            // The span slider's top end dragged down: the picture is drawn again in the narrower
+            // span (the middle lighter, the hottest column still white); auto span brings back the first.
+            Point hot = Pic(form, W - 1, H / 2);
+            Point drag = new Point(form.SliderControl.Width * 3 / 4, 5);
+            Mouse(form.SliderControl, "Down", MouseButtons.Left, drag);
+            Mouse(form.SliderControl, "Up", MouseButtons.Left, drag);
+            Assert.False(form.isAutoTempSpan);
+            Assert.True(((Bitmap)pic.Image).GetPixel(mid.X, mid.Y).R > grey.R + 20);
+            Assert.Equal(Color.White.ToArgb(), ((Bitmap)pic.Image).GetPixel(hot.X, hot.Y).ToArgb());
+            Get<Button>(form, "buttonAutoSpan").PerformClick();
+            Assert.Equal(grey, ((Bitmap)pic.Image).GetPixel(mid.X, mid.Y));
         }
 
         [Fact]

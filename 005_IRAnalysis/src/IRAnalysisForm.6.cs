@@ -471,7 +471,8 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Auto span: the span goes back to the data's own lowest and highest temperature.
+        /// Auto span: the span goes back to the data's own lowest and highest temperature, in the
+        /// SDK too, and the picture is drawn again in it.
         /// </summary>
         private void buttonAutoSpan_Click(object sender, EventArgs e)
         {
@@ -484,6 +485,7 @@ namespace IRAnalysis
             spanMinNow = minTemp;
             ShowSpanText();
             SliderControl.SetSlide(maxSpanTemp, minSpanTemp, spanMaxNow, spanMinNow, ref histogram, curPalleteIndex);
+            ChangeSpan();
         }
 
         /// <summary>

@@ -247,7 +247,8 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// A span set with the sliders: the span texts follow and the span is no longer automatic.
+        /// A span set with the sliders: the span texts follow, the span is no longer automatic
+        /// and the picture is drawn again in it.
         /// </summary>
         private void SliderControl_SpanChanged(object sender, float maxNow, float minNow)
         {
@@ -255,6 +256,26 @@ namespace IRAnalysis
             spanMaxNow = maxNow;
             spanMinNow = minNow;
             ShowSpanText();
+            ChangeSpan();
+        }
+
+        /// <summary>
+        /// Sets the span through the SDK (SDK_DATAID_AGC: automatic, or manual from spanMinNow to
+        /// spanMaxNow in degrees C) and fetches the picture again, as ChangePalette does.
+        /// </summary>
+        private void ChangeSpan()
+        {
+            if (IntPtr.Zero == m_sdkhandle) return;
+            SDK_AGC agc = new SDK_AGC { isAuto = isAutoTempSpan ? 1 : 0, maxtemp = spanMaxNow, mintemp = spanMinNow };
+            SDK_DATA data = new SDK_DATA { enType = SDK_DATA_TYPE.SDK_DATAID_AGC, pvData = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(SDK_AGC))) };
+            Marshal.StructureToPtr(agc, data.pvData, false);
+            int ret = IRAInterface.IR_SDK_DataOption(m_sdkhandle, ref data, 1);
+            Marshal.FreeHGlobal(data.pvData);
+            if (ret == 0)
+            {
+                m_bitmap = GetIRImage();
+                pictureBox1.Image = m_bitmap;
+            }
         }
 
         private void ShowSpanText()

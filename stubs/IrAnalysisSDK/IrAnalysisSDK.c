@@ -29,7 +29,9 @@
  * tag is "Ireye"; the other tags belong to the cameras that AnalysisSDKAdapter bridges.
  *
  * The handle keeps the temperatures, the current palette and span; IR_SDK_NewImage renders the
- * false colour image from them as 24-bit BGR rows. On Linux the StdCall of the C# declarations
+ * false colour image from them as 24-bit BGR rows. A set of SDK_DATAID_PALETTE chooses the
+ * palette, a set of SDK_DATAID_AGC the span: automatic (isAuto 1, the data's own lowest and
+ * highest temperature) or manual (from mintemp to maxtemp, degrees C). On Linux the StdCall of the C# declarations
  * is the plain C convention, and the file name arrives as a UTF-8 char string. Backslashes in
  * the file name are taken as path separators, as on the system the program was written for.
  */
@@ -85,6 +87,7 @@ typedef struct {
     uint8_t palette;
     int isAuto;
     float spanMin, spanMax;
+    float dataMin, dataMax;
     float ambient;
     /* what a get hands out: pvData points into the handle */
     SDK_IR_IMG irImg;
@@ -203,6 +206,8 @@ int IR_SDK_Read(const char *acFile, void **phLFF)
     }
     /* The span follows the data (automatic gain control). */
     hd->isAuto = 1;
+    hd->dataMin = hd->spanMin;
+    hd->dataMax = hd->spanMax;
     free(buf);
     *phLFF = hd;
     return SDK_ERR_NONE;
@@ -239,6 +244,14 @@ int IR_SDK_DataOption(void *phLFF, SDK_DATA *pstData, int isGetOrSet)
         }
     }
     if (isGetOrSet == 1) {
+        if (pstData->enType == SDK_DATAID_AGC) {
+            const SDK_AGC *agc = pstData->pvData;
+            if (!agc) return SDK_ERR_PARAM;
+            hd->isAuto = agc->isAuto == 1;
+            hd->spanMax = hd->isAuto ? hd->dataMax : agc->maxtemp;
+            hd->spanMin = hd->isAuto ? hd->dataMin : agc->mintemp;
+            return SDK_ERR_NONE;
+        }
         if (pstData->enType != SDK_DATAID_PALETTE) return SDK_ERR_DATATYPE;
         if (!pstData->pvData) return SDK_ERR_PARAM;
         if (((SDK_PALETTE *)pstData->pvData)->bMode >= PALETTE_COUNT) return SDK_ERR_PARAM;

@@ -360,33 +360,44 @@ namespace Tests
             Assert.Contains("确定要删除文件夹", asked.Single());
             Assert.False(Directory.Exists(Path.Combine(a, "sub", "renamed")));
 
-            // Add a root folder: it is listed and written to DataPath.
-            Answering(() => Call(form, "MenuItemAddFolder_Click"), f =>
-            {
-                CommonDialog dialog = Get<CommonDialog>(f, "owner");
-                ((FolderBrowserDialog)dialog).SelectedPath = extra;
-                f.DialogResult = DialogResult.OK;
-            });
-            Assert.Equal(extra, Tree.Nodes.Cast<TreeNode>().Last().Text);
-            Assert.Equal(a + ";" + b + ";" + extra, Setting("DataPath"));
+            // Add root folders: each is listed and written to DataPath; one already listed is refused.
+            string data = Dir("D"), other = Dir("E");
+            Assert.Single(AddFolder(extra));
+            Assert.Single(AddFolder(other));
+            Assert.Contains(AddFolder(extra), d => d.Contains("该文件夹已存在"));
+            Assert.Equal(new[] { a, b, extra, other }, Roots());
+            Assert.Equal(a + ";" + b + ";" + extra + ";" + other, Setting("DataPath"));
 
-            // Set the data folder: it replaces DataPath.
-            string data = Dir("D");
+            // Set the data folder: it replaces all data folders, then a folder is added beside it.
             Answering(() => Call(form, "MenuItemSetDataFolder_Click"), f =>
             {
                 ((FolderBrowserDialog)Get<CommonDialog>(f, "owner")).SelectedPath = data;
                 f.DialogResult = DialogResult.OK;
             });
-            Assert.Equal(data, Tree.Nodes.Cast<TreeNode>().Last().Text);
+            Assert.Equal(new[] { data }, Roots());
             Assert.Equal(data, Setting("DataPath"));
+            AddFolder(extra);
 
-            // At the next start that one folder is the root, and its files list.
+            // At the next start those folders are the roots, and their files list.
             Jpg(Path.Combine(data, "one.jpg"), "Ireye");
             form.Dispose();
             Open();
-            Assert.Equal(new[] { Get<string>(form, "ftpLocalPath"), data }, Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { data, extra }, Roots());
             Select(Node(Tree.Nodes, data), 1);
         }
+
+        // Adds a root folder through the folder dialog; a message box it brings is closed.
+        List<string> AddFolder(string folder) => Answering(() => Call(form, "MenuItemAddFolder_Click"), f =>
+        {
+            if (f.GetType().Name == "MessageForm") Click(DialogResult.OK)(f);
+            else
+            {
+                ((FolderBrowserDialog)Get<CommonDialog>(f, "owner")).SelectedPath = folder;
+                f.DialogResult = DialogResult.OK;
+            }
+        });
+
+        IEnumerable<string> Roots() => Tree.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text);
 
         [Fact]
         public void Lists_radiometric_jpegs_camera_tiffs_and_plain_pictures_with_details()

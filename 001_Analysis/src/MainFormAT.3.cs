@@ -700,6 +700,7 @@ namespace Thermal
                 TreeNode root = new TreeNode(dlg.SelectedPath);
                 this.treeViewLocal.Nodes.Add(root);
                 GetLocalTreeView(dlg.SelectedPath, root);
+                path_list.Add(dlg.SelectedPath);
                 COMMON.m_DataDir = COMMON.m_DataDir + ";" + dlg.SelectedPath;
                 string exeConfigFileName = String.Format("{0}\\ThermalPipeLine.exe.Config", Application.StartupPath);
                 ExeConfigurationFileMap fileMap = new ExeConfigurationFileMap();
@@ -742,11 +743,11 @@ namespace Thermal
                     {
                         HintMessage("写入INI文件的数据存储位置参数出错：" + ex.Message);
                     }
-                    foreach (TreeNode node in treeViewLocal.Nodes)
+                    foreach (TreeNode node in new System.Collections.ArrayList(treeViewLocal.Nodes))
                     {
-                        // Nodes are compared with the old data folder, so COMMON.m_DataDir is only
-                        // updated after this loop.
-                        if (node.Text == COMMON.m_DataDir)
+                        // Every root of the old data folders (path_list) is removed; path_list is
+                        // only replaced after this loop.
+                        if (path_list.Contains(node.Text))
                         {
                             bool selected_flag = false;
                             if (node.IsSelected)
@@ -779,9 +780,9 @@ namespace Thermal
                                 myListView.Clear();
                                 tabControlFileInfo.Visible = false;
                             }
-                            break;
                         }
                     }
+                    path_list = new List<string> { dlg.SelectedPath };
 
                     TreeNode root = new TreeNode(dlg.SelectedPath);
                     this.treeViewLocal.Nodes.Add(root);

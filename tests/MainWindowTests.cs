@@ -473,6 +473,10 @@ namespace Tests
             WriteConfig(a + ";" + b);
             Open();
             TreeNode na = Node(Tree.Nodes, a), nb = Node(Tree.Nodes, b);
+            // Another folder clicked while A still lists (its first entry waits in Invoke): none of A's entries shows.
+            Tree.SelectedNode = na;
+            Thread.Sleep(500);
+            Select(nb, 0);
             Select(na, 2);
 
             Item("one.jpg").Selected = true;
@@ -490,9 +494,9 @@ namespace Tests
             WaitFor(() => List.Items.Count == 2, "paste of the cut");
             Assert.False(File.Exists(Path.Combine(a, "two.jpg")));
 
-            // Rename by label edit; a name already taken is refused with a message.
-            Call(form, "myListView_AfterLabelEdit", new LabelEditEventArgs(Item("one.jpg").Index, "three.jpg"));
-            Assert.True(File.Exists(Path.Combine(b, "three.jpg")), "step 2");
+            // Rename by label edit, committed with Enter (Mono's label then ends with its line break); a name already taken is refused with a message.
+            Assert.Empty(Answering(() => Call(form, "myListView_AfterLabelEdit", new LabelEditEventArgs(Item("one.jpg").Index, "three.jpg\n"))));
+            Assert.True(File.Exists(Path.Combine(b, Item("three.jpg").Text)), "step 2");
             LabelEditEventArgs taken = new LabelEditEventArgs(Item("two.jpg").Index, "three.jpg");
             List<string> refused = Answering(() => Call(form, "myListView_AfterLabelEdit", taken));
             Assert.True(taken.CancelEdit, "step 3");

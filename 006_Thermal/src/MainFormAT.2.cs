@@ -24,6 +24,10 @@ namespace Thermal
         #region 类函数定义
         private void addListViewThread(object fpaths)
         {
+            // Each entry goes to the list through Invoke. One still queued when this loader was
+            // aborted (another folder listed, or a screening started) is dropped there.
+            Thread listing = Thread.CurrentThread;
+            AddListViewUI addThisListing = ficon => { if (listing == m_ListViewThread) addListView(ficon); };
             // Marks the listing as local. Cut, copy, paste, open and filter all refuse to act
             // while this is "server".
             this.fileViewSource = "client";
@@ -87,12 +91,12 @@ namespace Thermal
                             this.gpsList.Add(new Double[] { infoToShow.longitude, infoToShow.latitude });
                             // The list view belongs to the UI thread, so each entry is added
                             // through Invoke from this worker thread.
-                            Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                            Invoke(addThisListing, new object[] { fileInfoWithIcon });
                         }
                         else
                         {
                             FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
-                            Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                            Invoke(addThisListing, new object[] { fileInfoWithIcon });
                         }
                     }
                     else if (IRAInterface.ReadFile(str, out image, out infoToShow) == 0 && image != null)
@@ -113,12 +117,12 @@ namespace Thermal
 
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str, image, infoToShow);
                         this.gpsList.Add(new Double[] { infoToShow.longitude, infoToShow.latitude });
-                        Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                        Invoke(addThisListing, new object[] { fileInfoWithIcon });
                     }
                     else
                     {
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
-                        Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                        Invoke(addThisListing, new object[] { fileInfoWithIcon });
                     }
                 }
                 else
@@ -136,7 +140,7 @@ namespace Thermal
                             (!this.rallefenTifVersion.Equals(TiffextDll.TiffextApi.TIFF_getVersion(pt).ToString())&&!"12000".Equals(TiffextDll.TiffextApi.TIFF_getVersion(pt).ToString())))
                         {
                             FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
-                            Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                            Invoke(addThisListing, new object[] { fileInfoWithIcon });
                             continue;
                         }
 
@@ -246,7 +250,7 @@ namespace Thermal
 
                        FileInfoWithIcon fileInfo = new FileInfoWithIcon(str,pt, infoToShow);
                        gpsList.Add(new Double[] { infoToShow.longitude, infoToShow.latitude });
-                       Invoke(this.myAddListViewUI, new object[] { fileInfo });
+                       Invoke(addThisListing, new object[] { fileInfo });
 
                        // The handle stays open until the list entry has been added. Invoke runs
                        // synchronously, so the entry built from pt is finished before the handle
@@ -257,7 +261,7 @@ namespace Thermal
                     else if (COMMON.m_imgExtentions.Contains(lower) || COMMON.m_srtExtentions.Contains(lower))
                     {
                         FileInfoWithIcon fileInfoWithIcon = new FileInfoWithIcon(str);
-                        Invoke(this.myAddListViewUI, new object[] { fileInfoWithIcon });
+                        Invoke(addThisListing, new object[] { fileInfoWithIcon });
                     }                 
                 }
             }
@@ -665,7 +669,8 @@ namespace Thermal
             this.listViewCount = 0;
             this.StatusLabel.Text = listViewCount.ToString();
             // The previous loader is aborted before gpsList is cleared and a new loader starts.
-            // Otherwise an old thread could keep adding entries for the folder it was listing.
+            // Otherwise an old thread could keep adding entries for the folder it was listing;
+            // an entry it had already handed to Invoke is dropped (addListViewThread).
             if (m_ListViewThread != null && m_ListViewThread.IsAlive)
             {
                 m_ListViewThread.Abort();

@@ -220,6 +220,19 @@ namespace Thermal
             {
                 return;
             }
+            // Mono's edit box for large icons is multi-line: a name committed with Enter ends with
+            // its line break. The name is taken without it and, when kept, set on the item here.
+            if (newName.EndsWith("\n"))
+            {
+                e.CancelEdit = true;
+                LabelEditEventArgs typed = new LabelEditEventArgs(e.Item, newName.TrimEnd('\r', '\n'));
+                myListView_AfterLabelEdit(sender, typed);
+                if (!typed.CancelEdit)
+                {
+                    myListView.Items[e.Item].Text = typed.Label;
+                }
+                return;
+            }
             ListViewItem item = myListView.Items[e.Item];
             string oldName = item.Text;
             // Names that differ only in letter case need no move on disk.

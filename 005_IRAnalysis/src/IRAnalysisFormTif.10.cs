@@ -289,7 +289,8 @@ namespace IRAnalysis
 
         /// <summary>
         /// Moves every shape, its tag and its marks by map (a point of the picture to its new place;
-        /// 1 for a point that stands for its cell, see RotatePoint).
+        /// 1 for a point that stands for its cell, see RotatePoint); a box keeps its corners
+        /// top-left and bottom-right, as drawing gives them.
         /// </summary>
         private void MoveShapes(Func<Point, int, Point> map)
         {
@@ -302,6 +303,10 @@ namespace IRAnalysis
                     if (s.type != SDK_SHAPE_TYPE.SDK_SHAPEID_SPOT)
                     {
                         s.point2 = map(s.point2, cell);
+                    }
+                    if (s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_BOX || s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_ELIPSE)
+                    {
+                        pointToPlace(ref s.point1, ref s.point2);
                     }
                     if (s.pointList != null)
                     {

@@ -38,6 +38,7 @@ namespace IRAnalysis
             {
                 Point pt1 = FlipXPoint(ss1.point1);
                 Point pt2 = FlipXPoint(ss1.point2);
+                pointToPlace(ref pt1, ref pt2);
 
                 ss1.point1 = pt1;
                 ss1.point2 = pt2;
@@ -62,6 +63,7 @@ namespace IRAnalysis
             {
                 Point pt1 = FlipXPoint(ss1.point1);
                 Point pt2 = FlipXPoint(ss1.point2);
+                pointToPlace(ref pt1, ref pt2);
 
                 ss1.point1 = pt1;
                 ss1.point2 = pt2;

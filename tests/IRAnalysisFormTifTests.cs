@@ -156,11 +156,21 @@ namespace Tests
             Field<Button>(form, "buttonLine").PerformClick();
             Mouse(form, "Down", Pic(form, 60, 10));
             Mouse(form, "Up", Pic(form, 60, 50));
+            // An ellipse whose last pixel is short of its far corner's.
+            Field<Button>(form, "buttonCircle").PerformClick();
+            Mouse(form, "Down", Pic(form, 200, 40));
+            Mouse(form, "Up", Pic(form, 280, 100) - new Size(1, 1));
             List<Point> placed = Places(form);
-            // Mirrored, turned and mirrored on screen; the file keeps the camera's orientation.
+            // Mirrored, turned, mirrored and turned on screen, then a box drawn; the file keeps
+            // the camera's orientation.
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipUpDown").PerformClick();
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
             Field<ToolStripMenuItem>(form, "ToolStripMenuItemFlipRightLeft").PerformClick();
+            Field<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
+            Field<Button>(form, "buttonRect").PerformClick();
+            Mouse(form, "Down", Pic(form, 20, 30));
+            Mouse(form, "Up", Pic(form, 60, 90));
+            List<float> values = Values(form, "R2", "E2");
 
             // Close with the window's own button and answer the save question with yes.
             Timer yes = new Timer { Interval = 100 };
@@ -183,18 +193,26 @@ namespace Tests
 
             IRAnalysisFormTif again = Open(path);
             ShapeSets back = Shapes(again);
-            Assert.Equal(new[] { 2, 2, 1, 1, 1 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
+            Assert.Equal(new[] { 2, 2, 2, 2, 1 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
             Assert.Equal(4, back.polygonList[0].pointCount);
-            // Every shape's every point came back on its cell.
-            Assert.Equal(placed, Places(again));
+            // Every shape's every point came back on its cell, and the box and the ellipse measure
+            // the cells they measured when drawn.
+            Assert.Equal(placed, Places(again, "R2"));
+            Assert.Equal(values, Values(again, "R2", "E2"));
         }
 
-        // The cells of all shapes' points, kind by kind.
-        static List<Point> Places(IRAnalysisFormTif form)
+        // The cells of all shapes' points (but those of the one named but), kind by kind.
+        static List<Point> Places(IRAnalysisFormTif form, string but = null)
         {
             ShapeSets s = Shapes(form);
-            return new[] { s.spotList, s.lineList, s.rectList, s.ellipseList, s.polygonList }.SelectMany(l => l)
+            return new[] { s.spotList, s.lineList, s.rectList, s.ellipseList, s.polygonList }.SelectMany(l => l).Where(set => set.name != but)
                 .SelectMany(set => set.pointList ?? new List<Point> { set.point1, set.point2 }).Select(p => Cell(form, p)).ToList();
+        }
+
+        // Max, min and average of the named shapes.
+        static List<float> Values(IRAnalysisFormTif form, params string[] names)
+        {
+            return names.SelectMany(n => new[] { "max", "min", "avg" }.Select(sub => Value(Line(form, n), sub))).ToList();
         }
 
         // Turned then mirrored, or mirrored then turned: the spot stays on its cell of the matrix

@@ -135,13 +135,14 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// The raw cells of the w x h picture box at p; with inside, only those whose centre lies
+        /// The raw cells of the w x h picture box at p, from the corner of p to that of its last
+        /// pixel, the two corners a box is saved with; with inside, only those whose centre lies
         /// in the shape inside draws within that box.
         /// </summary>
         private IEnumerable<Point> BoxCells(Point p, int w, int h, Func<PointF, RectangleF, bool> inside)
         {
             Point r = picToRealPoint(p);
-            RectangleF box = new RectangleF(r.X, r.Y, picXtoRealX(w), picYtoRealY(h));
+            RectangleF box = new RectangleF(r.X, r.Y, picXtoRealX(p.X + w - 1) - r.X, picYtoRealY(p.Y + h - 1) - r.Y);
             for (int y = r.Y; y < box.Bottom; y++)
                 for (int x = r.X; x < box.Right; x++)
                     if (inside == null || inside(new PointF(x + 0.5f, y + 0.5f), box))

@@ -135,13 +135,14 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// The raw cells of the w x h picture box at p; with inside, only those whose centre lies
+        /// The raw cells of the w x h picture box at p, from the corner of p to that of its last
+        /// pixel, the two corners a box is saved with; with inside, only those whose centre lies
         /// in the shape inside draws within that box.
         /// </summary>
         private IEnumerable<Point> BoxCells(Point p, int w, int h, Func<PointF, RectangleF, bool> inside)
         {
             Point r = picToRealPoint(p);
-            RectangleF box = new RectangleF(r.X, r.Y, picXtoRealX(w), picYtoRealY(h));
+            RectangleF box = new RectangleF(r.X, r.Y, picXtoRealX(p.X + w - 1) - r.X, picYtoRealY(p.Y + h - 1) - r.Y);
             for (int y = r.Y; y < box.Bottom; y++)
                 for (int x = r.X; x < box.Right; x++)
                     if (inside == null || inside(new PointF(x + 0.5f, y + 0.5f), box))
@@ -289,7 +290,8 @@ namespace IRAnalysis
 
         /// <summary>
         /// Moves every shape, its tag and its marks by map (a point of the picture to its new place;
-        /// 1 for a point that stands for its cell, see RotatePoint).
+        /// 1 for a point that stands for its cell, see RotatePoint); a box keeps its corners
+        /// top-left and bottom-right, as drawing gives them.
         /// </summary>
         private void MoveShapes(Func<Point, int, Point> map)
         {
@@ -302,6 +304,10 @@ namespace IRAnalysis
                     if (s.type != SDK_SHAPE_TYPE.SDK_SHAPEID_SPOT)
                     {
                         s.point2 = map(s.point2, cell);
+                    }
+                    if (s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_BOX || s.type == SDK_SHAPE_TYPE.SDK_SHAPEID_ELIPSE)
+                    {
+                        pointToPlace(ref s.point1, ref s.point2);
                     }
                     if (s.pointList != null)
                     {

@@ -170,7 +170,11 @@ namespace Tests
             Field<Button>(form, "buttonRect").PerformClick();
             Mouse(form, "Down", Pic(form, 20, 30));
             Mouse(form, "Up", Pic(form, 60, 90));
-            List<float> values = Values(form, "R2", "E2");
+            Field<Button>(form, "button_polygon").PerformClick();
+            foreach (Point corner in new[] { new Point(70, 20), new Point(150, 40), new Point(120, 110), new Point(80, 90) })
+                Mouse(form, "Click", Pic(form, corner.X, corner.Y));
+            Mouse(form, "DoubleClick", Pic(form, 80, 90));
+            List<float> values = Values(form, "R2", "E2", "P2");
 
             // Close with the window's own button and answer the save question with yes.
             Timer yes = new Timer { Interval = 100 };
@@ -193,19 +197,19 @@ namespace Tests
 
             IRAnalysisFormTif again = Open(path);
             ShapeSets back = Shapes(again);
-            Assert.Equal(new[] { 2, 2, 2, 2, 1 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
+            Assert.Equal(new[] { 2, 2, 2, 2, 2 }, new[] { back.spotList.Count, back.lineList.Count, back.rectList.Count, back.ellipseList.Count, back.polygonList.Count });
             Assert.Equal(4, back.polygonList[0].pointCount);
-            // Every shape's every point came back on its cell, and the box and the ellipse measure
-            // the cells they measured when drawn.
-            Assert.Equal(placed, Places(again, "R2"));
-            Assert.Equal(values, Values(again, "R2", "E2"));
+            // Every shape's every point came back on its cell, and the box, the ellipse and the
+            // polygon measure the cells they measured when drawn.
+            Assert.Equal(placed, Places(again, "R2", "P2"));
+            Assert.Equal(values, Values(again, "R2", "E2", "P2"));
         }
 
-        // The cells of all shapes' points (but those of the one named but), kind by kind.
-        static List<Point> Places(IRAnalysisFormTif form, string but = null)
+        // The cells of all shapes' points (but those of the ones named but), kind by kind.
+        static List<Point> Places(IRAnalysisFormTif form, params string[] but)
         {
             ShapeSets s = Shapes(form);
-            return new[] { s.spotList, s.lineList, s.rectList, s.ellipseList, s.polygonList }.SelectMany(l => l).Where(set => set.name != but)
+            return new[] { s.spotList, s.lineList, s.rectList, s.ellipseList, s.polygonList }.SelectMany(l => l).Where(set => !but.Contains(set.name))
                 .SelectMany(set => set.pointList ?? new List<Point> { set.point1, set.point2 }).Select(p => Cell(form, p)).ToList();
         }
 

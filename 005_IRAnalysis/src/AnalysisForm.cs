@@ -76,6 +76,31 @@ namespace IRAnalysis
         }
 
         /// <summary>
+        /// Whether (x, y) lies in the polygon with the given corners, its edges included: on an
+        /// edge, or inside by the even-odd rule (a ray from it to the right crosses an odd number
+        /// of edges). Exact for the half-cell points the windows test, so a picture turned or
+        /// mirrored keeps the same cells inside.
+        /// </summary>
+        protected static bool InPolygon(Point[] corners, double x, double y)
+        {
+            bool inside = false;
+            for (int i = 0, j = corners.Length - 1; i < corners.Length; j = i++)
+            {
+                Point a = corners[i], b = corners[j];
+                double cross = (double)(b.X - a.X) * (y - a.Y) - (x - a.X) * (b.Y - a.Y);
+                if (cross == 0 && x >= Math.Min(a.X, b.X) && x <= Math.Max(a.X, b.X) && y >= Math.Min(a.Y, b.Y) && y <= Math.Max(a.Y, b.Y))
+                {
+                    return true;
+                }
+                if ((a.Y > y) != (b.Y > y) && (cross > 0) == (b.Y > a.Y))
+                {
+                    inside = !inside;
+                }
+            }
+            return inside;
+        }
+
+        /// <summary>
         /// Saves the picture as it is shown, with the free labels (drawn in their rectangles) and
         /// the measurement shapes, as JPEG, PNG or BMP after the file's extension.
         /// </summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using AnalysisSDKAdapter;
 
@@ -323,34 +324,29 @@ namespace IRAnalysis
             Point[] real = Array.ConvertAll(pts, p => picPoint2RealPoint(p));
             List<float> values = new List<float>();
             float sum = 0;
-            using (GraphicsPath path = new GraphicsPath())
+            int x0 = Math.Max(0, real.Min(p => p.X)), x1 = Math.Min(irRawDataWidth - 1, real.Max(p => p.X));
+            int y0 = Math.Max(0, real.Min(p => p.Y)), y1 = Math.Min(irRawDataHeight - 1, real.Max(p => p.Y));
+            for (int y = y0; y <= y1; y++)
             {
-                path.AddPolygon(real);
-                RectangleF b = path.GetBounds();
-                int x0 = Math.Max(0, (int)b.Left), x1 = Math.Min(irRawDataWidth - 1, (int)Math.Ceiling(b.Right));
-                int y0 = Math.Max(0, (int)b.Top), y1 = Math.Min(irRawDataHeight - 1, (int)Math.Ceiling(b.Bottom));
-                for (int y = y0; y <= y1; y++)
+                for (int x = x0; x <= x1; x++)
                 {
-                    for (int x = x0; x <= x1; x++)
+                    if (!InPolygon(real, x + 0.5f, y + 0.5f))
                     {
-                        if (!path.IsVisible(x + 0.5f, y + 0.5f))
-                        {
-                            continue;
-                        }
-                        float data = m_dataTempMatrix[x, y];
-                        if (values.Count == 0 || data > tmax)
-                        {
-                            tmax = data;
-                            pmax = new Point(x, y);
-                        }
-                        if (values.Count == 0 || data < tmin)
-                        {
-                            tmin = data;
-                            pmin = new Point(x, y);
-                        }
-                        values.Add(data);
-                        sum += data;
+                        continue;
                     }
+                    float data = m_dataTempMatrix[x, y];
+                    if (values.Count == 0 || data > tmax)
+                    {
+                        tmax = data;
+                        pmax = new Point(x, y);
+                    }
+                    if (values.Count == 0 || data < tmin)
+                    {
+                        tmin = data;
+                        pmin = new Point(x, y);
+                    }
+                    values.Add(data);
+                    sum += data;
                 }
             }
             if (values.Count == 0)

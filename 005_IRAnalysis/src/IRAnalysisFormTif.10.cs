@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -180,15 +179,12 @@ namespace IRAnalysis
             {
                 return CellTemps(new Point[0], out f, out atemp, out pmax, out tmax, out pmin, out tmin);
             }
-            using (GraphicsPath path = new GraphicsPath())
-            {
-                path.AddPolygon(pts.Select(picToRealPoint).ToArray());
-                Rectangle b = Rectangle.Ceiling(path.GetBounds());
-                IEnumerable<Point> cells = Enumerable.Range(b.Top, b.Height + 1)
-                    .SelectMany(y => Enumerable.Range(b.Left, b.Width + 1).Select(x => new Point(x, y)))
-                    .Where(c => path.IsVisible(c.X + 0.5f, c.Y + 0.5f)).ToList();
-                return CellTemps(cells, out f, out atemp, out pmax, out tmax, out pmin, out tmin);
-            }
+            Point[] real = pts.Select(picToRealPoint).ToArray();
+            int left = real.Min(p => p.X), top = real.Min(p => p.Y);
+            IEnumerable<Point> cells = Enumerable.Range(top, real.Max(p => p.Y) - top + 1)
+                .SelectMany(y => Enumerable.Range(left, real.Max(p => p.X) - left + 1).Select(x => new Point(x, y)))
+                .Where(c => InPolygon(real, c.X + 0.5f, c.Y + 0.5f)).ToList();
+            return CellTemps(cells, out f, out atemp, out pmax, out tmax, out pmin, out tmin);
         }
 
         /// <summary>

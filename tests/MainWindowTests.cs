@@ -615,6 +615,13 @@ namespace Tests
             // Messages follow: the report template is missing beside the program.
             List<string> said = Answering(() => Call(form, "report_model_Click"));
             Assert.Contains("Cannot open the report template template.docx.", said.Single());
+            // The analysis windows read their English texts too.
+            WaitFor(() => List.Items.Count == 1 && Idle("m_ListViewThread"), "listing in English");
+            List.Items[0].Selected = true;
+            Call(form, "MenuItemOpen_Click");
+            Form jpg = Application.OpenForms.OfType<IRAnalysis.IRAnalysisForm>().Single();
+            Assert.Equal("Rect", Get<Button>(jpg, "buttonRect").Text);
+            jpg.Close();
 
             Get<ComboBox>(form, "comboBox_language").SelectedIndex = 0;
             Assert.Equal("zh", Setting("Language"));

@@ -356,7 +356,7 @@ namespace Analysis
                         {
                             if (System.IO.Directory.Exists(path_array[i]))
                             {
-                                if (i == 0)
+                                if ("".Equals(COMMON.m_DataDir))
                                 {
                                     COMMON.m_DataDir = path_array[i];
                                     continue;
@@ -989,7 +989,7 @@ namespace Analysis
             MemoryStream dropEffects = data.GetData("Preferred DropEffect", true) as MemoryStream;
             // Only the low byte of the DWORD is read. Move is tested before Copy, so a value
             // carrying the Move bit is always handled as a cut.
-            dropEffect = (DragDropEffects)dropEffects.ReadByte();
+            dropEffect = dropEffects == null ? DragDropEffects.Copy : (DragDropEffects)dropEffects.ReadByte();
             int i = 0;
             if ((dropEffect & DragDropEffects.Move) == DragDropEffects.Move)
             {

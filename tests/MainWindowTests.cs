@@ -360,6 +360,11 @@ namespace Tests
             Assert.Contains("确定要删除文件夹", asked.Single());
             Assert.False(Directory.Exists(Path.Combine(a, "sub", "renamed")));
 
+            // A renamed folder's sub-folders move with it: the one below is renamed next.
+            Call(form, "treeViewLocal_AfterLabelEdit", new NodeLabelEditEventArgs(sub, "moved"));
+            Assert.Empty(Answering(() => Call(form, "treeViewLocal_AfterLabelEdit", new NodeLabelEditEventArgs(Node(sub.Nodes, "deep"), "deeper"))));
+            Assert.True(Directory.Exists(Path.Combine(a, "moved", "deeper")));
+
             // Add root folders: each is listed and written to DataPath; one already listed is refused.
             string data = Dir("D"), other = Dir("E");
             Assert.Single(AddFolder(extra));

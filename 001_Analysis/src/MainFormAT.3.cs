@@ -276,7 +276,8 @@ namespace Thermal
             // Cut and copy are told apart by the first byte of the "Preferred DropEffect"
             // clipboard format. Move is tested first, so a value carrying both the Move and Copy
             // bits takes the cut path.
-            DragDropEffects effect = (DragDropEffects)((MemoryStream)d.GetData("Preferred DropEffect", true)).ReadByte();
+            MemoryStream effectStream = d.GetData("Preferred DropEffect", true) as MemoryStream;
+            DragDropEffects effect = effectStream != null ? (DragDropEffects)effectStream.ReadByte() : DragDropEffects.Copy;
 
             // move_count counts files and copy_count counts folders, in both branches. Both are
             // incremented after the try, so failed items are counted too.
@@ -569,6 +570,7 @@ namespace Thermal
                     e.CancelEdit = false;
                     // Name and Text are updated only after the move on disk succeeds.
                     e.Node.Name = newPath;
+                    UpdateChildNodeNames(e.Node, oldPath, newPath);
                     e.Node.Text = label;
                 }
                 catch (Exception ex)
@@ -576,6 +578,18 @@ namespace Thermal
                     e.CancelEdit = true;
                     this.MyMsgBox(languageCode, "renameFolderFailure", "renameFolderTitle", 1, ex.Message);
                 }
+            }
+        }
+
+        private void UpdateChildNodeNames(TreeNode parent, string oldPath, string newPath)
+        {
+            foreach (TreeNode child in parent.Nodes)
+            {
+                if (child.Name.StartsWith(oldPath + System.IO.Path.DirectorySeparatorChar, StringComparison.Ordinal))
+                {
+                    child.Name = newPath + child.Name.Substring(oldPath.Length);
+                }
+                UpdateChildNodeNames(child, oldPath, newPath);
             }
         }
 
@@ -865,8 +879,8 @@ namespace Thermal
                 item.ImageIndex = myListView.LargeImageList.Images.Count - 1;
                 // Sub-items are added in column order; the order must match the list view's
                 // columns.
-                item.SubItems.Add(it.CreationTime.ToString("yyyy-MM-dd hh:mm:ss"));
-                item.SubItems.Add(it.UpdateTime.ToString("yyyy-MM-dd hh:mm:ss"));
+                item.SubItems.Add(it.CreationTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                item.SubItems.Add(it.UpdateTime.ToString("yyyy-MM-dd HH:mm:ss"));
                 item.SubItems.Add(it.FileSize);
                 item.SubItems.Add(it.Pixel);//尺寸
                 item.SubItems.Add(conversionCoordinates(it.Coordinates)[0]);
@@ -877,7 +891,7 @@ namespace Thermal
                 item.SubItems.Add(it.LowTemperature.ToString("#.00℃"));
                 item.SubItems.Add(ToDuration(it.LengthTime));//时长
                 item.SubItems.Add(it.PlaySpeed);
-                item.SubItems.Add(it.ShootingTime.ToString("yyyy-MM-dd hh:mm:ss"));
+                item.SubItems.Add(it.ShootingTime.ToString("yyyy-MM-dd HH:mm:ss"));
                 myListView.Items.Add(item);
 
                 listViewCount++;
@@ -1026,7 +1040,7 @@ namespace Thermal
                     // conversionCoordinates.
                     coordinate = degree + minutes + second;
                 }
-                coordinate = Convert.ToDouble(dirStr + coordinate);
+                coordinate = degree < 0 ? coordinate : Convert.ToDouble(dirStr + coordinate);
                 coordinates[i] = coordinate;
             }
 

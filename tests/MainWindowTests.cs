@@ -589,6 +589,15 @@ namespace Tests
             Application.DoEvents();
             Assert.Equal(new[] { "hot.tif", "warm.tif" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s));
 
+            // A difference equal to 15 (等于) matches 35.1 - 20.1 at the shown precision.
+            Tif(Path.Combine(picture, "tenths.tif"), 20.1f, 35.1f);
+            Get<ComboBox>(form, "dTempType").SelectedIndex = 1;
+            Get<NumericUpDown>(form, "dTempNum").Value = 15;
+            Call(form, "filterButton_Click");
+            WaitFor(() => Idle("m_FilterThread"), "equal difference screening");
+            Application.DoEvents();
+            Assert.Equal(new[] { "tenths.tif", "warm.tif" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s));
+
             // Stop: the thread ends before all files are screened.
             for (int i = 0; i < 30; i++) Tif(Path.Combine(picture, "more" + i + ".tif"), 60f, 90f);
             Call(form, "filterButton_Click");

@@ -582,8 +582,11 @@ namespace Analysis
                 fileInfoToShow.resolutey = btmap.Height;
                 // The minimum and maximum both start at the first value. Because min never exceeds
                 // max, one value cannot need both updates.
-                fileInfoToShow.maxtemp = fileInfoToShow.mintemp = data[0];
-                foreach (float f in data)
+                if (data != null && data.Length > 0)
+                {
+                    fileInfoToShow.maxtemp = fileInfoToShow.mintemp = data[0];
+                }
+                foreach (float f in data ?? new float[0])
                 {
                     if (f < fileInfoToShow.mintemp)
                     {
@@ -976,14 +979,14 @@ namespace Analysis
                             gpsList.Add(new double[] { fileInfoToShow.longitude, fileInfoToShow.latitude });
                             this.Invoke(myAddListViewUI, fileInfo);
                             Application.DoEvents();
-                            break;
+                            continue;
                         }
                         else
                         {
                             FileInfoWithIcon fileInfo = new FileInfoWithIcon(file);
                             this.Invoke(myAddListViewUI, fileInfo);
                             Application.DoEvents();
-                            break;
+                            continue;
                         }
                     }
                 }

@@ -80,6 +80,11 @@ namespace Analysis
                                 fileInfoShow.resolutex = imageout.Width;
                                 fileInfoShow.resolutey = imageout.Height;
 
+                                if (imgdatatemp.Length == 0)
+                                {
+                                    this.Invoke(myProgressStep, new object[] { 2 });
+                                    continue;
+                                }
                                 // Min and max are seeded from the first sample, so the array must
                                 // hold at least one value when this line runs.
                                 fileInfoShow.maxtemp = fileInfoShow.mintemp = imgdatatemp[0];
@@ -781,6 +786,11 @@ namespace Analysis
                             fileInfoShow.resolutex = imageout.Width;
                             fileInfoShow.resolutey = imageout.Height;
 
+                            if (imgdatatemp.Length == 0)
+                            {
+                                this.Invoke(myProgressStep, new object[] { 2 });
+                                continue;
+                            }
                             fileInfoShow.maxtemp = fileInfoShow.mintemp = imgdatatemp[0];
                             foreach (float valuetemp in imgdatatemp)
                             {

@@ -179,6 +179,10 @@ namespace Analysis
                 }
                 this.Invoke(myEndFilter);
             }
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
+            {
+                this.Invoke(myEndFilter);
+            }
             finally
             {
                 GC.Collect();
@@ -239,11 +243,15 @@ namespace Analysis
                             return false;
                         }
                         // read file
+                        try
+                        {
                         TiffextApi.tiffFRAMEINFO frameinfo = new TiffextApi.tiffFRAMEINFO();
                         IntPtr structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffFRAMEINFO)));
                         if (TiffextApi.TIFF_readCurrentFrameInfo(tif_file, structPtr) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readCurrentFrameInfo");
+                            Marshal.FreeHGlobal(structPtr);
+                            return false;
                         }
 
                         frameinfo = (TiffextApi.tiffFRAMEINFO)Marshal.PtrToStructure(structPtr, typeof(TiffextApi.tiffFRAMEINFO));
@@ -271,6 +279,11 @@ namespace Analysis
                         if (TiffextApi.TIFF_readTemperatureData(tif_file, structPtr1) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readTemperatureData");
+                            Marshal.FreeHGlobal(structPtr1);
+                            btmap.Dispose();
+                            btmap = null;
+                            fileInfoToShow = null;
+                            return false;
                         }
 
                         irFrameInfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(structPtr1, typeof(TiffextApi.tiffIRFRAMEINFO));
@@ -339,8 +352,11 @@ namespace Analysis
                         Marshal.FreeHGlobal(structPtr2);
 
                         fileInfoToShow.picshoottime = Convert.ToDateTime(coverinfo.datetime);
-
-                        TiffextApi.TIFFdytClose(tif_file);
+                        }
+                        finally
+                        {
+                            TiffextApi.TIFFdytClose(tif_file);
+                        }
                     }
                     else
                     {

@@ -425,10 +425,10 @@ namespace Analysis
                     int viewCount = viewWidth / itemWidth;
                     // Another batch is fetched only when the item near the bottom-left of the view
                     // is within one visible row of the last loaded index, and only while
-                    // ftpShowIndex is short of the last entry of ftpList. With a view 600 wide and
+                    // ftpShowIndex is short of the end of ftpList. With a view 600 wide and
                     // items 120 wide, viewCount is 5, so the load starts once the visible item
                     // reaches ftpShowIndex - 5.
-                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count() - 1)
+                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || !tftpThread.IsAlive)
                         {
@@ -476,7 +476,7 @@ namespace Analysis
                     int viewWidth = myListView.Width;
                     int itemWidth = currentItem.Bounds.Width;
                     int viewCount = viewWidth / itemWidth;
-                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count() - 1)
+                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || !tftpThread.IsAlive)
                         {

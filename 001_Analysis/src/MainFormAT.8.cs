@@ -123,8 +123,8 @@ namespace Analysis
         }
 
         /// <summary>
-        /// Although this handles tabControlFileInfo, it reads rectangles, pages, selection and size
-        /// from tabControl_tool. The drawing therefore follows that control's tab layout.
+        /// This handles tabControlFileInfo and reads rectangles, pages, selection and size
+        /// from tabControlFileInfo. The drawing therefore follows that control's tab layout.
         /// </summary>
         private void tabControlFileInfo_DrawItem(object sender, DrawItemEventArgs e)
         {
@@ -133,8 +133,8 @@ namespace Analysis
             Color color3 = Color.FromArgb(50, 50, 50);
             Color color4 = Color.FromArgb(255, 255, 255);
             Color color5 = color;
-            if (tabControl_tool.SelectedTab != null) {
-                color5 = tabControl_tool.SelectedTab.BackColor;
+            if (tabControlFileInfo.SelectedTab != null) {
+                color5 = tabControlFileInfo.SelectedTab.BackColor;
             }
             int num = 0;
             SolidBrush brush = new SolidBrush(color4);
@@ -142,13 +142,13 @@ namespace Analysis
             stringFormat.Alignment = StringAlignment.Center;
             stringFormat.LineAlignment = StringAlignment.Center;
             Image image = COMMON.m_bitmap_TabControlBack;
-            e.Graphics.DrawImage(image, 0, 0, tabControl_tool.Width, tabControl_tool.Height);
-            for (int i = 0; i < tabControl_tool.TabPages.Count; i++) {
+            e.Graphics.DrawImage(image, 0, 0, tabControlFileInfo.Width, tabControlFileInfo.Height);
+            for (int i = 0; i < tabControlFileInfo.TabPages.Count; i++) {
                 SolidBrush brush2 = null;
-                Rectangle tabRect = tabControl_tool.GetTabRect(i);
+                Rectangle tabRect = tabControlFileInfo.GetTabRect(i);
                 num += tabRect.Width;
                 int height = tabRect.Height;
-                if (tabControl_tool.SelectedTab == tabControl_tool.TabPages[i]) {
+                if (tabControlFileInfo.SelectedTab == tabControlFileInfo.TabPages[i]) {
                     brush2 = new SolidBrush(color);
                     Pen pen = new Pen(color3);
                     e.Graphics.DrawRectangle(pen, tabRect);

@@ -208,13 +208,9 @@ namespace ValvaVik
             polygonsOverlay = CreateGMapOverLayer(true, "面图层");
             ImgOverlay = CreateGMapOverLayer(true, "热图图层");
 
-            this.mapControl.Overlays.Add(markersOverlay);
-            this.mapControl.Overlays.Add(routesOverlay);
-            this.mapControl.Overlays.Add(polygonsOverlay);
             // The circle overlay has the fixed id "circle", which OnMarkerClick tests. It gets no
             // layer menu entry.
             this.mapControl.Overlays.Add(circles);
-            this.mapControl.Overlays.Add(ImgOverlay);
 
             Bitmap pointImg = COMMON.m_bitmap_point0888;
 

@@ -240,17 +240,17 @@ namespace MalfunctionPushDLL
             PRV_SetProperty(PRV_IMG, B_Version, 0, 1);//版本
             // GetBytes on a char gives two bytes, the letter's code and a zero: an ASCII letter
             // with its terminator.
-            PRV_SetProperty(PRV_IMG, BitConverter.GetBytes(('N')), 1, 2);//北纬N
+            PRV_SetProperty(PRV_IMG, BitConverter.GetBytes((IN_Lat < 0 ? 'S' : 'N')), 1, 2);//北纬N
             PRV_SetProperty(PRV_IMG, this.PRV_GetLatlngByte(IN_Lat), 2, 5);//纬度
-            PRV_SetProperty(PRV_IMG, BitConverter.GetBytes(('E')), 3, 2);//东经E
+            PRV_SetProperty(PRV_IMG, BitConverter.GetBytes((IN_Lng < 0 ? 'W' : 'E')), 3, 2);//东经E
             PRV_SetProperty(PRV_IMG, this.PRV_GetLatlngByte(IN_Lng), 4, 5);//经度
-            byte[] B_Ref = new byte[1] { 0 };
+            byte[] B_Ref = new byte[1] { (byte)(IN_Alt < 0 ? 1 : 0) };
             // Reference 0 means the altitude is above sea level.
             PRV_SetProperty(PRV_IMG, B_Ref, 5, 1);//海拔基于平面
             byte[] B_Alt = new byte[8];
             // Altitude is stored as a RATIONAL in units of 1/10000 m, truncated: 123.5 gives
             // 1235000/10000.
-            int PRV_I = (int)(IN_Alt * 10000);
+            int PRV_I = (int)(Math.Abs(IN_Alt) * 10000);
             int PRV_II = 10000;
             Array.Copy(BitConverter.GetBytes(PRV_I), 0, B_Alt, 0, 4);
             Array.Copy(BitConverter.GetBytes(PRV_II), 0, B_Alt, 4, 4);

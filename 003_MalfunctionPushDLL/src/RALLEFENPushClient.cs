@@ -152,7 +152,7 @@ namespace MalfunctionPushDLL
                     string result = null;
                     string url = setPatrolAlarmImgURL;//图片上传url
                     string pictureformat = pushParameter.ImgFile.FileType;//图片文件格式
-                    DateTime add_time = default(DateTime);//图片拍摄时间
+                    DateTime add_time = pushParameter.Alerttime;//图片拍摄时间
                     byte[] fileBytes = pushParameter.ImgFile.FileBytes;
                     // CRLF, "--" and the boundary must not occur inside the file bytes, or the
                     // file part would end there.

@@ -390,7 +390,7 @@ namespace IRAnalysis
             uint iUsage,
             uint dwRop);
 
-        [DllImport("kernel32.dll", CallingConvention = CallingConvention.StdCall)]
+        [DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory", CallingConvention = CallingConvention.StdCall)]
         public static extern void CopyMemory(IntPtr dest, IntPtr src, uint count);
     }
     #endregion

@@ -33,8 +33,8 @@ namespace IRAnalysis
                 _mImgAttr = new ImgAttr();
             }
 
-            // Any failure while reading or showing metadata is ignored, and loading continues with
-            // whatever _mImgAttr holds.
+            // Any failure while reading or showing metadata is ignored; if the attributes could not
+            // be read, _mImgAttr is cleared so only the visual image is shown.
             try
             {
             	//获取红外数据
@@ -99,6 +99,10 @@ namespace IRAnalysis
             }
             catch (Exception)
             {
+                if (null == position)
+                {
+                    _mImgAttr = new ImgAttr();
+                }
             }
          
 
@@ -326,10 +330,10 @@ namespace IRAnalysis
 
             try
             {
+                position = new JPG.JPOSITION();
                 JPG.JPGFile jpgFile = new JPG.JPGFile(filename);
 
                 
-                position = new JPG.JPOSITION();
                 // The JPG helpers return 0 on success; a failed field is simply not shown.
                 if (0 == jpgFile.getGPSInfo(ref position))
                 {

@@ -90,6 +90,20 @@ namespace Tests
             return (float)args[2];
         }
 
+        // Max, min and average of the cells inside the polygon's corners.
+        static float[] PolygonTemps(IRAnalysisForm form, ShapeSet polygon)
+        {
+            object[] args = { polygon.pointList.ToArray(), new float[0], float.NaN, Point.Empty, float.NaN, Point.Empty, float.NaN };
+            Call(form, "getPolygonTemp", args);
+            return new[] { (float)args[2], (float)args[4], (float)args[6] };
+        }
+
+        static void AssertNear(float[] expected, float[] actual)
+        {
+            for (int i = 0; i < expected.Length; i++)
+                Assert.InRange(actual[i], expected[i] - 0.1f, expected[i] + 0.1f);
+        }
+
         static Data Line(IRAnalysisForm form, string name)
         {
             return form.dataGridShapes.DataLines.Find(d => d.name == name);
@@ -165,12 +179,23 @@ namespace Tests
             ShapeSet spot = Assert.Single(form.mshapeSets.spotList);
             float before = PointTemp(form, spot.point1);
             Assert.Equal(Temp(100, 20) * 9 / 5 + 32, before, 3);
+            Get<Button>(form, "button_polygon").PerformClick();
+            foreach (Point corner in new[] { Pic(form, 20, 10), Pic(form, 150, 40), Pic(form, 90, 120) })
+                Mouse(pic, "Click", MouseButtons.Left, corner);
+            Mouse(pic, "DoubleClick", MouseButtons.Left, Pic(form, 90, 120), 2);
+            ShapeSet polygon = Assert.Single(form.mshapeSets.polygonList);
+            float[] inside = PolygonTemps(form, polygon);
 
             // The spot turns with the picture to (H - 1 - y, x); at (H - y, x) it read the next row.
+            // The polygon turns and mirrors with it and keeps its cells, give or take the edge row
+            // that a corner moved pixel for pixel may take in or leave out.
             Get<ToolStripMenuItem>(form, "ToolStripMenuItemRotate90").PerformClick();
 
             Assert.Equal(329, form.irRawDataWidth);
             Assert.Equal(before, PointTemp(form, spot.point1), 3);
+            AssertNear(inside, PolygonTemps(form, polygon));
+            Get<ToolStripMenuItem>(form, "ToolStripMenuItemFlipUpDown").PerformClick();
+            AssertNear(inside, PolygonTemps(form, polygon));
 
             // After a mirror a turn is redrawn as a turn the other way: a new palette keeps the
             // picture where the temperatures are (white hot: the hotter point is the lighter).

@@ -807,6 +807,7 @@ namespace IRAnalysis
                     iLine.markMin.SetLocation(pMin);
                 }
             }
+            MovePolygons(RotatePoint);
            
 
         }
@@ -902,6 +903,7 @@ namespace IRAnalysis
                     iLine.markMin.SetLocation(pMin);
                 }
             }
+            MovePolygons(FlipYPoint);
           
 
         }
@@ -997,7 +999,42 @@ namespace IRAnalysis
                     iLine.markMin.SetLocation(pMin);
                 }
             }
+            MovePolygons(FlipXPoint);
             
+        }
+
+        /// <summary>
+        /// Moves every polygon vertex and mark with the given point mapping; the label follows the
+        /// topmost vertex.
+        /// </summary>
+        private void MovePolygons(Func<Point, Point> move)
+        {
+            foreach (ShapeSet iPolygon in mshapeSets.polygonList)
+            {
+                List<Point> pNewList = new List<Point>();
+                Point labelPoint = Point.Empty;
+                foreach (Point p in iPolygon.pointList)
+                {
+                    Point pNew = move(p);
+                    if (pNewList.Count == 0 || pNew.Y < labelPoint.Y)
+                    {
+                        labelPoint = pNew;
+                    }
+                    pNewList.Add(pNew);
+                }
+                iPolygon.pointList = pNewList;
+                iPolygon.shape.pointList = pNewList;
+                iPolygon.shape.SetLocation(iPolygon.point1, iPolygon.point2);
+                iPolygon.label.SetLocation(labelPoint);
+                if (iPolygon.markMax != null)
+                {
+                    iPolygon.markMax.SetLocation(move(iPolygon.markMax.point));
+                }
+                if (iPolygon.markMin != null)
+                {
+                    iPolygon.markMin.SetLocation(move(iPolygon.markMin.point));
+                }
+            }
         }
 
         /// <summary>

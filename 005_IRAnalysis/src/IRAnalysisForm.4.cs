@@ -444,7 +444,10 @@ namespace IRAnalysis
                 Console.WriteLine(ex.ToString());
                 // On failure the same temporary files are removed. If the exception came before
                 // imgPath was set, imgPath is still "".
-                File.Delete(imgPath);//删除报告模板中的图片
+                if (imgPath != "")
+                {
+                    File.Delete(imgPath);//删除报告模板中的图片
+                }
 
                 if (mapPath != "")
                 {

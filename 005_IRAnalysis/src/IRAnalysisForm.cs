@@ -286,12 +286,12 @@ namespace IRAnalysis
         }
 
         /// <summary>
-        /// Chooses the string resources from the UI culture. Only the exact name "en" selects
-        /// English; any other culture gets Chinese.
+        /// Chooses the string resources from the UI culture's language. Any English culture, such
+        /// as "en" or "en-US", selects English; any other culture gets Chinese.
         /// </summary>
         public void Init(string fn)
         {
-            languageCode = Thread.CurrentThread.CurrentUICulture.Name;
+            languageCode = Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
             if ("en".Equals(languageCode))
             {
                 resourceManager = new ResourceManager("IRAnalysis.ResourceEN", typeof(ResourceEN).Assembly);
@@ -564,9 +564,9 @@ namespace IRAnalysis
             {
                 imgWidthFromFile = (ushort)v.Width;
                 imgHeightFromFile = (ushort)v.Height;
-                // This value is the size of a whole 24-bit frame, not a single row, and it is
+                // This value is the byte length of a single 24-bit row, and it is
                 // stored as a ushort.
-                imgStrideFromFile = (ushort)(v.Width * v.Height * 3);
+                imgStrideFromFile = (ushort)(v.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             if (m_RotFlip.Rotate != 0)
@@ -621,7 +621,7 @@ namespace IRAnalysis
             {
                 imgWidthFromFile = (ushort)bitmap.Width;
                 imgHeightFromFile = (ushort)bitmap.Height;
-                imgStrideFromFile = (ushort)(bitmap.Width * bitmap.Height * 3);
+                imgStrideFromFile = (ushort)(bitmap.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             if (m_RotFlip.Rotate != 0)
@@ -675,7 +675,7 @@ namespace IRAnalysis
             {
                 imgWidthFromFile = (ushort)bitmap.Width;
                 imgHeightFromFile = (ushort)bitmap.Height;
-                imgStrideFromFile = (ushort)(bitmap.Width * bitmap.Height * 3);
+                imgStrideFromFile = (ushort)(bitmap.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             if (m_RotFlip.Rotate != 0)

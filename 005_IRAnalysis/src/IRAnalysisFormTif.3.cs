@@ -142,6 +142,8 @@ namespace IRAnalysis
                 catch (Exception)
                 {
                     TiffextApi.TIFFdytClose(tiff);
+                    tiff = IntPtr.Zero;
+                    throw;
                 }
 
                 imgWidthFromFile = irRawDataWidth = (ushort)(_mImgAttr.ImgWidth);
@@ -400,7 +402,15 @@ namespace IRAnalysis
                     // 统计温度值在范围内的数据的数量
                     if (!temp[i].Equals(float.NaN))
                     {
-                        histogram[(int)(Math.Round((temp[i] - minSpanTemp) / interval))]++;
+                        int idx = (int)(Math.Round((temp[i] - minSpanTemp) / interval));
+                        if (idx == cut)
+                        {
+                            idx = cut - 1;
+                        }
+                        if (idx >= 0 && idx < cut)
+                        {
+                            histogram[idx]++;
+                        }
                     }
                 }
 

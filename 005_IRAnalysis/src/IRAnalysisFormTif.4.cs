@@ -565,10 +565,11 @@ namespace IRAnalysis
             do
             {
                 // Each level's Location is scaled and rounded up before it is added. The walk
-                // continues through the top-level form, whose Location is in screen coordinates,
-                // so the sum can be used with CopyFromScreen.
-                Point pos = new Point((int)Math.Ceiling(c.Location.X * scaleX),
-                                    (int)Math.Ceiling(c.Location.Y * scaleY));
+                // continues through the top-level form, whose client origin is taken in screen
+                // coordinates, so the sum can be used with CopyFromScreen.
+                Point loc = c.Parent == null ? c.PointToScreen(Point.Empty) : c.Location;
+                Point pos = new Point((int)Math.Ceiling(loc.X * scaleX),
+                                    (int)Math.Ceiling(loc.Y * scaleY));
 
                 pt.Offset(pos);   //叠加坐标位置计算
 

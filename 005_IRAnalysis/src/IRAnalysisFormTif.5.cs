@@ -250,6 +250,11 @@ namespace IRAnalysis
                 frameIndex++;
             } while (frameIndex < 3 && TiffextDll.TiffextApi.TIFF_nextFrame(tifRead) == 0);
             TiffextDll.TiffextApi.TIFFdytClose(tifRead);
+            if (frameInfos.Count == 0 || frameInfos.Count != frameIndex || frameRgbas.Count != frameInfos.Count)
+            {
+                Console.WriteLine("incomplete frame data, file not rewritten.");
+                return;
+            }
 
             //清空原文件后重新写入
             FileStream fs = new FileStream(filename, FileMode.Create, FileAccess.Write);
@@ -320,7 +325,7 @@ namespace IRAnalysis
                     Console.WriteLine("TIFF_writeRGBACurrentFrame fail");
                 }
                 frameIndex++;
-            } while (frameIndex < 3 && TiffextDll.TiffextApi.TIFF_writeFrame(tifWrite) == 0);
+            } while (frameIndex < frameInfos.Count && TiffextDll.TiffextApi.TIFF_writeFrame(tifWrite) == 0);
             TiffextDll.TiffextApi.TIFFdytClose(tifWrite);
             Close();
         }

@@ -203,9 +203,9 @@ namespace Tests
                 DrawTwoShapes(form);
                 List<string> messages = ClickReport(form, AcceptSaveDialog);
                 Assert.Empty(messages);
-                // The name the window proposes: the image's name with ".out", a .docx inside.
-                AssertReport(Path.Combine(dir, "a.out"), form, "40" + Unit, "20" + Unit);
-                Assert.Equal(new[] { Path.Combine(dir, "a.out") }, Directory.GetFiles(dir).Where(f => !f.EndsWith(".tif")));
+                // The name the window proposes: the image's name with ".docx".
+                AssertReport(Path.Combine(dir, "a.docx"), form, "40" + Unit, "20" + Unit);
+                Assert.Equal(new[] { Path.Combine(dir, "a.docx") }, Directory.GetFiles(dir).Where(f => !f.EndsWith(".tif")));
             }
             finally { form.Close(); }
         }

@@ -33,8 +33,8 @@ namespace IRAnalysis
             saveDialog.Title = "报告输出";
             saveDialog.Filter = "Word 文档|*.docx";
             // The source file name must contain a dot, or Substring throws. With AddExtension off,
-            // the suggested name keeps ".out" exactly as typed, e.g. "a.tif" becomes "a.out".
-            saveDialog.FileName = sourceFile.Name.Substring(0, sourceFile.Name.LastIndexOf(".")) + ".out";
+            // the suggested name keeps ".docx" exactly as typed, e.g. "a.tif" becomes "a.docx".
+            saveDialog.FileName = sourceFile.Name.Substring(0, sourceFile.Name.LastIndexOf(".")) + ".docx";
             saveDialog.AddExtension = false;
             if (saveDialog.ShowDialog() != DialogResult.OK)
             {
@@ -145,7 +145,12 @@ namespace IRAnalysis
                 // sees the report being filled.
                 wordApp = ((Word._Document)document).Application;
                 ((Word._Application)wordApp).Visible = true;
-                foreach (Word.Bookmark bookmark in ((Word._Document)document).Bookmarks)
+                List<Word.Bookmark> bookmarks = new List<Word.Bookmark>();
+                foreach (Word.Bookmark mark in ((Word._Document)document).Bookmarks)
+                {
+                    bookmarks.Add(mark);
+                }
+                foreach (Word.Bookmark bookmark in bookmarks)
                 {
                     string bookmarkName = bookmark.Name;
                     object value;

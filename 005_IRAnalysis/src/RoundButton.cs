@@ -149,6 +149,7 @@ namespace IRAnalysis
 
             // 保存图片
             buttonBitmapRectangle = new Rectangle(bgRectangle.Location, bgRectangle.Size);
+            if (buttonBitmap != null) buttonBitmap.Dispose();
             buttonBitmap = new Bitmap(buttonBitmapRectangle.Width, buttonBitmapRectangle.Height);
             Graphics tempgr = Graphics.FromImage(buttonBitmap);
             tempgr.SmoothingMode = SmoothingMode.AntiAlias;
@@ -185,6 +186,8 @@ namespace IRAnalysis
                 tempgr.DrawPath(textPen, textPath);
 
             }
+
+            tempgr.Dispose();
 
             // 写图片
             if (buttonImage != null)

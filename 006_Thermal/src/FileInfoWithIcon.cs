@@ -117,7 +117,18 @@ namespace Thermal
                     g.DrawImage(bitmap, (COMMON.iconMaxWidth - width) / 2, (COMMON.iconMaxHeight - height) / 2, width, height);
                     // GetHicon creates a separate icon handle, so the canvas can be disposed right
                     // after.
-                    largeIcon = Icon.FromHandle(bitmap4tmp.GetHicon());
+                    IntPtr hIcon = bitmap4tmp.GetHicon();
+                    try
+                    {
+                        using (Icon tmpIcon = Icon.FromHandle(hIcon))
+                        {
+                            largeIcon = (Icon)tmpIcon.Clone();
+                        }
+                    }
+                    finally
+                    {
+                        DestroyIcon(hIcon);
+                    }
                     g.Dispose();
                     bitmap4tmp.Dispose();
                     g = null;
@@ -144,6 +155,9 @@ namespace Thermal
         public FileInfoWithIcon()
         {
         }
+
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// 初始化图片名称 缩略图
@@ -479,6 +493,8 @@ namespace Thermal
                 Regex r = new Regex(@"^GPS\(([0-9]{1,3}\.[0-9]{1,4})\,([0-9]{1,3}\.[0-9]{1,4})\,([0-9]{1,3}\.[0-9]{1,4})M\)", RegexOptions.Compiled);
                 Regex r2 = new Regex(@" --> ([0-9]{2}:[0-9]{2}:[0-9]{2})", RegexOptions.Compiled);
                 string lastTime = "";
+                try
+                {
                 while ((line = sr.ReadLine()) != null)
                 {
                     i++;
@@ -528,6 +544,11 @@ namespace Thermal
                         {
                         }
                     }
+                }
+                }
+                finally
+                {
+                    sr.Dispose();
                 }
                 if (lastTime != "")
                 {

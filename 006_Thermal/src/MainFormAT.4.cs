@@ -379,11 +379,11 @@ namespace Thermal
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.EqueLower:
-                            if (num1 != (double)fileInfoToShow.mintemp)
+                            if (Convert.ToDecimal(fileInfoToShow.mintemp.ToString(COMMON.floatFormat)) != filter.value)
                                 return false;
                             break;
                         case FilterComparer.EqueHigh:
-                            if (num1 != (double)fileInfoToShow.maxtemp)
+                            if (Convert.ToDecimal(fileInfoToShow.maxtemp.ToString(COMMON.floatFormat)) != filter.value)
                                 return false;
                             break;
                         case FilterComparer.Lower:
@@ -408,7 +408,7 @@ namespace Thermal
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.Eque:
-                            if (num1 != num2)
+                            if (Convert.ToDecimal(num2.ToString(COMMON.floatFormat)) != filter.value)
                                 return false;
                             break;
                         case FilterComparer.Lower:

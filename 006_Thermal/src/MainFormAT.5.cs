@@ -469,7 +469,7 @@ namespace Thermal
         /// <param name="e"></param>
         void myListView_NcmButtonRolling(object sender, EventArgs e)
         {
-            if (is_ftp_items && (!tftpThread.IsAlive))
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 #region 判断读数据阈值
                 int listItemHeight = myListView.Height;
@@ -529,7 +529,7 @@ namespace Thermal
         /// <param name="e"></param>
         void myListView_VScroll(object sender, EventArgs e)
         {
-            if (is_ftp_items && (!tftpThread.IsAlive))
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 #region 判断读数据阈值
                 int listItemHeight = myListView.Height;

@@ -98,7 +98,14 @@ namespace Thermal
             // so the control's shape extends past the face by that amount.
             Region region = new Region(pathMain);
             region.Union(shadowPath);
-            this.Region = region;
+            if (this.Region != null && this.Region.Equals(region, g))
+                region.Dispose();
+            else
+            {
+                Region oldRegion = this.Region;
+                this.Region = region;
+                if (oldRegion != null) oldRegion.Dispose();
+            }
 
             GraphicsPath gp = new GraphicsPath();
             RectangleF rt = pathMain.GetBounds();

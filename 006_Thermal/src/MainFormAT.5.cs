@@ -486,7 +486,7 @@ namespace Thermal
                     int width = listWidth / itemWidth;
                     // Fetch more when the bottom row is within one row of the last loaded item and
                     // names remain.
-                    if (endItem.Index >= (ftpShowIndex - width) && ftpShowIndex < ftpList.Count() - 1)
+                    if (endItem.Index >= (ftpShowIndex - width) && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || tftpThread.IsAlive == false)
                         {
@@ -541,7 +541,7 @@ namespace Thermal
                     int listWidth = myListView.Width;
                     int itemWidth = endItem.Bounds.Width;
                     int width = listWidth / itemWidth;
-                    if (endItem.Index >= (ftpShowIndex - width) && ftpShowIndex < ftpList.Count() - 1)
+                    if (endItem.Index >= (ftpShowIndex - width) && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || tftpThread.IsAlive == false)
                         {

@@ -340,7 +340,7 @@ namespace IRAnalysis
         }
         public void Init(string fn)
         {
-            languageCode = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
+            languageCode = System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName;
             if ("en".Equals(languageCode))
             {
                 //加载英文资源
@@ -643,10 +643,8 @@ namespace IRAnalysis
                 //这里是文件长宽与摄像机重添加后图像长宽不一致导致的问题
                 imgWidthFromFile = (ushort)bitmap.Width;
                 imgHeightFromFile = (ushort)bitmap.Height;
-                // This is width*height*3, the size in bytes of a 24-bit RGB buffer, cast to
-                // ushort. For example, 640*480*3 = 921600 wraps modulo 65536 to 4096. The cast
-                // keeps only the low 16 bits.
-                imgStrideFromFile = (ushort)(bitmap.Width * bitmap.Height * 3);
+                // This is width*3, the byte length of one 24-bit RGB row, cast to ushort.
+                imgStrideFromFile = (ushort)(bitmap.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             //然后右键旋转功能已经实现。
@@ -710,7 +708,7 @@ namespace IRAnalysis
                 //这里是文件长宽与摄像机重添加后图像长宽不一致导致的问题
                 imgWidthFromFile = (ushort)bitmap.Width;
                 imgHeightFromFile = (ushort)bitmap.Height;
-                imgStrideFromFile = (ushort)(bitmap.Width * bitmap.Height * 3);
+                imgStrideFromFile = (ushort)(bitmap.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             //右键旋转功能已经实现。
@@ -768,7 +766,7 @@ namespace IRAnalysis
                 //这里是文件长宽与摄像机重添加后图像长宽不一致导致的问题
                 imgWidthFromFile = (ushort)bitmap.Width;
                 imgHeightFromFile = (ushort)bitmap.Height;
-                imgStrideFromFile = (ushort)(bitmap.Width * bitmap.Height * 3);
+                imgStrideFromFile = (ushort)(bitmap.Width * 3);
                 DecideShowSize(imgWidthFromFile, imgHeightFromFile);
             }
             //右键旋转功能已经实现。

@@ -58,8 +58,11 @@ namespace Thermal
                             // Min and max both start at the first sample. The else-if is then
                             // enough, because one sample cannot be both a new minimum and a new
                             // maximum.
-                            infoToShow.maxtemp = infoToShow.mintemp = tempData[0];
-                            foreach (float temp in tempData)
+                            if (tempData != null && tempData.Length > 0)
+                            {
+                                infoToShow.maxtemp = infoToShow.mintemp = tempData[0];
+                            }
+                            foreach (float temp in tempData ?? new float[0])
                             {
                                 if (temp < infoToShow.mintemp)
                                 {

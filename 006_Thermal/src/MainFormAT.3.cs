@@ -556,8 +556,11 @@ namespace Thermal
                 fileInfoToShow.resolutey = btmap.Height;
                 // Min and max are both seeded from the first sample, so else-if cannot miss a
                 // value. imgRaw must hold at least one sample.
-                fileInfoToShow.maxtemp = fileInfoToShow.mintemp = imgRaw[0];
-                foreach (float temp in imgRaw)
+                if (imgRaw != null && imgRaw.Length > 0)
+                {
+                    fileInfoToShow.maxtemp = fileInfoToShow.mintemp = imgRaw[0];
+                }
+                foreach (float temp in imgRaw ?? new float[0])
                 {
                     if (temp < fileInfoToShow.mintemp)
                     {

@@ -145,6 +145,10 @@ namespace Thermal
                 }
                 this.Invoke((Delegate)this.myEndFilter);
             }
+            catch (Exception ex) when (!(ex is ThreadAbortException))
+            {
+                this.Invoke((Delegate)this.myEndFilter);
+            }
             finally
             {
                 GC.Collect();
@@ -198,10 +202,16 @@ namespace Thermal
                             TiffextApi.TIFFdytClose(tiff);
                             return false;
                         }
+                        try
+                        {
                         TiffextApi.tiffFRAMEINFO structure1 = new TiffextApi.tiffFRAMEINFO();
                         IntPtr ptr1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffFRAMEINFO)));
                         if (TiffextApi.TIFF_readCurrentFrameInfo(tiff, ptr1) != 0)
+                        {
                             Console.WriteLine("fail to TIFF_readCurrentFrameInfo");
+                            Marshal.FreeHGlobal(ptr1);
+                            return false;
+                        }
                         TiffextApi.tiffFRAMEINFO tiffFrameinfo = (TiffextApi.tiffFRAMEINFO)Marshal.PtrToStructure(ptr1, typeof(TiffextApi.tiffFRAMEINFO));
                         Marshal.FreeHGlobal(ptr1);
                         int[] flg = new int[(int)(tiffFrameinfo.imagewidth * tiffFrameinfo.imageheight)];
@@ -219,7 +229,14 @@ namespace Thermal
                         TiffextApi.tiffIRFRAMEINFO structure2 = new TiffextApi.tiffIRFRAMEINFO();
                         IntPtr destination1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffIRFRAMEINFO)));
                         if (TiffextApi.TIFF_readTemperatureData(tiff, destination1) != 0)
+                        {
                             Console.WriteLine("fail to TIFF_readTemperatureData");
+                            Marshal.FreeHGlobal(destination1);
+                            btmap.Dispose();
+                            btmap = (Bitmap)null;
+                            fileInfoToShow = (FileInfoToShow)null;
+                            return false;
+                        }
                         TiffextApi.tiffIRFRAMEINFO tiffIrframeinfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(destination1, typeof(TiffextApi.tiffIRFRAMEINFO));
                         Marshal.FreeHGlobal(destination1);
                         fileInfoToShow.tempUnit = tiffIrframeinfo.temperatureunit;
@@ -271,7 +288,11 @@ namespace Thermal
                         TiffextApi.tiffCOVERFRAMEINFO tiffCoverframeinfo = (TiffextApi.tiffCOVERFRAMEINFO)Marshal.PtrToStructure(destination2, typeof(TiffextApi.tiffCOVERFRAMEINFO));
                         Marshal.FreeHGlobal(destination2);
                         fileInfoToShow.picshoottime = Convert.ToDateTime(tiffCoverframeinfo.datetime);
-                        TiffextApi.TIFFdytClose(tiff);
+                        }
+                        finally
+                        {
+                            TiffextApi.TIFFdytClose(tiff);
+                        }
                     }
                     else
                     {
@@ -282,6 +303,12 @@ namespace Thermal
                             return false;
                         }
                         SDKAdapter.GetImgTempData(filename, fileType, ref numArray);
+                        if (numArray == null || numArray.Length == 0)
+                        {
+                            btmap.Dispose();
+                            btmap = (Bitmap)null;
+                            return false;
+                        }
                         fileInfoToShow = new FileInfoToShow();
                         fileInfoToShow.resolutex = btmap.Width;
                         fileInfoToShow.resolutey = btmap.Height;

@@ -218,6 +218,11 @@ namespace Thermal
                              {
                                  float[] temp = new float[0];
                                  SDKAdapter.GetImgTempData(fileSingle, type, ref temp);
+                                 if (temp == null || temp.Length == 0)
+                                 {
+                                     this.Invoke(myProgressStep, 2);
+                                     continue;
+                                 }
                                  m_info = new FileInfoToShow();
                                  m_info.resolutex = m_img.Width;
                                  m_info.resolutey = m_img.Height;

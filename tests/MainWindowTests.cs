@@ -516,6 +516,12 @@ namespace Tests
             WaitFor(() => List.Items.Count == 1 && Idle("m_ListViewThread"), "listing after delete");
             Assert.Single(Directory.GetFiles(b));
 
+            // Files that another program put on the clipboard with no drop effect are copied.
+            Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(a, "one.jpg") }));
+            Call(form, "MenuItemPaste_Click");
+            WaitFor(() => List.Items.Count == 2 && Idle("m_ListViewThread"), "listing after the paste from another program");
+            Assert.True(File.Exists(Path.Combine(a, "one.jpg")) && File.Exists(Path.Combine(b, "one.jpg")), "step 4");
+
             // Select all, a click on the item (which starts its rename), then a quick right click on it: the menu opens.
             Call(form, "MenuItemSelectAll_Click");
             IntPtr display = XOpenDisplay(IntPtr.Zero);

@@ -910,7 +910,8 @@ namespace Thermal
 
             // Only the first byte of the drop effect is read. Move is tested before Copy, so a
             // value carrying both bits is treated as a move.
-            DragDropEffects dragDropEffect = (DragDropEffects)((System.IO.MemoryStream)iData.GetData("Preferred DropEffect", true)).ReadByte();
+            System.IO.MemoryStream effectStream = iData.GetData("Preferred DropEffect", true) as System.IO.MemoryStream;
+            DragDropEffects dragDropEffect = effectStream != null ? (DragDropEffects)effectStream.ReadByte() : DragDropEffects.Copy;
             int filecount = 0;
 
             if ((dragDropEffect & DragDropEffects.Move) == DragDropEffects.Move)

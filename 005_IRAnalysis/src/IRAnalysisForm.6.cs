@@ -295,10 +295,12 @@ namespace IRAnalysis
             Size sz = new Size((int)(c.Width * sx), (int)(c.Height * sy));
             Bitmap bm = new Bitmap(sz.Width, sz.Height);
             Point pt = Point.Empty;
-            // The locations are summed up the parent chain; the top-level form's is on the screen.
+            // The locations are summed up the parent chain; the top-level form's client origin is
+            // on the screen.
             for (Control p = c; p != null; p = p.Parent)
             {
-                pt.Offset((int)Math.Ceiling(p.Location.X * sx), (int)Math.Ceiling(p.Location.Y * sy));
+                Point loc = p.Parent == null ? p.PointToScreen(Point.Empty) : p.Location;
+                pt.Offset((int)Math.Ceiling(loc.X * sx), (int)Math.Ceiling(loc.Y * sy));
             }
             using (Graphics g = Graphics.FromImage(bm))
             {

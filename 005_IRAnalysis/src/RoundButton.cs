@@ -159,7 +159,14 @@ namespace IRAnalysis
             Region rg = new Region(bgPath);
             // Clipping the Region to the rounded path makes the corners outside it transparent to
             // clicks and painting.
-            this.Region = rg;
+            if (this.Region != null && this.Region.Equals(rg, g))
+                rg.Dispose();
+            else
+            {
+                Region oldRegion = this.Region;
+                this.Region = rg;
+                if (oldRegion != null) oldRegion.Dispose();
+            }
 
             // 写文本
             if (this.Text.Trim() != "")

@@ -88,6 +88,7 @@ namespace Thermal
             //绘图
             g.FillPath(brushMain, pathMain);
             buttonBitmapRectangle = new Rectangle(rect.Location, rect.Size);
+            if (buttonBitmap != null) buttonBitmap.Dispose();
             buttonBitmap = new Bitmap(buttonBitmapRectangle.Width, buttonBitmapRectangle.Height);
             // The bitmap copy also gets the highlight, which the screen graphics does not draw.
             Graphics bufferG = Graphics.FromImage(buttonBitmap);
@@ -119,6 +120,7 @@ namespace Thermal
             Pen p = new Pen(ForeColor, 1F);
             g.DrawPath(p, gp);
             bufferG.DrawPath(p, gp);
+            bufferG.Dispose();
         }
 
         Bitmap buttonBitmap;

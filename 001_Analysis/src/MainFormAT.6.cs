@@ -494,13 +494,13 @@ namespace Analysis
                     switch (filter.filterComparer)//查询条件种类，小于，小于等于，等于，大于，大于等于
                     {
                         case FilterComparer.EqueLower:
-                            if (value != fileInfoToShow.mintemp)
+                            if (Convert.ToDecimal(fileInfoToShow.mintemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }
                             break;
                         case FilterComparer.EqueHigh:
-                            if (value != fileInfoToShow.maxtemp)
+                            if (Convert.ToDecimal(fileInfoToShow.maxtemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }
@@ -535,7 +535,7 @@ namespace Analysis
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.Eque:
-                            if (value != deltemp)
+                            if (Convert.ToDecimal(deltemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }

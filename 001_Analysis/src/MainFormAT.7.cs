@@ -411,9 +411,7 @@ namespace Analysis
 
         private void myListView_NcmButtonRolling(object sender, EventArgs e)
         {
-            // Reads tftpThread.IsAlive without a null check, so this handler assumes a thumbnail
-            // thread has already been created whenever is_ftp_items is true.
-            if (is_ftp_items && !tftpThread.IsAlive)
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 int listHeight = myListView.Height;
                 ListViewItem currentItem = myListView.GetItemAt(50, listHeight - 50);
@@ -466,7 +464,7 @@ namespace Analysis
         {
             // Same batching rule as the middle-button handler above; both must be kept in step if
             // the batch logic changes.
-            if (is_ftp_items && !tftpThread.IsAlive)
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 int listHeight = myListView.Height;
                 ListViewItem currentItem = myListView.GetItemAt(50, listHeight - 50);

@@ -360,6 +360,11 @@ namespace Tests
             Assert.Contains("确定要删除文件夹", asked.Single());
             Assert.False(Directory.Exists(Path.Combine(a, "sub", "renamed")));
 
+            // A renamed folder's sub-folders move with it: the one below is renamed next.
+            Call(form, "treeViewLocal_AfterLabelEdit", new NodeLabelEditEventArgs(sub, "moved"));
+            Assert.Empty(Answering(() => Call(form, "treeViewLocal_AfterLabelEdit", new NodeLabelEditEventArgs(Node(sub.Nodes, "deep"), "deeper"))));
+            Assert.True(Directory.Exists(Path.Combine(a, "moved", "deeper")));
+
             // Add root folders: each is listed and written to DataPath; one already listed is refused.
             string data = Dir("D"), other = Dir("E");
             Assert.Single(AddFolder(extra));
@@ -511,6 +516,12 @@ namespace Tests
             WaitFor(() => List.Items.Count == 1 && Idle("m_ListViewThread"), "listing after delete");
             Assert.Single(Directory.GetFiles(b));
 
+            // Files that another program put on the clipboard with no drop effect are copied.
+            Clipboard.SetDataObject(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(a, "one.jpg") }));
+            Call(form, "MenuItemPaste_Click");
+            WaitFor(() => List.Items.Count == 2 && Idle("m_ListViewThread"), "listing after the paste from another program");
+            Assert.True(File.Exists(Path.Combine(a, "one.jpg")) && File.Exists(Path.Combine(b, "one.jpg")), "step 4");
+
             // Select all, a click on the item (which starts its rename), then a quick right click on it: the menu opens.
             Call(form, "MenuItemSelectAll_Click");
             IntPtr display = XOpenDisplay(IntPtr.Zero);
@@ -583,6 +594,15 @@ namespace Tests
             WaitFor(() => Idle("m_FilterThread"), "difference screening");
             Application.DoEvents();
             Assert.Equal(new[] { "hot.tif", "warm.tif" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s));
+
+            // A difference equal to 15 (等于) matches 35.1 - 20.1 at the shown precision.
+            Tif(Path.Combine(picture, "tenths.tif"), 20.1f, 35.1f);
+            Get<ComboBox>(form, "dTempType").SelectedIndex = 1;
+            Get<NumericUpDown>(form, "dTempNum").Value = 15;
+            Call(form, "filterButton_Click");
+            WaitFor(() => Idle("m_FilterThread"), "equal difference screening");
+            Application.DoEvents();
+            Assert.Equal(new[] { "tenths.tif", "warm.tif" }, List.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(s => s));
 
             // Stop: the thread ends before all files are screened.
             for (int i = 0; i < 30; i++) Tif(Path.Combine(picture, "more" + i + ".tif"), 60f, 90f);

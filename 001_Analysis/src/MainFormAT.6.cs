@@ -179,6 +179,10 @@ namespace Analysis
                 }
                 this.Invoke(myEndFilter);
             }
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
+            {
+                this.Invoke(myEndFilter);
+            }
             finally
             {
                 GC.Collect();
@@ -239,11 +243,15 @@ namespace Analysis
                             return false;
                         }
                         // read file
+                        try
+                        {
                         TiffextApi.tiffFRAMEINFO frameinfo = new TiffextApi.tiffFRAMEINFO();
                         IntPtr structPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffFRAMEINFO)));
                         if (TiffextApi.TIFF_readCurrentFrameInfo(tif_file, structPtr) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readCurrentFrameInfo");
+                            Marshal.FreeHGlobal(structPtr);
+                            return false;
                         }
 
                         frameinfo = (TiffextApi.tiffFRAMEINFO)Marshal.PtrToStructure(structPtr, typeof(TiffextApi.tiffFRAMEINFO));
@@ -271,6 +279,11 @@ namespace Analysis
                         if (TiffextApi.TIFF_readTemperatureData(tif_file, structPtr1) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readTemperatureData");
+                            Marshal.FreeHGlobal(structPtr1);
+                            btmap.Dispose();
+                            btmap = null;
+                            fileInfoToShow = null;
+                            return false;
                         }
 
                         irFrameInfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(structPtr1, typeof(TiffextApi.tiffIRFRAMEINFO));
@@ -339,8 +352,11 @@ namespace Analysis
                         Marshal.FreeHGlobal(structPtr2);
 
                         fileInfoToShow.picshoottime = Convert.ToDateTime(coverinfo.datetime);
-
-                        TiffextApi.TIFFdytClose(tif_file);
+                        }
+                        finally
+                        {
+                            TiffextApi.TIFFdytClose(tif_file);
+                        }
                     }
                     else
                     {
@@ -478,13 +494,13 @@ namespace Analysis
                     switch (filter.filterComparer)//查询条件种类，小于，小于等于，等于，大于，大于等于
                     {
                         case FilterComparer.EqueLower:
-                            if (value != fileInfoToShow.mintemp)
+                            if (Convert.ToDecimal(fileInfoToShow.mintemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }
                             break;
                         case FilterComparer.EqueHigh:
-                            if (value != fileInfoToShow.maxtemp)
+                            if (Convert.ToDecimal(fileInfoToShow.maxtemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }
@@ -519,7 +535,7 @@ namespace Analysis
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.Eque:
-                            if (value != deltemp)
+                            if (Convert.ToDecimal(deltemp.ToString(COMMON.floatFormat)) != filter.value)
                             {
                                 return false;
                             }

@@ -411,9 +411,7 @@ namespace Analysis
 
         private void myListView_NcmButtonRolling(object sender, EventArgs e)
         {
-            // Reads tftpThread.IsAlive without a null check, so this handler assumes a thumbnail
-            // thread has already been created whenever is_ftp_items is true.
-            if (is_ftp_items && !tftpThread.IsAlive)
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 int listHeight = myListView.Height;
                 ListViewItem currentItem = myListView.GetItemAt(50, listHeight - 50);
@@ -425,10 +423,10 @@ namespace Analysis
                     int viewCount = viewWidth / itemWidth;
                     // Another batch is fetched only when the item near the bottom-left of the view
                     // is within one visible row of the last loaded index, and only while
-                    // ftpShowIndex is short of the last entry of ftpList. With a view 600 wide and
+                    // ftpShowIndex is short of the end of ftpList. With a view 600 wide and
                     // items 120 wide, viewCount is 5, so the load starts once the visible item
                     // reaches ftpShowIndex - 5.
-                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count() - 1)
+                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || !tftpThread.IsAlive)
                         {
@@ -466,7 +464,7 @@ namespace Analysis
         {
             // Same batching rule as the middle-button handler above; both must be kept in step if
             // the batch logic changes.
-            if (is_ftp_items && !tftpThread.IsAlive)
+            if (is_ftp_items && (tftpThread == null || !tftpThread.IsAlive))
             {
                 int listHeight = myListView.Height;
                 ListViewItem currentItem = myListView.GetItemAt(50, listHeight - 50);
@@ -476,7 +474,7 @@ namespace Analysis
                     int viewWidth = myListView.Width;
                     int itemWidth = currentItem.Bounds.Width;
                     int viewCount = viewWidth / itemWidth;
-                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count() - 1)
+                    if (currentItem.Index >= ftpShowIndex - viewCount && ftpShowIndex < ftpList.Count())
                     {
                         if (tftpThread == null || !tftpThread.IsAlive)
                         {

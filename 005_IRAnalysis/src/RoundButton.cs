@@ -149,6 +149,7 @@ namespace IRAnalysis
 
             // 保存图片
             buttonBitmapRectangle = new Rectangle(bgRectangle.Location, bgRectangle.Size);
+            if (buttonBitmap != null) buttonBitmap.Dispose();
             buttonBitmap = new Bitmap(buttonBitmapRectangle.Width, buttonBitmapRectangle.Height);
             Graphics tempgr = Graphics.FromImage(buttonBitmap);
             tempgr.SmoothingMode = SmoothingMode.AntiAlias;
@@ -158,7 +159,14 @@ namespace IRAnalysis
             Region rg = new Region(bgPath);
             // Clipping the Region to the rounded path makes the corners outside it transparent to
             // clicks and painting.
-            this.Region = rg;
+            if (this.Region != null && this.Region.Equals(rg, g))
+                rg.Dispose();
+            else
+            {
+                Region oldRegion = this.Region;
+                this.Region = rg;
+                if (oldRegion != null) oldRegion.Dispose();
+            }
 
             // 写文本
             if (this.Text.Trim() != "")
@@ -185,6 +193,8 @@ namespace IRAnalysis
                 tempgr.DrawPath(textPen, textPath);
 
             }
+
+            tempgr.Dispose();
 
             // 写图片
             if (buttonImage != null)

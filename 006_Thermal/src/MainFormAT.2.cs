@@ -58,8 +58,11 @@ namespace Thermal
                             // Min and max both start at the first sample. The else-if is then
                             // enough, because one sample cannot be both a new minimum and a new
                             // maximum.
-                            infoToShow.maxtemp = infoToShow.mintemp = tempData[0];
-                            foreach (float temp in tempData)
+                            if (tempData != null && tempData.Length > 0)
+                            {
+                                infoToShow.maxtemp = infoToShow.mintemp = tempData[0];
+                            }
+                            foreach (float temp in tempData ?? new float[0])
                             {
                                 if (temp < infoToShow.mintemp)
                                 {
@@ -907,7 +910,8 @@ namespace Thermal
 
             // Only the first byte of the drop effect is read. Move is tested before Copy, so a
             // value carrying both bits is treated as a move.
-            DragDropEffects dragDropEffect = (DragDropEffects)((System.IO.MemoryStream)iData.GetData("Preferred DropEffect", true)).ReadByte();
+            System.IO.MemoryStream effectStream = iData.GetData("Preferred DropEffect", true) as System.IO.MemoryStream;
+            DragDropEffects dragDropEffect = effectStream != null ? (DragDropEffects)effectStream.ReadByte() : DragDropEffects.Copy;
             int filecount = 0;
 
             if ((dragDropEffect & DragDropEffects.Move) == DragDropEffects.Move)

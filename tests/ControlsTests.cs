@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 005's own controls and helpers: the measurement grid of the analysis windows, the degree
+    // IRAnalysis's own controls and helpers: the measurement grid of the analysis windows, the degree
     // display of the main window and of the jpg window, the JPEG information of the jpg window.
     [Collection("WinForms")]
     public class ControlsTests

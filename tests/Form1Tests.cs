@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // 003's test window Form1, its buttons clicked on JPEG files made here. Needs DISPLAY (Xvfb).
+    // MalfunctionPushDLL's test window Form1, its buttons clicked on JPEG files made here. Needs DISPLAY (Xvfb).
     [Collection("WinForms")]
     public class Form1Tests
     {

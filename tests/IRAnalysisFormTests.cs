@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The image analysis window (005 IRAnalysis.IRAnalysisForm) as the main window opens a .jpg:
+    // The image analysis window (IRAnalysis.IRAnalysisForm) as the main window opens a .jpg:
     // new IRAnalysisForm(file, unit), shown when is_show. Its tool buttons and menu items are
     // clicked and mouse events raised on the picture. Needs DISPLAY (Xvfb).
     [Collection("WinForms")]

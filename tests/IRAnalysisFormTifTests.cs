@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The TIFF analysis window (005 IRAnalysis.IRAnalysisFormTif) as the main window opens a .tif:
+    // The TIFF analysis window (IRAnalysis.IRAnalysisFormTif) as the main window opens a .tif:
     // new IRAnalysisFormTif(file, unit), shown, then is_init cleared. Tools are clicked and mouse
     // events raised on its picture. Files come from the tiffext stand-in's generator. Needs DISPLAY.
     [Collection("WinForms")]

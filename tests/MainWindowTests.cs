@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The main window (006 Thermal.MainFormAT) as Program.Main builds it, driven through its
+    // The main window (Thermal.MainFormAT) as Program.Main builds it, driven through its
     // handlers, on folders made with the stand-ins' generators. Runs unregistered. Needs DISPLAY
     // (Xvfb) and MONO_IOMAP=all (the window builds paths with '\').
     [Collection("WinForms")]

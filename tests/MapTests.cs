@@ -12,7 +12,7 @@ using static Tests.MainWindowTests;
 
 namespace Tests
 {
-    // The map dialog (002 ValvaVik.MapForm) driven as the filter window uses it, with mouse
+    // The map dialog (ValvaVik.MapForm) driven as the filter window uses it, with mouse
     // events raised on its map control. Needs DISPLAY (Xvfb).
     [Collection("WinForms")]
     public class MapTests

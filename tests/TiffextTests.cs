@@ -10,7 +10,7 @@ using static TiffextDll.TiffextApi;
 
 namespace Tests
 {
-    // TiffextApi (004) over the tiffext stand-in, called the way the main window and
+    // TiffextApi (TiffextDll) over the tiffext stand-in, called the way the main window and
     // IRAnalysisFormTif call it.
     public class TiffextTests : IDisposable
     {

@@ -1,6 +1,6 @@
 /*
  * Stand-in for IrAnalysisSDK.dll, a camera vendor's native SDK for radiometric JPEG images,
- * which can't be had here. It holds the five functions that 005_IRAnalysis/src/IRA.cs declares
+ * which can't be had here. It holds the five functions that IRAnalysis/src/IRA.cs declares
  * and the program calls (IR_SDK_Write is declared but never called, so it is left out), written
  * from what the callers need. It reads one simple stand-in file layout, not any vendor's format.
  *
@@ -52,7 +52,7 @@ enum {
     SDK_ERR_SIZE = 7       /* caller's buffer or image size does not fit */
 };
 
-/* SDK_DATA_TYPE: same values as the C# enum in 005_IRAnalysis/src/SdkInterop.cs. */
+/* SDK_DATA_TYPE: same values as the C# enum in IRAnalysis/src/SdkInterop.cs. */
 typedef enum {
     SDK_DATAID_IR_IMG = 1,
     SDK_DATAID_PALETTE = 2,
@@ -60,7 +60,7 @@ typedef enum {
     SDK_DATAID_ENV_INFO = 4
 } SDK_DATA_TYPE;
 
-/* The structs below match the C# structs in 005_IRAnalysis/src/SdkInterop.cs (sequential,
+/* The structs below match the C# structs in IRAnalysis/src/SdkInterop.cs (sequential,
  * natural alignment). The asserts pin the sizes for a 64-bit build. */
 typedef struct { SDK_DATA_TYPE enType; void *pvData; } SDK_DATA;
 typedef struct { uint16_t usWidth; uint16_t usHeight; } SDK_IR_IMG;

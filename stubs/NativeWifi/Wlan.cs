@@ -1,6 +1,6 @@
 // Stand-in for the Managed Wifi API (namespace NativeWifi, a wrapper over the Windows WLAN API),
 // which no registry serves. Only what the program names: the SSID structure that
-// MainFormAT.GetStringForSSID reads. Compiled into 006_Thermal.
+// MainFormAT.GetStringForSSID reads. Compiled into Thermal.
 namespace NativeWifi
 {
     public static class Wlan

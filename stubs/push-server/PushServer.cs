@@ -1,4 +1,4 @@
-// Stand-in for the alarm platform's server (the "smart operation" platform that 003's
+// Stand-in for the alarm platform's server (the "smart operation" platform that MalfunctionPushDLL's
 // RALLEFENPushClient posts to), which can't be had here. It listens on 127.0.0.1 only, takes the
 // two calls as the client sends them (a form-urlencoded alarm record, then a multipart image
 // upload naming the alert number it was given), keeps what it receives, and answers with the JSON

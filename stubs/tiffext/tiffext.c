@@ -1,6 +1,6 @@
 /*
  * Stand-in for tiffext.dll, the camera maker's native TIFF library, which can't be had here.
- * It exports the functions that 004_TiffextDll (TiffextApi) declares and its callers use, written
+ * It exports the functions that TiffextDll (TiffextApi) declares and its callers use, written
  * on Debian's libtiff. The build compiles it into libtiffext.so, which Mono loads for
  * DllImport("tiffext.dll").
  *

@@ -317,7 +317,7 @@ namespace TiffextDll
             ellipse = 4,   // 椭圆：扩展
             triangle = 5,// 三角形：扩展
             polygon = 6,  // 多边形：扩展
-            // 005 读写分析对象时使用的名称
+            // IRAnalysis 读写分析对象时使用的名称
             IR_OBJ_SPOT = spot, IRTYPEOBJ_SPOT = spot,
             IR_OBJ_LINE = line, IRTYPEOBJ_VEC = line,
             IR_OBJ_RECT = square, IRTYPEOBJ_RECT = square,

@@ -1,4 +1,4 @@
-// Example of 003: pushes two alarms with their images to the alarm platform and prints the results.
+// Example of MalfunctionPushDLL: pushes two alarms with their images to the alarm platform and prints the results.
 //   mono PushExample.exe <alarm URL> <image URL> [image files...]
 // Without image files it draws two small JPEG images itself.
 //   mono PushExample.exe --form1 [alarm URL] [image URL] [EXIF test JPEG] [EXIF JPEG] [image]

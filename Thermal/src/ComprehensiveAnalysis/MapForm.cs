@@ -4,7 +4,7 @@ using ValvaVik;
 namespace ComprehensiveAnalysis
 {
     /// <summary>
-    /// The map dialog of 002 as the filter window opens it: the query it returns is in WGS-84,
+    /// The map dialog of ValvaVik as the filter window opens it: the query it returns is in WGS-84,
     /// the frame of the GPS read from the files.
     /// </summary>
     public class MapForm : ValvaVik.MapForm

@@ -108,7 +108,7 @@ namespace Tests
             return (T)Marshal.PtrToStructure(data.pvData, typeof(T));
         }
 
-        // As IRAnalysisForm.3.cs ChangePalette does it.
+        // As IRAnalysisForm.TemperaturesAndTurns.cs ChangePalette does it.
         private static int SetPalette(IntPtr h, byte palette)
         {
             SDK_PALETTE sdkpalette = new SDK_PALETTE();
@@ -193,7 +193,7 @@ namespace Tests
             float[] temps = new float[0];
             Assert.True(SDKAdapter.GetImgTempData(path, FileType.Yoseen, ref temps));
             Assert.Equal(W * H, temps.Length);
-            // column by column, as IRAnalysisForm.2.cs OpenFileAdapter reads it
+            // column by column, as IRAnalysisForm.OpenFile.cs OpenFileAdapter reads it
             Assert.Equal(80f, temps[PeakY + PeakX * H]);
             Assert.Equal(10f, temps[(H - 1) + 0 * H]);
 

@@ -28,8 +28,8 @@ namespace Thermal
                 double num = 0.0;
                 PointLatLng pointLatLng = new PointLatLng();
                 List<PointLatLng> points = new List<PointLatLng>();
-                string GeographicQueryType = (string)null;
-                GMapPolygon gmapPolygon = (GMapPolygon)null;
+                string GeographicQueryType = null;
+                GMapPolygon gmapPolygon = null;
                 this.gpsList.Clear();
                 if (fParam == null)
                     return;
@@ -45,15 +45,15 @@ namespace Thermal
                     if ("中心点距离".Equals(GeographicQueryType))
                     {
                         string[] strArray = filteringParam.GeographicQueryNum.Split(';');
-                        if (((IEnumerable<string>)strArray).Count<string>() > 1)
+                        if (strArray.Length > 1)
                         {
-                            for (int index = 0; index < ((IEnumerable<string>)strArray).Count<string>() - 1; ++index)
+                            for (int index = 0; index < strArray.Length - 1; ++index)
                             {
                                 string[] strArray2 = strArray[index].Split(',');
                                 pointLatLng.Lng = Convert.ToDouble(strArray2[0]);
                                 pointLatLng.Lat = Convert.ToDouble(strArray2[1]);
                             }
-                            num = Convert.ToDouble(strArray[((IEnumerable<string>)strArray).Count<string>() - 1]);
+                            num = Convert.ToDouble(strArray[strArray.Length - 1]);
                         }
                     }
                     else
@@ -74,7 +74,7 @@ namespace Thermal
                     string lower = Path.GetExtension(filename).ToLower();
                     if (COMMON.m_imgExtentions.Contains(lower))
                     {
-                        Bitmap btmap = (Bitmap)null;
+                        Bitmap btmap = null;
                         FileInfoToShow fileInfoToShow;
                         bool flag = this.DoFilterWithParam(filename, filteringParam.Filters, out btmap, out fileInfoToShow);
                         if (flag)
@@ -122,7 +122,7 @@ namespace Thermal
                                 });
                             }
                             ret.ficon = ficon;
-                            this.Invoke((Delegate)this.myAddListViewUITwo, (object)ret);
+                            this.Invoke(this.myAddListViewUITwo, ret);
                         }
                         else
                         {
@@ -130,24 +130,24 @@ namespace Thermal
                             FilterResult ret = new FilterResult();
                             ret.Choised = false;
                             ret.ficon = ficon;
-                            this.Invoke((Delegate)this.myAddListViewUITwo, (object)ret);
+                            this.Invoke(this.myAddListViewUITwo, ret);
                         }
                         if (btmap != null)
                         {
                             btmap.Dispose();
-                            btmap = (Bitmap)null;
+                            btmap = null;
                         }
                     }
                     else
                     {
-                        this.Invoke((Delegate)this.myAddListViewUITwo, (object)null);
+                        this.Invoke(this.myAddListViewUITwo, (object)null);
                     }
                 }
-                this.Invoke((Delegate)this.myEndFilter);
+                this.Invoke(this.myEndFilter);
             }
             catch (Exception ex) when (!(ex is ThreadAbortException))
             {
-                this.Invoke((Delegate)this.myEndFilter);
+                this.Invoke(this.myEndFilter);
             }
             finally
             {
@@ -185,8 +185,8 @@ namespace Thermal
           out FileInfoToShow fileInfoToShow)
         {
             FileType fileType = FileTypeManager.isFileType(filename);
-            btmap = (Bitmap)null;
-            fileInfoToShow = (FileInfoToShow)null;
+            btmap = null;
+            fileInfoToShow = null;
             float[] numArray = (float[])null;
             try
             {
@@ -197,8 +197,8 @@ namespace Thermal
                         IntPtr tiff = TiffextApi.TIFFdytOpen(filename, "r");
                         if (tiff == IntPtr.Zero || !TiffextApi.TIFF_validTIFFTag(tiff) || (!this.rallefenTifVersion.Equals(((int)TiffextApi.TIFF_getVersion(tiff)).ToString()) && !"12000".Equals(((int)TiffextApi.TIFF_getVersion(tiff)).ToString())))
                         {
-                            btmap = (Bitmap)null;
-                            fileInfoToShow = (FileInfoToShow)null;
+                            btmap = null;
+                            fileInfoToShow = null;
                             TiffextApi.TIFFdytClose(tiff);
                             return false;
                         }
@@ -217,10 +217,10 @@ namespace Thermal
                         int[] flg = new int[(int)(tiffFrameinfo.imagewidth * tiffFrameinfo.imageheight)];
                         TiffextApi.TIFF_readCurrentFrameRGBA(tiff, tiffFrameinfo.imagewidth, tiffFrameinfo.imageheight, ref flg[0]);
                         btmap = new Bitmap((int)tiffFrameinfo.imagewidth, (int)tiffFrameinfo.imageheight);
-                        for (int y = 0; (long)(uint)y < (long)(ulong)tiffFrameinfo.imageheight; ++y)
+                        for (int y = 0; y < tiffFrameinfo.imageheight; ++y)
                         {
-                            for (int x = 0; (long)(uint)x < (long)(ulong)tiffFrameinfo.imagewidth; ++x)
-                                btmap.SetPixel(x, y, this.RGBAToColor(flg[y * (long)(ulong)tiffFrameinfo.imagewidth + x]));
+                            for (int x = 0; x < tiffFrameinfo.imagewidth; ++x)
+                                btmap.SetPixel(x, y, this.RGBAToColor(flg[y * tiffFrameinfo.imagewidth + x]));
                         }
                         fileInfoToShow = new FileInfoToShow();
                         fileInfoToShow.resolutex = btmap.Width;
@@ -233,8 +233,8 @@ namespace Thermal
                             Console.WriteLine("fail to TIFF_readTemperatureData");
                             Marshal.FreeHGlobal(destination1);
                             btmap.Dispose();
-                            btmap = (Bitmap)null;
-                            fileInfoToShow = (FileInfoToShow)null;
+                            btmap = null;
+                            fileInfoToShow = null;
                             return false;
                         }
                         TiffextApi.tiffIRFRAMEINFO tiffIrframeinfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(destination1, typeof(TiffextApi.tiffIRFRAMEINFO));
@@ -242,8 +242,8 @@ namespace Thermal
                         fileInfoToShow.tempUnit = tiffIrframeinfo.temperatureunit;
                         if (fileInfoToShow.tempUnit == 1 && "℃".Equals(COMMON.m_TempUnit) || fileInfoToShow.tempUnit == 2 && "℉".Equals(COMMON.m_TempUnit) || fileInfoToShow.tempUnit == 3 && "K".Equals(COMMON.m_TempUnit))
                         {
-                            fileInfoToShow.maxtemp = (float)tiffIrframeinfo.temperaturemax;
-                            fileInfoToShow.mintemp = (float)tiffIrframeinfo.temperaturemin;
+                            fileInfoToShow.maxtemp = tiffIrframeinfo.temperaturemax;
+                            fileInfoToShow.mintemp = tiffIrframeinfo.temperaturemin;
                         }
                         else
                         {
@@ -252,32 +252,32 @@ namespace Thermal
                                 case 1:
                                     if ("℉".Equals(COMMON.m_TempUnit))
                                     {
-                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_F, (float)tiffIrframeinfo.temperaturemax);
-                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_F, (float)tiffIrframeinfo.temperaturemin);
+                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_F, tiffIrframeinfo.temperaturemax);
+                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_F, tiffIrframeinfo.temperaturemin);
                                         break;
                                     }
-                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_K, (float)tiffIrframeinfo.temperaturemax);
-                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_K, (float)tiffIrframeinfo.temperaturemin);
+                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_K, tiffIrframeinfo.temperaturemax);
+                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.C_TO_K, tiffIrframeinfo.temperaturemin);
                                     break;
                                 case 2:
                                     if ("℃".Equals(COMMON.m_TempUnit))
                                     {
-                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_C, (float)tiffIrframeinfo.temperaturemax);
-                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_C, (float)tiffIrframeinfo.temperaturemin);
+                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_C, tiffIrframeinfo.temperaturemax);
+                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_C, tiffIrframeinfo.temperaturemin);
                                         break;
                                     }
-                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_K, (float)tiffIrframeinfo.temperaturemax);
-                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_K, (float)tiffIrframeinfo.temperaturemin);
+                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_K, tiffIrframeinfo.temperaturemax);
+                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.F_TO_K, tiffIrframeinfo.temperaturemin);
                                     break;
                                 case 3:
                                     if ("℃".Equals(COMMON.m_TempUnit))
                                     {
-                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_C, (float)tiffIrframeinfo.temperaturemax);
-                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_C, (float)tiffIrframeinfo.temperaturemin);
+                                        fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_C, tiffIrframeinfo.temperaturemax);
+                                        fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_C, tiffIrframeinfo.temperaturemin);
                                         break;
                                     }
-                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_F, (float)tiffIrframeinfo.temperaturemax);
-                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_F, (float)tiffIrframeinfo.temperaturemin);
+                                    fileInfoToShow.maxtemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_F, tiffIrframeinfo.temperaturemax);
+                                    fileInfoToShow.mintemp = this.TempConversion(MainFormAT.TEMP_UNIT_CONVERSION.K_TO_F, tiffIrframeinfo.temperaturemin);
                                     break;
                             }
                         }
@@ -298,15 +298,15 @@ namespace Thermal
                     {
                         if (!SDKAdapter.GetImg(filename, fileType, ref btmap))
                         {
-                            btmap = (Bitmap)null;
-                            fileInfoToShow = (FileInfoToShow)null;
+                            btmap = null;
+                            fileInfoToShow = null;
                             return false;
                         }
                         SDKAdapter.GetImgTempData(filename, fileType, ref numArray);
                         if (numArray == null || numArray.Length == 0)
                         {
                             btmap.Dispose();
-                            btmap = (Bitmap)null;
+                            btmap = null;
                             return false;
                         }
                         fileInfoToShow = new FileInfoToShow();
@@ -315,9 +315,9 @@ namespace Thermal
                         fileInfoToShow.maxtemp = fileInfoToShow.mintemp = numArray[0];
                         foreach (float single in numArray)
                         {
-                            if ((double)single < (double)fileInfoToShow.mintemp)
+                            if (single < fileInfoToShow.mintemp)
                                 fileInfoToShow.mintemp = single;
-                            else if ((double)single > (double)fileInfoToShow.maxtemp)
+                            else if (single > fileInfoToShow.maxtemp)
                                 fileInfoToShow.maxtemp = single;
                         }
                         ImgAttr imgAttr = new ImgAttr();
@@ -342,8 +342,8 @@ namespace Thermal
                 {
                     if (IRAInterface.ReadFile(filename, out numArray, out btmap, out fileInfoToShow) != 0)
                     {
-                        btmap = (Bitmap)null;
-                        fileInfoToShow = (FileInfoToShow)null;
+                        btmap = null;
+                        fileInfoToShow = null;
                         return false;
                     }
                     Image image = Image.FromFile(filename.Replace('\\', Path.DirectorySeparatorChar));
@@ -353,7 +353,7 @@ namespace Thermal
                     image.Dispose();
                 }
                 bool flag1 = true;
-                for (int index = 0; index < Enumerable.Count<Filter>((IEnumerable<Filter>)filters); ++index)
+                for (int index = 0; index < filters.Length; ++index)
                 {
                     flag1 = this.JudgeOneFilter(filters[index], fileInfoToShow);
                     if (!flag1)
@@ -392,7 +392,7 @@ namespace Thermal
         public void EndFilter()
         {
             this.progressStopPanel.Visible = false;
-            this.m_FilterThread = (Thread)null;
+            this.m_FilterThread = null;
             GC.Collect();
         }
 
@@ -414,19 +414,19 @@ namespace Thermal
                                 return false;
                             break;
                         case FilterComparer.Lower:
-                            if ((double)fileInfoToShow.maxtemp >= num1)
+                            if (fileInfoToShow.maxtemp >= num1)
                                 return false;
                             break;
                         case FilterComparer.LowerOrEque:
-                            if ((double)fileInfoToShow.maxtemp > num1)
+                            if (fileInfoToShow.maxtemp > num1)
                                 return false;
                             break;
                         case FilterComparer.Higher:
-                            if ((double)fileInfoToShow.mintemp <= num1)
+                            if (fileInfoToShow.mintemp <= num1)
                                 return false;
                             break;
                         case FilterComparer.HigerOrEque:
-                            if ((double)fileInfoToShow.mintemp < num1)
+                            if (fileInfoToShow.mintemp < num1)
                                 return false;
                             break;
                     }
@@ -510,9 +510,9 @@ namespace Thermal
                     float num3 = num2 = temp[0];
                     foreach (float num4 in temp)
                     {
-                        if ((double)num4 > (double)num3)
+                        if (num4 > num3)
                             num3 = num4;
-                        else if ((double)num4 < (double)num2)
+                        else if (num4 < num2)
                             num2 = num4;
                     }
                     float num5 = num3 - num2;
@@ -620,10 +620,10 @@ namespace Thermal
                 this.addListView(fret.ficon);
             if (fret.ficon.largeIcon != null)
                 fret.ficon.largeIcon.Dispose();
-            fret.ficon.largeIcon = (Icon)null;
-            fret.ficon.fileInfoShow = (FileInfoToShow)null;
-            fret.ficon = (FileInfoWithIcon)null;
-            fret = (FilterResult)null;
+            fret.ficon.largeIcon = null;
+            fret.ficon.fileInfoShow = null;
+            fret.ficon = null;
+            fret = null;
         }
 
         private void ProgressCloseButtonClick(object sender, EventArgs e)
@@ -633,7 +633,7 @@ namespace Thermal
                 if (this.ftpDownloadThread != null && this.ftpDownloadThread.IsAlive)
                 {
                     this.ftpDownloadThread.Abort();
-                    this.ftpDownloadThread = (Thread)null;
+                    this.ftpDownloadThread = null;
                 }
                 this.progressStopPanel.Visible = false;
                 this.is_ftp_download = false;
@@ -644,7 +644,7 @@ namespace Thermal
 
         private void ftp_import()
         {
-            this.treeViewLocal.SelectedNode = (TreeNode)null;
+            this.treeViewLocal.SelectedNode = null;
             if (!Directory.Exists(this.ftpLocalPath))
                 Directory.CreateDirectory(this.ftpLocalPath);
             this.is_ftp_items = true;
@@ -654,7 +654,7 @@ namespace Thermal
             if (this.m_ListViewThread != null && this.m_ListViewThread.IsAlive)
             {
                 this.m_ListViewThread.Abort();
-                this.m_ListViewThread = (Thread)null;
+                this.m_ListViewThread = null;
             }
             this.gpsList.Clear();
             if (this.ftpList == null)
@@ -669,7 +669,7 @@ namespace Thermal
                     this.is_ftp_items = false;
                     return;
                 }
-                for (int index = Enumerable.Count<string>((IEnumerable<string>)this.ftpList) - 1; index >= 0; --index)
+                for (int index = this.ftpList.Count - 1; index >= 0; --index)
                 {
                     if (this.ftpList[index].IndexOf(".tif") == -1)
                         this.ftpList.RemoveAt(index);
@@ -692,13 +692,13 @@ namespace Thermal
                 this.listViewCount = 0;
                 this.StatusLabel.Text = this.listViewCount.ToString();
                 this.ftpShowIndex = 0;
-                int num = this.ftpShowIndex + this.ftpBatchCount <= Enumerable.Count<string>((IEnumerable<string>)this.ftpList) ? this.ftpShowIndex + this.ftpBatchCount : Enumerable.Count<string>((IEnumerable<string>)this.ftpList);
+                int num = this.ftpShowIndex + this.ftpBatchCount <= this.ftpList.Count ? this.ftpShowIndex + this.ftpBatchCount : this.ftpList.Count;
                 List<string> stringList = new List<string>();
                 for (int index = 0; index < num; ++index)
                     stringList.Add(this.ftpList[index]);
                 this.tftpThread = new Thread(new ParameterizedThreadStart(this.GetFtpThumbnail));
                 this.tftpThread.IsBackground = true;
-                this.tftpThread.Start((object)stringList);
+                this.tftpThread.Start(stringList);
             }
         }
 
@@ -709,7 +709,7 @@ namespace Thermal
         private void GetFtpThumbnail(object ftpNameList)
         {
             List<string> stringList = (List<string>)ftpNameList;
-            for (int index = 0; index < Enumerable.Count<string>((IEnumerable<string>)stringList); ++index)
+            for (int index = 0; index < stringList.Count; ++index)
             {
                 if (stringList[index].IndexOf(".tif") != -1)
                 {
@@ -734,7 +734,7 @@ namespace Thermal
         private void DownloadTifFile(object names)
         {
             List<string> stringList = (List<string>)names;
-            for (int index = 0; index < Enumerable.Count<string>((IEnumerable<string>)stringList); ++index)
+            for (int index = 0; index < stringList.Count; ++index)
             {
                 string str = this.ftpLocalPath + "\\" + stringList[index];
                 try
@@ -751,7 +751,7 @@ namespace Thermal
                     this.MyMsgBox(this.languageCode, "ftpErrMsg", "downFailure", 1, "");
                 }
             }
-            this.mainThreadSynContext.Post(new SendOrPostCallback(this.DownLoadTifFileEnd), (object)null);
+            this.mainThreadSynContext.Post(new SendOrPostCallback(this.DownLoadTifFileEnd), null);
         }
 
         private bool IsInFtpLocalPath(string path)
@@ -786,11 +786,11 @@ namespace Thermal
             if (this.m_ListViewThread != null && this.m_ListViewThread.IsAlive)
             {
                 this.m_ListViewThread.Abort();
-                this.m_ListViewThread = (Thread)null;
+                this.m_ListViewThread = null;
             }
             this.gpsList.Clear();
             this.m_ListViewThread = new Thread(new ParameterizedThreadStart(this.addListViewThread));
-            this.m_ListViewThread.Start((object)filespath);
+            this.m_ListViewThread.Start(filespath);
         }
 
         private void button_adddir(object sender, EventArgs e)

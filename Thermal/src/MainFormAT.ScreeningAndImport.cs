@@ -25,7 +25,7 @@ namespace Thermal
             {
                 if (this.myEndFilter == null)
                     this.myEndFilter = new MainFormAT.DelegateEndFilter(this.EndFilter);
-                double num = 0.0;
+                double radius = 0.0;
                 PointLatLng pointLatLng = new PointLatLng();
                 List<PointLatLng> points = new List<PointLatLng>();
                 string GeographicQueryType = null;
@@ -53,7 +53,7 @@ namespace Thermal
                                 pointLatLng.Lng = Convert.ToDouble(strArray2[0]);
                                 pointLatLng.Lat = Convert.ToDouble(strArray2[1]);
                             }
-                            num = Convert.ToDouble(strArray[strArray.Length - 1]);
+                            radius = Convert.ToDouble(strArray[strArray.Length - 1]);
                         }
                     }
                     else
@@ -88,7 +88,7 @@ namespace Thermal
                                 PointLatLng pnt = new PointLatLng(fileInfoToShow.latitude, fileInfoToShow.longitude);
                                 if ("中心点距离".Equals(GeographicQueryType))
                                 {
-                                    if (num >= new GMapControl().MapProvider.Projection.GetDistance(pointLatLng, pnt) * 1000.0)
+                                    if (radius >= new GMapControl().MapProvider.Projection.GetDistance(pointLatLng, pnt) * 1000.0)
                                     {
                                         ret.Choised = true;
                                         this.gpsList.Add(new double[2]
@@ -187,7 +187,7 @@ namespace Thermal
             FileType fileType = FileTypeManager.isFileType(filename);
             btmap = null;
             fileInfoToShow = null;
-            float[] numArray = (float[])null;
+            float[] temps = null;
             try
             {
                 if (fileType != FileType.FILETYPE_UNKNOWN)
@@ -204,41 +204,39 @@ namespace Thermal
                         }
                         try
                         {
-                        TiffextApi.tiffFRAMEINFO structure1 = new TiffextApi.tiffFRAMEINFO();
-                        IntPtr ptr1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffFRAMEINFO)));
-                        if (TiffextApi.TIFF_readCurrentFrameInfo(tiff, ptr1) != 0)
+                        IntPtr frameInfoPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffFRAMEINFO)));
+                        if (TiffextApi.TIFF_readCurrentFrameInfo(tiff, frameInfoPtr) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readCurrentFrameInfo");
-                            Marshal.FreeHGlobal(ptr1);
+                            Marshal.FreeHGlobal(frameInfoPtr);
                             return false;
                         }
-                        TiffextApi.tiffFRAMEINFO tiffFrameinfo = (TiffextApi.tiffFRAMEINFO)Marshal.PtrToStructure(ptr1, typeof(TiffextApi.tiffFRAMEINFO));
-                        Marshal.FreeHGlobal(ptr1);
-                        int[] flg = new int[(int)(tiffFrameinfo.imagewidth * tiffFrameinfo.imageheight)];
-                        TiffextApi.TIFF_readCurrentFrameRGBA(tiff, tiffFrameinfo.imagewidth, tiffFrameinfo.imageheight, ref flg[0]);
+                        TiffextApi.tiffFRAMEINFO tiffFrameinfo = (TiffextApi.tiffFRAMEINFO)Marshal.PtrToStructure(frameInfoPtr, typeof(TiffextApi.tiffFRAMEINFO));
+                        Marshal.FreeHGlobal(frameInfoPtr);
+                        int[] rgba = new int[(int)(tiffFrameinfo.imagewidth * tiffFrameinfo.imageheight)];
+                        TiffextApi.TIFF_readCurrentFrameRGBA(tiff, tiffFrameinfo.imagewidth, tiffFrameinfo.imageheight, ref rgba[0]);
                         btmap = new Bitmap((int)tiffFrameinfo.imagewidth, (int)tiffFrameinfo.imageheight);
                         for (int y = 0; y < tiffFrameinfo.imageheight; ++y)
                         {
                             for (int x = 0; x < tiffFrameinfo.imagewidth; ++x)
-                                btmap.SetPixel(x, y, this.RGBAToColor(flg[y * tiffFrameinfo.imagewidth + x]));
+                                btmap.SetPixel(x, y, this.RGBAToColor(rgba[y * tiffFrameinfo.imagewidth + x]));
                         }
                         fileInfoToShow = new FileInfoToShow();
                         fileInfoToShow.resolutex = btmap.Width;
                         fileInfoToShow.resolutey = btmap.Height;
                         TiffextApi.TIFF_setCurrentFrame(tiff, (ushort)1U);
-                        TiffextApi.tiffIRFRAMEINFO structure2 = new TiffextApi.tiffIRFRAMEINFO();
-                        IntPtr destination1 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffIRFRAMEINFO)));
-                        if (TiffextApi.TIFF_readTemperatureData(tiff, destination1) != 0)
+                        IntPtr irFrameInfoPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffIRFRAMEINFO)));
+                        if (TiffextApi.TIFF_readTemperatureData(tiff, irFrameInfoPtr) != 0)
                         {
                             Console.WriteLine("fail to TIFF_readTemperatureData");
-                            Marshal.FreeHGlobal(destination1);
+                            Marshal.FreeHGlobal(irFrameInfoPtr);
                             btmap.Dispose();
                             btmap = null;
                             fileInfoToShow = null;
                             return false;
                         }
-                        TiffextApi.tiffIRFRAMEINFO tiffIrframeinfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(destination1, typeof(TiffextApi.tiffIRFRAMEINFO));
-                        Marshal.FreeHGlobal(destination1);
+                        TiffextApi.tiffIRFRAMEINFO tiffIrframeinfo = (TiffextApi.tiffIRFRAMEINFO)Marshal.PtrToStructure(irFrameInfoPtr, typeof(TiffextApi.tiffIRFRAMEINFO));
+                        Marshal.FreeHGlobal(irFrameInfoPtr);
                         fileInfoToShow.tempUnit = tiffIrframeinfo.temperatureunit;
                         if (fileInfoToShow.tempUnit == 1 && "℃".Equals(COMMON.m_TempUnit) || fileInfoToShow.tempUnit == 2 && "℉".Equals(COMMON.m_TempUnit) || fileInfoToShow.tempUnit == 3 && "K".Equals(COMMON.m_TempUnit))
                         {
@@ -281,12 +279,11 @@ namespace Thermal
                                     break;
                             }
                         }
-                        TiffextApi.tiffCOVERFRAMEINFO structure3 = new TiffextApi.tiffCOVERFRAMEINFO();
-                        IntPtr destination2 = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffCOVERFRAMEINFO)));
-                        if (TiffextApi.TIFF_readCoverFrameInfo(tiff, destination2) != 0)
+                        IntPtr coverInfoPtr = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(TiffextApi.tiffCOVERFRAMEINFO)));
+                        if (TiffextApi.TIFF_readCoverFrameInfo(tiff, coverInfoPtr) != 0)
                             Console.WriteLine("fail to TIFF_readCoverFrameInfo");
-                        TiffextApi.tiffCOVERFRAMEINFO tiffCoverframeinfo = (TiffextApi.tiffCOVERFRAMEINFO)Marshal.PtrToStructure(destination2, typeof(TiffextApi.tiffCOVERFRAMEINFO));
-                        Marshal.FreeHGlobal(destination2);
+                        TiffextApi.tiffCOVERFRAMEINFO tiffCoverframeinfo = (TiffextApi.tiffCOVERFRAMEINFO)Marshal.PtrToStructure(coverInfoPtr, typeof(TiffextApi.tiffCOVERFRAMEINFO));
+                        Marshal.FreeHGlobal(coverInfoPtr);
                         fileInfoToShow.picshoottime = Convert.ToDateTime(tiffCoverframeinfo.datetime);
                         }
                         finally
@@ -302,8 +299,8 @@ namespace Thermal
                             fileInfoToShow = null;
                             return false;
                         }
-                        SDKAdapter.GetImgTempData(filename, fileType, ref numArray);
-                        if (numArray == null || numArray.Length == 0)
+                        SDKAdapter.GetImgTempData(filename, fileType, ref temps);
+                        if (temps == null || temps.Length == 0)
                         {
                             btmap.Dispose();
                             btmap = null;
@@ -312,13 +309,13 @@ namespace Thermal
                         fileInfoToShow = new FileInfoToShow();
                         fileInfoToShow.resolutex = btmap.Width;
                         fileInfoToShow.resolutey = btmap.Height;
-                        fileInfoToShow.maxtemp = fileInfoToShow.mintemp = numArray[0];
-                        foreach (float single in numArray)
+                        fileInfoToShow.maxtemp = fileInfoToShow.mintemp = temps[0];
+                        foreach (float t in temps)
                         {
-                            if (single < fileInfoToShow.mintemp)
-                                fileInfoToShow.mintemp = single;
-                            else if (single > fileInfoToShow.maxtemp)
-                                fileInfoToShow.maxtemp = single;
+                            if (t < fileInfoToShow.mintemp)
+                                fileInfoToShow.mintemp = t;
+                            else if (t > fileInfoToShow.maxtemp)
+                                fileInfoToShow.maxtemp = t;
                         }
                         ImgAttr imgAttr = new ImgAttr();
                         if (SDKAdapter.GetImgAttr(filename, fileType, ref imgAttr))
@@ -340,7 +337,7 @@ namespace Thermal
                 }
                 else
                 {
-                    if (IRAInterface.ReadFile(filename, out numArray, out btmap, out fileInfoToShow) != 0)
+                    if (IRAInterface.ReadFile(filename, out temps, out btmap, out fileInfoToShow) != 0)
                     {
                         btmap = null;
                         fileInfoToShow = null;
@@ -352,16 +349,16 @@ namespace Thermal
                         fileInfoToShow.picshoottime = DateTime.Parse(timeParsed);
                     image.Dispose();
                 }
-                bool flag1 = true;
+                bool matched = true;
                 for (int index = 0; index < filters.Length; ++index)
                 {
-                    flag1 = this.JudgeOneFilter(filters[index], fileInfoToShow);
-                    if (!flag1)
-                        return flag1;
+                    matched = this.JudgeOneFilter(filters[index], fileInfoToShow);
+                    if (!matched)
+                        return matched;
                 }
-                if (numArray != null)
-                    numArray = (float[])null;
-                return flag1;
+                if (temps != null)
+                    temps = (float[])null;
+                return matched;
             }
             finally
             {
@@ -398,8 +395,8 @@ namespace Thermal
 
         private bool JudgeOneFilter(Filter filter, FileInfoToShow fileInfoToShow)
         {
-            double num1 = Convert.ToDouble(filter.value);
-            double num2 = fileInfoToShow.maxtemp - fileInfoToShow.mintemp;
+            double value = Convert.ToDouble(filter.value);
+            double tempDiff = fileInfoToShow.maxtemp - fileInfoToShow.mintemp;
             switch (filter.filterType)
             {
                 case FilterType.Temp:
@@ -414,19 +411,19 @@ namespace Thermal
                                 return false;
                             break;
                         case FilterComparer.Lower:
-                            if (fileInfoToShow.maxtemp >= num1)
+                            if (fileInfoToShow.maxtemp >= value)
                                 return false;
                             break;
                         case FilterComparer.LowerOrEque:
-                            if (fileInfoToShow.maxtemp > num1)
+                            if (fileInfoToShow.maxtemp > value)
                                 return false;
                             break;
                         case FilterComparer.Higher:
-                            if (fileInfoToShow.mintemp <= num1)
+                            if (fileInfoToShow.mintemp <= value)
                                 return false;
                             break;
                         case FilterComparer.HigerOrEque:
-                            if (fileInfoToShow.mintemp < num1)
+                            if (fileInfoToShow.mintemp < value)
                                 return false;
                             break;
                     }
@@ -435,23 +432,23 @@ namespace Thermal
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.Eque:
-                            if (Convert.ToDecimal(num2.ToString(COMMON.floatFormat)) != filter.value)
+                            if (Convert.ToDecimal(tempDiff.ToString(COMMON.floatFormat)) != filter.value)
                                 return false;
                             break;
                         case FilterComparer.Lower:
-                            if (num2 >= num1)
+                            if (tempDiff >= value)
                                 return false;
                             break;
                         case FilterComparer.LowerOrEque:
-                            if (num2 > num1)
+                            if (tempDiff > value)
                                 return false;
                             break;
                         case FilterComparer.Higher:
-                            if (num2 <= num1)
+                            if (tempDiff <= value)
                                 return false;
                             break;
                         case FilterComparer.HigerOrEque:
-                            if (num2 < num1)
+                            if (tempDiff < value)
                                 return false;
                             break;
                     }
@@ -462,7 +459,7 @@ namespace Thermal
 
         private bool JudgeOneFilter(Filter filter, float[] temp)
         {
-            Decimal num1 = filter.value;
+            Decimal value = filter.value;
             switch (filter.filterType)
             {
                 case FilterType.Temp:
@@ -471,71 +468,71 @@ namespace Thermal
                         case FilterComparer.Eque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) == num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) == value)
                                     return true;
                             }
                             break;
                         case FilterComparer.Lower:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) < num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) < value)
                                     return true;
                             }
                             break;
                         case FilterComparer.LowerOrEque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) <= num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) <= value)
                                     return true;
                             }
                             break;
                         case FilterComparer.Higher:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) > num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) > value)
                                     return true;
                             }
                             break;
                         case FilterComparer.HigerOrEque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) >= num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) >= value)
                                     return true;
                             }
                             break;
                     }
                     break;
                 case FilterType.TempDiff:
-                    float num2;
-                    float num3 = num2 = temp[0];
-                    foreach (float num4 in temp)
+                    float min;
+                    float max = min = temp[0];
+                    foreach (float t in temp)
                     {
-                        if (num4 > num3)
-                            num3 = num4;
-                        else if (num4 < num2)
-                            num2 = num4;
+                        if (t > max)
+                            max = t;
+                        else if (t < min)
+                            min = t;
                     }
-                    float num5 = num3 - num2;
+                    float diff = max - min;
                     switch (filter.filterComparer)
                     {
                         case FilterComparer.Eque:
-                            if (Convert.ToDecimal(num5.ToString(COMMON.floatFormat)) == num1)
+                            if (Convert.ToDecimal(diff.ToString(COMMON.floatFormat)) == value)
                                 return true;
                             break;
                         case FilterComparer.Lower:
-                            if (Convert.ToDecimal(num5.ToString(COMMON.floatFormat)) < num1)
+                            if (Convert.ToDecimal(diff.ToString(COMMON.floatFormat)) < value)
                                 return true;
                             break;
                         case FilterComparer.LowerOrEque:
-                            if (Convert.ToDecimal(num5.ToString(COMMON.floatFormat)) <= num1)
+                            if (Convert.ToDecimal(diff.ToString(COMMON.floatFormat)) <= value)
                                 return true;
                             break;
                         case FilterComparer.Higher:
-                            if (Convert.ToDecimal(num5.ToString(COMMON.floatFormat)) > num1)
+                            if (Convert.ToDecimal(diff.ToString(COMMON.floatFormat)) > value)
                                 return true;
                             break;
                         case FilterComparer.HigerOrEque:
-                            if (Convert.ToDecimal(num5.ToString(COMMON.floatFormat)) >= num1)
+                            if (Convert.ToDecimal(diff.ToString(COMMON.floatFormat)) >= value)
                                 return true;
                             break;
                     }
@@ -548,35 +545,35 @@ namespace Thermal
                         case FilterComparer.Eque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) == num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) == value)
                                     ++num7;
                             }
                             break;
                         case FilterComparer.Lower:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) < num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) < value)
                                     ++num7;
                             }
                             break;
                         case FilterComparer.LowerOrEque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) <= num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) <= value)
                                     ++num7;
                             }
                             break;
                         case FilterComparer.Higher:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) > num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) > value)
                                     ++num7;
                             }
                             break;
                         case FilterComparer.HigerOrEque:
                             foreach (float f in temp)
                             {
-                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) >= num1)
+                                if (Convert.ToDecimal(f.ToString(COMMON.floatFormat)) >= value)
                                     ++num7;
                             }
                             break;

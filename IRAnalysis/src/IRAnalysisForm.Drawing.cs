@@ -285,30 +285,6 @@ namespace IRAnalysis
             pictureBox1.Refresh();
         }
 
-        /// <summary>
-        /// Grabs the control as it is on the screen, scaled for the display, and also puts the
-        /// grab on the clipboard.
-        /// </summary>
-        private Image CopyControlImage(Control c)
-        {
-            float sx = PrimaryScreen.ScaleX, sy = PrimaryScreen.ScaleY;
-            Size sz = new Size((int)(c.Width * sx), (int)(c.Height * sy));
-            Bitmap bm = new Bitmap(sz.Width, sz.Height);
-            Point pt = Point.Empty;
-            // The locations are summed up the parent chain; the top-level form's client origin is
-            // on the screen.
-            for (Control p = c; p != null; p = p.Parent)
-            {
-                Point loc = p.Parent == null ? p.PointToScreen(Point.Empty) : p.Location;
-                pt.Offset((int)Math.Ceiling(loc.X * sx), (int)Math.Ceiling(loc.Y * sy));
-            }
-            using (Graphics g = Graphics.FromImage(bm))
-            {
-                g.CopyFromScreen(pt.X + 1, pt.Y + 1, 0, 0, sz);
-            }
-            Clipboard.SetImage(bm);
-            return bm;
-        }
         #endregion
 
         #region 多边形温度

@@ -547,38 +547,6 @@ namespace IRAnalysis
 
         }
         #endregion
-        #region Location兼容缩放
-
-        /// <summary>
-        /// 计算控件相对当前窗口Client区的位置
-        /// </summary>
-        /// <param name="c">控件</param>
-        /// <param name="scaleX">屏幕水平放大倍数</param>
-        /// <param name="scaleY">屏幕垂直放大倍数</param>
-        /// <returns>控件相对当前窗口Client区的位置</returns>
-        private Point LocationOnClient(Control c, float scaleX, float scaleY)
-        {
-            Point pt = new Point(0, 0);  //用于记录相对位置
-
-            //根据控件位置在窗口结构中的层次关系递归获取控件相对当前窗口Client区的位置
-            //控件在窗口结构中的层次体现在控件的Parent属性                               		         
-            do
-            {
-                // Each level's Location is scaled and rounded up before it is added. The walk
-                // continues through the top-level form, whose client origin is taken in screen
-                // coordinates, so the sum can be used with CopyFromScreen.
-                Point loc = c.Parent == null ? c.PointToScreen(Point.Empty) : c.Location;
-                Point pos = new Point((int)Math.Ceiling(loc.X * scaleX),
-                                    (int)Math.Ceiling(loc.Y * scaleY));
-
-                pt.Offset(pos);   //叠加坐标位置计算
-
-                c = c.Parent;     //获取父控件，开始下一层计算
-            } while (c != null); //直到控件的Parent属性为空
-
-            return pt;
-        }
-        #endregion
 
         /// <summary>
         /// 标签工具
@@ -982,36 +950,6 @@ namespace IRAnalysis
             }
         }
 
-        /// <summary>
-        /// 抓取图片
-        /// </summary>
-        private Image CopyControlImage(Control c)
-        {
-            float sx, sy;
-            // The screen scale factors are applied to the size and position, so the grab matches
-            // the physical pixels on a scaled display.
-            sx = PrimaryScreen.ScaleX;	//当前屏幕大小是实际设置大小的倍数
-            sy = PrimaryScreen.ScaleY;	//应用倍数生成Bitmap 以避免屏幕放大导致抓图过小
-
-
-            Bitmap bm = new Bitmap((int)(pictureBox1.Width * sx),
-                                    (int)(pictureBox1.Height * sy));
-
-            Graphics bmG = Graphics.FromImage(bm);	//创建抓图区
-            Point pt = LocationOnClient(pictureBox1, sx, sy);	//计算picturebox1相对于当前区域的位置
-            Size sz = new Size((int)(pictureBox1.Size.Width * sx), (int)(pictureBox1.Size.Height * sy));
-            // The grab starts one pixel in on each axis, from the scaled position computed by
-            // LocationOnClient.
-            bmG.CopyFromScreen(pt.X + 1, pt.Y + 1,
-                                0, 0,
-                                sz);
-
-            // The grab is also placed on the system clipboard, which replaces whatever the
-            // clipboard held before.
-            Clipboard.SetImage(bm);
-
-            return bm;
-        }
         /// <summary>
         /// 鼠标松开响应   画图形
         /// </summary>

@@ -121,6 +121,11 @@ namespace Tests
             Assert.False(form.isAutoTempSpan);
             PictureBox picture = Field<PictureBox>(form, "pictureBox1");
             Assert.True(picture.Width > 160 && Math.Abs(picture.Width * 120 - picture.Height * 160) < 160 * 2, picture.Size.ToString());
+            // The view built without temperatures (a refit of a file whose temperatures can't be
+            // read) is scaled from a copy: the stored infrared view stays whole for the next one.
+            form.GetVisualImage(false).Dispose();
+            Assert.Equal(picture.Width, form.GetVisualImage(false).Width);
+            Assert.Equal(160, Field<PictureBox>(form, "pictureBox_tif_ir").Image.Width);
         }
 
         [Fact]

@@ -618,13 +618,13 @@ namespace IRAnalysis
             switch (image_model)
             {
                 case (int)VISUAL_IMAGE_MODE.VIEW_MODE_IR:
-                    bitmap = ir_bitmap;
+                    bitmap = CopyBitmep(ir_bitmap);
                     break;
                 case (int)VISUAL_IMAGE_MODE.VIEW_MODE_VI:
-                    bitmap = vi_bitmap;
+                    bitmap = CopyBitmep(vi_bitmap);
                     break;
                 case (int)VISUAL_IMAGE_MODE.VIEW_MODE_SHOOT:
-                    bitmap = shoot_bitmap;
+                    bitmap = CopyBitmep(shoot_bitmap);
                     break;
                 case (int)VISUAL_IMAGE_MODE.VIEW_MODE_VI_MIN:
                     break;
@@ -635,8 +635,9 @@ namespace IRAnalysis
                 default:
                     break;
             }
-            // Only the IR, VI and SHOOT modes assign a bitmap. Every other mode leaves it null,
-            // and the Width read below, or the RotateFlip call, then throws
+            // Only the IR, VI and SHOOT modes assign a bitmap, a copy of the stored view, so the
+            // turns and the scaling below leave the stored view as it is. Every other mode leaves
+            // it null, and the Width read below, or the RotateFlip call, then throws
             // NullReferenceException.
             if (isfirst)
             {
@@ -654,9 +655,6 @@ namespace IRAnalysis
                 {
                     //只是用于画布旋转，数据并没有改变。
                     case 90:
-                        // Rotation is applied to the shared field bitmap in place, not to a copy.
-                        // When scaling is skipped, repeated calls keep rotating the same stored
-                        // image, and the rotation adds up from call to call.
                         bitmap.RotateFlip(RotateFlipType.Rotate90FlipNone);
                         break;
                     case 180:
@@ -693,10 +691,6 @@ namespace IRAnalysis
                 总的来说就是——先截取，后放大或缩小                                                                     */
             gs.DrawImage(bitmap, new Rectangle(0, 0, (int)imgShowWidth, (int)imgShowHeight), new Rectangle(0, 0, bitmap.Width, bitmap.Height), GraphicsUnit.Pixel);
             gs.Dispose();
-            // The source bitmap is disposed after scaling, and that source is one of the stored
-            // view fields (ir_bitmap, vi_bitmap or shoot_bitmap). The field still refers to the
-            // disposed object afterwards, so a later call that reads the same field gets a
-            // disposed image.
             bitmap.Dispose();
             return smallbitmap;
         }
